@@ -1,0 +1,10 @@
+namespace SolroRen.Graphics.Bitmap
+{
+    public interface IBitmap
+    {
+        /// <summary>
+        /// Returns the image data used to create the bitmap.
+        /// </summary>
+        byte[] GetOriginalData();
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolroRen.Graphics.Colors.Themes.Board
+{
+    /// <summary>
+    /// Colour of the selected square.
+    /// </summary>
+    public interface IBoardSelectedSquare<PlatformColor>
+    {
+        PlatformColor SelectionColor { get; }
+    }
+}

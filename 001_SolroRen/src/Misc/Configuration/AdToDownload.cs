@@ -1,0 +1,11 @@
+namespace SolroRen.Misc.Configuration
+{
+    /// <summary>
+    /// A file name and a weight; ln always sets the weight to 1.0.
+    /// </summary>
+    internal class AdToDownload
+    {
+        public string file;
+        public float probability;
+    }
+}

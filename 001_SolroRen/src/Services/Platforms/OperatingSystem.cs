@@ -1,0 +1,13 @@
+namespace SolroRen.Services.Platforms
+{
+    /// <summary>
+    /// Platforms that IPlatformInfo can describe.
+    /// </summary>
+    public enum OperatingSystem
+    {
+        Android,
+        Iphone,
+        Windows,
+        MacOS
+    }
+}

@@ -1,0 +1,12 @@
+namespace SolroRen.UserInterface.Commands.Implementations.SimpleCommanders.OneTask
+{
+    /// <summary>
+    /// When a one-task commander's task must complete relative to cleaning and presenting.
+    /// </summary>
+    public enum TaskTiming
+    {
+        FinishBeforeClean,
+        FinishBeforePresent,
+        IsPresentAction
+    }
+}

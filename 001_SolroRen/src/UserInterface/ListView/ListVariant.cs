@@ -1,0 +1,14 @@
+namespace SolroRen.UserInterface.ListView
+{
+    /// <summary>
+    /// Layout variants for list views.
+    /// </summary>
+    public enum ListVariant
+    {
+        Standard,
+        GameMoves,
+        Plans,
+        Masters,
+        FlexMoves
+    }
+}

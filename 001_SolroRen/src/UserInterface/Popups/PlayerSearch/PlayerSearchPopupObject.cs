@@ -1,0 +1,60 @@
+using SolroRen.Chess.Database;
+using System;
+using System.Threading.Tasks;
+using Database;
+using SolroRen.Files;
+using SolroRen.Util;
+using SolroRen.Services;
+using SolroRen.Misc;
+
+namespace SolroRen.UserInterface.Popups.PlayerSearch
+{
+    /// <summary>
+    /// Loading completes only after the player base opens; every operation awaits it first.
+    /// </summary>
+    public class PlayerSearchPopupObject
+    {
+        public TaskCompletionSource<bool> Loading { get; }
+        private readonly ILocalFileProvider _localFileProvider;
+        private readonly IGameDatabases _gameDatabases;
+        private readonly ITempDictionary _tempDictionary;
+
+        public PlayerSearchPopupObject(ILocalFileProvider localFileProvider)
+        {
+            Loading = new TaskCompletionSource<bool>();
+            _localFileProvider = localFileProvider;
+            _gameDatabases = IOC.Resolve<SolroRen.Chess.Database.IGameDatabases>();
+            _tempDictionary = IOC.Resolve<ITempDictionary>();
+        }
+
+        public string GetDbName()
+        {
+            return _localFileProvider.DisplayName;
+        }
+
+        public void BeginLoadingDatabase()
+        {
+            // Fire-and-forget: if opening fails, SetResult is never reached, so the awaiting
+            // methods wait forever.
+            Task.Run(async () =>
+            {
+                await _localFileProvider.OpenFileAsync(_gameDatabases.InitPlayerBaseAsync);
+                Loading.SetResult(true);
+            });
+        }
+        public async Task FreeDatabaseAsync()
+        {
+            await Loading.Task;
+            _gameDatabases.DisposePlayerBase();
+        }
+
+        public async Task SearchPlayerGamesAsync(string name)
+        {
+            await Loading.Task;
+            var results = await _gameDatabases.SearchPlayerGamesAsync(name);
+            // Results are passed through the shared temp dictionary under this fixed key, so a
+            // later search overwrites an earlier one.
+            _tempDictionary.SetTempData("PlayerSearchResults", results);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolroRen.UserInterface.Tiles
+{
+    /// <summary>
+    /// Kind of tile.
+    /// </summary>
+    public enum TileItemCategory
+    {
+        Default, Brand
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolroRen.UserInterface.Toolbar
+{
+    /// <summary>
+    /// Exposes a toolbar.
+    /// </summary>
+    public interface IToolbarSupport
+    {
+        IToolbar Toolbar { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SolroRen.Windows
+{
+    /// <summary>
+    /// Kinds of popup window.
+    /// </summary>
+    public enum PopupWindows
+    {
+        Menu
+    }
+}
