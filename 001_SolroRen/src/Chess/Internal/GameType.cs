@@ -1,0 +1,10 @@
+namespace SolroRen.Chess.Internal
+{
+    /// <summary>
+    /// Game types as GameHeader.GetType returns them.
+    /// </summary>
+    public enum GameType
+    {
+        CORRESPONDECE = 1
+    }
+}
