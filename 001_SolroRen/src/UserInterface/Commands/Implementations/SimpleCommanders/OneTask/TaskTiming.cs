@@ -7,6 +7,10 @@ namespace SolroRen.UserInterface.Commands.Implementations.SimpleCommanders.OneTa
     {
         FinishBeforeClean,
         FinishBeforePresent,
-        IsPresentAction
+        IsPresentAction,
+        /// <summary>
+        /// Starts once, at the first run; every run, the first included, waits for that one task.
+        /// </summary>
+        OnceAsyncImmediatelyThenWait
     }
 }

@@ -1,0 +1,9 @@
+namespace SolroRen.UserInterface.Toolbar
+{
+    /// <summary>
+    /// Marks a toolbar button.
+    /// </summary>
+    public interface IToolbarButton
+    {
+    }
+}
