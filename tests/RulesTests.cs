@@ -181,6 +181,7 @@ public class RulesTests
 
         PlayUci("d7d5");
         var afterD5 = rules.GetFEN();
+        Assert.Equal(new[] { "e4", "d5" }, seq.MoveStrings);
         seq.Scroll(true);
         seq.UpdateBoardState(rules);
         Assert.Equal(afterD5, rules.GetFEN());

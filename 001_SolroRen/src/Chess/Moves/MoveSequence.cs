@@ -6,7 +6,7 @@ namespace SolroRen.Chess.Moves
 {
     /// <summary>
     /// A game's history with a cursor. State 0 is the position the rules held at construction;
-    /// move i leads from state i to state i + 1. The selection is the ply the cursor stands on.
+    /// move i leads from state i to state i + 1. Selection is the ply the cursor stands on.
     /// </summary>
     public class MoveSequence
     {
@@ -18,7 +18,12 @@ namespace SolroRen.Chess.Moves
         private readonly List<BoardState> _states = new List<BoardState>();
 
         public bool LookingOnWhite { get; }
-        private int _selection;
+        public int Selection { get; private set; }
+
+        /// <summary>
+        /// The translated strings of the moves; string i leads to ply i + 1.
+        /// </summary>
+        public IReadOnlyList<string> MoveStrings => _moveStrings;
 
         public MoveSequence(IRules rules, IMoveTranslator translator, IPreferences preferences, bool lookingOnWhite)
         {
@@ -35,22 +40,22 @@ namespace SolroRen.Chess.Moves
         /// </summary>
         public void PlayMove(int moveIndex, string san, BoardState after)
         {
-            if (_selection < _moves.Count)
+            if (Selection < _moves.Count)
             {
-                _moves.RemoveRange(_selection, _moves.Count - _selection);
-                _moveStrings.RemoveRange(_selection, _moveStrings.Count - _selection);
-                _states.RemoveRange(_selection + 1, _states.Count - _selection - 1);
+                _moves.RemoveRange(Selection, _moves.Count - Selection);
+                _moveStrings.RemoveRange(Selection, _moveStrings.Count - Selection);
+                _states.RemoveRange(Selection + 1, _states.Count - Selection - 1);
             }
 
             _moves.Add(moveIndex);
             _moveStrings.Add(_translator.TranslateMove(san));
             _states.Add(after);
-            _selection = _moves.Count;
+            Selection = _moves.Count;
         }
 
         public void Scroll(bool forward)
         {
-            SetSelection(forward ? _selection + 1 : _selection - 1);
+            SetSelection(forward ? Selection + 1 : Selection - 1);
         }
 
         /// <summary>
@@ -59,7 +64,7 @@ namespace SolroRen.Chess.Moves
         public void SetSelection(int ply)
         {
             if (ply >= 0 && ply <= _moves.Count)
-                _selection = ply;
+                Selection = ply;
         }
 
         /// <summary>
@@ -67,13 +72,13 @@ namespace SolroRen.Chess.Moves
         /// </summary>
         public void UpdateBoardState(IRules rules)
         {
-            rules.SetBoardState(_states[_selection]);
+            rules.SetBoardState(_states[Selection]);
             rules.EnumerateMoves(1);
         }
 
         public ChessPosition GetCurrentPosition()
         {
-            return _states[_selection].Position;
+            return _states[Selection].Position;
         }
 
         /// <summary>
@@ -84,7 +89,7 @@ namespace SolroRen.Chess.Moves
             if (_preferences == null)
                 return;
 
-            var values = new List<int> { _selection };
+            var values = new List<int> { Selection };
             values.AddRange(_moves);
             _preferences.WriteString(prefsKey, string.Join(" ", values));
         }
@@ -105,7 +110,7 @@ namespace SolroRen.Chess.Moves
             _moveStrings.Clear();
             _states.Clear();
             _states.Add(new BoardState(_rules));
-            _selection = 0;
+            Selection = 0;
 
             for (var i = 1; i < values.Length; i++)
             {
