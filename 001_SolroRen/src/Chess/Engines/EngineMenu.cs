@@ -56,7 +56,7 @@ namespace SolroRen.Chess.Engines
 			{
 				title = CommonTexts.EngineMenuNoEngineInstalled;
 				// With no engine installed the only entry leads to the engine install page.
-				list.Add(new MenuItem(CommonTexts.EngineMenuInstallEngine, "", GlyphFigure.Cat, _themeFactory.ThemeProvider.WallTheme.Action, MenuItemCategory.Board, new SimpleCommanderForPageSwitch(TargetPage.EngineInstall, null)));
+				list.Add(new MenuItem(CommonTexts.EngineMenuInstallEngine, "", GlyphFigure.Cat, _themeFactory.ThemeProvider.WallTheme.Action, MenuItemCategory.Board, new SimpleCommanderForPageSwitch(TargetPage.EngineInstall)));
 			}
 
 			return new DefaultMenu(title, list);

@@ -1,7 +1,6 @@
 using SolroRen.Chess.Database;
 using System;
 using System.Threading.Tasks;
-using Database;
 using SolroRen.Files;
 using SolroRen.Util;
 using SolroRen.Services;

@@ -56,7 +56,7 @@ internal class PositionListToolbar : IToolbar
             // before the page switch.
             var engineCommander = new SimpleCommanderForPageSwitch(
                   TargetPage.EngineInstall,
-                  null);
+                  (Func<Task>)null);
             goToPlayBlack = engineCommander;
             goToPlayWhite = engineCommander;
         }
@@ -89,7 +89,7 @@ internal class PositionListToolbar : IToolbar
 
         GoBackCommander = new SimpleCommanderForPageSwitch(
             TargetPage.Main,
-            null);
+            (Func<Task>)null);
 
         var buttons = new List<IToolbarButtonDescription>()
         {   

@@ -10,7 +10,6 @@ using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders;
 using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders.OneTask;
 using SolroRen.UserInterface.Common;
 using SolroRen.UserInterface.Popups.Implementations;
-using SolroRen.UserInterface.Popups.Implementations.MessageBoxOk;
 using SolroRen.UserInterface.Tiles;
 
 namespace SolroRen.ViewModels.Pages.MainScreen.Tiles

@@ -7,7 +7,6 @@ using SolroRen.UserInterface.Commands;
 using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders;
 using SolroRen.UserInterface.Common;
 using SolroRen.UserInterface.Popups.Implementations;
-using SolroRen.UserInterface.Popups.Implementations.MessageBoxOk;
 using SolroRen.UserInterface.Tiles;
 
 namespace SolroRen.ViewModels.Pages.MainScreen.Tiles

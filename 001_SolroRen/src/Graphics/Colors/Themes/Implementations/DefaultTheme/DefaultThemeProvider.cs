@@ -43,9 +43,7 @@ namespace SolroRen.Graphics.Colors.Themes.Implementations.DefaultTheme {
             ButtonTheme = new DefaultButtonImportanceTheme<PlatformColor>(factory, convert);
             WallTheme = new DefaultWallTheme<PlatformColor>(factory, convert);
             TileTheme = new DefaultTileTheme<PlatformColor>(factory, convert);
-            // The footer type comes from the DarkTheme namespace, so its colours are set by that
-            // namespace's class.
-            MainFooterTheme = new SolroRen.Graphics.Colors.Themes.Implementations.DarkTheme.DefaultMainFooterTheme<PlatformColor>(factory, convert);
+            MainFooterTheme = new DefaultMainFooterTheme<PlatformColor>(factory, convert);
             LeelaPanelTheme = new DefaultLeelaPanelTheme<PlatformColor>(factory, convert);
         }
     }
