@@ -1,0 +1,185 @@
+// Stand-in for Xamarin.Forms' Android platform: Forms.Init installs a headless platform (the UI
+// thread of the main looper, timers, the animation ticker, named font sizes, rough native sizes, a
+// 360 x 640 screen at density 3).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.Content;
+using Android.OS;
+using Xamarin.Forms.Internals;
+
+namespace Xamarin.Forms
+{
+    public static class Forms
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static void Init(Context activity, Bundle bundle)
+        {
+            Device.PlatformServices = new HeadlessPlatformServices(Looper.MainLooper);
+            Device.Info = new HeadlessDeviceInfo();
+            Device.SetIdiom(TargetIdiom.Phone);
+            DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResources>();
+            IsInitialized = true;
+        }
+    }
+
+    class HeadlessDeviceInfo : DeviceInfo
+    {
+        public override Size PixelScreenSize => new Size(1080, 1920);
+        public override Size ScaledScreenSize => new Size(360, 640);
+        public override double ScalingFactor => 3;
+    }
+
+    class HeadlessSystemResources : ISystemResourcesProvider
+    {
+        public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+
+    class HeadlessTicker : Ticker
+    {
+        readonly Looper _looper;
+        Timer _timer;
+        int _pending;
+
+        public HeadlessTicker(Looper looper)
+        {
+            _looper = looper;
+        }
+
+        protected override void EnableTimer() => _timer = new Timer(_ =>
+        {
+            // One frame at a time: a busy UI thread skips frames instead of queueing them.
+            if (Interlocked.Exchange(ref _pending, 1) == 0)
+                _looper.Post(() => { _pending = 0; SendSignals(-1); });
+        }, null, 16, 16);
+
+        protected override void DisableTimer()
+        {
+            _timer?.Dispose();
+            _timer = null;
+        }
+    }
+
+    class HeadlessPlatformServices : IPlatformServices
+    {
+        readonly Looper _looper;
+        readonly HashSet<Timer> _timers = new HashSet<Timer>();
+
+        public HeadlessPlatformServices(Looper looper)
+        {
+            _looper = looper;
+        }
+
+        public bool IsInvokeRequired => !_looper.IsCurrentThread;
+        public OSAppTheme RequestedTheme => OSAppTheme.Light;
+        public string RuntimePlatform => Device.Android;
+
+        public void BeginInvokeOnMainThread(Action action) => _looper.Post(action);
+
+        public Ticker CreateTicker() => new HeadlessTicker(_looper);
+
+        public void StartTimer(TimeSpan interval, Func<bool> callback)
+        {
+            Timer timer = null;
+            timer = new Timer(_ => _looper.Post(() =>
+            {
+                if (callback())
+                    timer.Change(interval, Timeout.InfiniteTimeSpan);
+                else
+                    lock (_timers) { _timers.Remove(timer); timer.Dispose(); }
+            }));
+            lock (_timers) _timers.Add(timer);
+            timer.Change(interval, Timeout.InfiniteTimeSpan);
+        }
+
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+
+        public string GetHash(string input) => GetMD5Hash(input);
+
+        public string GetMD5Hash(string input) =>
+            string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
+
+        // Android's named sizes, in device-independent units.
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes)
+        {
+            switch (size)
+            {
+                case NamedSize.Micro: return 10;
+                case NamedSize.Small: return 14;
+                case NamedSize.Medium: return 17;
+                case NamedSize.Large: return 22;
+                case NamedSize.Body: return 16;
+                case NamedSize.Caption: return 12;
+                case NamedSize.Header: return 96;
+                case NamedSize.Title: return 24;
+                case NamedSize.Subtitle: return 16;
+                default:
+                    return typeof(InputView).IsAssignableFrom(targetElementType) ? 18 : 14;
+            }
+        }
+
+        public Color GetNamedColor(string name) => Color.Default;
+
+        public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
+            new HttpClient().GetStreamAsync(uri, cancellationToken);
+
+        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+
+        public void OpenUriAction(Uri uri) => Console.WriteLine("device: open " + uri);
+
+        public void QuitApplication() => Console.WriteLine("device: quit");
+
+        // Rough native sizes: text is measured as 0.55 em per character and 1.2 em per line.
+        public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
+        {
+            switch (view)
+            {
+                case Label label:
+                    return new SizeRequest(MeasureText(label.Text ?? label.FormattedText?.ToString(), label.FontSize, widthConstraint, label.MaxLines));
+                case Button button:
+                    var text = MeasureText(button.Text, button.FontSize, widthConstraint - 32, 1);
+                    return new SizeRequest(new Size(Math.Max(88, text.Width + 32), Math.Max(48, text.Height + 24)));
+                case InputView input:
+                    var entry = MeasureText(input.Placeholder, 18, widthConstraint - 16, 1);
+                    return new SizeRequest(new Size(Fill(widthConstraint, entry.Width + 16), entry.Height + 24));
+                case ActivityIndicator _:
+                    return new SizeRequest(new Size(48, 48));
+                default:
+                    return new SizeRequest(new Size(Fill(widthConstraint, 0), Fill(heightConstraint, 0)));
+            }
+        }
+
+        static double Fill(double constraint, double otherwise) => double.IsInfinity(constraint) ? otherwise : constraint;
+
+        static Size MeasureText(string text, double fontSize, double maxWidth, int maxLines)
+        {
+            double width = 0;
+            int lines = 0;
+            foreach (var line in (text ?? "").Split('\n'))
+            {
+                double w = line.Length * fontSize * 0.55;
+                if (w > maxWidth && maxWidth > 0)
+                {
+                    lines += (int)Math.Ceiling(w / maxWidth);
+                    width = maxWidth;
+                }
+                else
+                {
+                    lines++;
+                    width = Math.Max(width, w);
+                }
+            }
+            if (maxLines > 0)
+                lines = Math.Min(lines, maxLines);
+            return new Size(Math.Ceiling(width), Math.Ceiling(lines * fontSize * 1.2));
+        }
+    }
+}
