@@ -140,8 +140,18 @@ namespace AlienForms.CustomControls.Board
 
                 // An orientation item should come before the others in the list, because layers
                 // painted earlier in the loop use the old LookingOnWhite.
-                if (item is IBoardOrientation boardOrientation)
+                if (item is IBoardOrientation boardOrientation && boardOrientation.LookingOnWhite != LookingOnWhite)
+                {
                     LookingOnWhite = boardOrientation.LookingOnWhite;
+                    // The layers already shown are drawn again as seen from the new side.
+                    if (!reset)
+                    {
+                        _pieces.Repaint(LookingOnWhite, currentInstant);
+                        _arrows.Repaint(LookingOnWhite, currentInstant);
+                        _nibblers.Repaint(LookingOnWhite, currentInstant);
+                        _squareSelection.Repaint(LookingOnWhite, currentInstant);
+                    }
+                }
 
 
                 if (item is IBoardPieces pieces)
@@ -164,7 +174,7 @@ namespace AlienForms.CustomControls.Board
 
                 if (item is IBoardSelection selection)
                     _squareSelection.Paint(selection, LookingOnWhite, currentInstant);
-                else
+                else if (reset)
                     _squareSelection.Paint(BoardSelection.NoSelection, LookingOnWhite, currentInstant);
             }
 

@@ -81,12 +81,24 @@ namespace AlienForms.Graphics.Animations.FrontBack
                     frontObject = new AlphaObject<ElementToAnimate, TransformToUse>(default, default, 0f);
                 }
 
-                // Animation stops once the front is fully in and the back is gone, or when the
-                // front is invisible.
-                _isAnimating = !(frontObject.Alpha > 0.9999 && backObject.Alpha < 0.0001) && !(frontObject.Alpha < 0.0001);
+                // Animation stops once the front is fully in and the back is gone, or when there
+                // is no front drawing.
+                _isAnimating = !(frontObject.Alpha > 0.9999 && backObject.Alpha < 0.0001) && _paintings[iBack] != null;
 
                 return _isAnimating;
             }
+        }
+
+        /// <summary>
+        /// Paints the newest drawing again with another transform, fading over the old view.
+        /// </summary>
+        public void Repaint(TransformToUse transform, long now)
+        {
+            TimestampedObject<ElementToAnimate, TransformToUse> newest;
+            lock (_paintings)
+                newest = _paintings[(GetIndexToWrite() + 1) % 2];
+            if (newest != null)
+                Paint(newest.Data, transform, now);
         }
 
         public bool RequiresPainting()
