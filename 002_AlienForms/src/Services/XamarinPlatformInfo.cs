@@ -8,7 +8,7 @@ namespace AlienForms.Services
     internal class XamarinPlatformInfo : IPlatformInfo
     {
         /// <summary>
-        /// Detects the platform once. Anything other than Android or iOS becomes Other.
+        /// Detects the platform once. Anything other than Android or iOS counts as Windows.
         /// </summary>
         public XamarinPlatformInfo()
         {
@@ -18,11 +18,11 @@ namespace AlienForms.Services
             }
             else if (Xamarin.Forms.Device.RuntimePlatform == Xamarin.Forms.Device.iOS)
             {
-                Current = OperatingSystem.IOS;
+                Current = OperatingSystem.Iphone;
             }
             else
             {
-                Current = OperatingSystem.Other;
+                Current = OperatingSystem.Windows;
             }
         }
 
@@ -34,13 +34,13 @@ namespace AlienForms.Services
             {
                 return CommonTexts.AndroidOS;
             }
-            else if (platform == OperatingSystem.IOS)
+            else if (platform == OperatingSystem.Iphone)
             {
                 return CommonTexts.IphoneOS;
             }
             else
             {
-                // Every platform other than Android and iOS, including Other, gets the Windows
+                // Every platform other than Android and iOS gets the Windows
                 // name, glyph and colour.
                 return CommonTexts.WindowsOS;
             }
@@ -63,15 +63,15 @@ namespace AlienForms.Services
         {
             if (platform == OperatingSystem.Android)
             {
-                return GlyphFigure.IAndroid;
+                return GlyphFigure.GooglePlay;
             }
-            else if (platform == OperatingSystem.IOS)
+            else if (platform == OperatingSystem.Iphone)
             {
-                return GlyphFigure.IApple;
+                return GlyphFigure.MacStore;
             }
             else
             {
-                return GlyphFigure.IWindows;
+                return GlyphFigure.WindowsStore;
             }
         }
 
@@ -84,7 +84,7 @@ namespace AlienForms.Services
             {
                 return Color.FromArgb(58, 73, 81);
             }
-            else if (platform == OperatingSystem.IOS)
+            else if (platform == OperatingSystem.Iphone)
             {
                 return Color.FromArgb(0, 122, 255);
             }
@@ -100,7 +100,7 @@ namespace AlienForms.Services
             {
                 return "Google Play";
             }
-            else if (platform == OperatingSystem.IOS)
+            else if (platform == OperatingSystem.Iphone)
             {
                 return "App Store";
             }

@@ -16,6 +16,7 @@ namespace AlienForms.Services
         private const string KeyName = "global_theme_id";
         private readonly IPreferences _preferences;
         private readonly IThemeFactory<Color> _sdFactory;
+        private readonly IThemeFactory<Xamarin.Forms.Color> _xfFactory;
         private readonly IThemeFactory<SKColor> _ssFactory;
         private int _currentThemeID;
 

@@ -4,7 +4,6 @@ using AlienForms.Graphics.Resolution;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static AlienForms.CustomControls.Engine.EngineCodeToResourceTranslator;
 using System;
 
 namespace AlienForms.CustomControls.Engine

@@ -49,10 +49,10 @@ namespace AlienForms.CustomControls.GoToBoardButton
             _appEnabling.SetEnabled(false);
 
             // Each half takes 250 / 2 = 125 ms, so the out-and-back flash lasts 250 ms in total.
-            await btnGoToBoard.ColorTo(Themes.AppTheme.Primary, Themes.AppTheme.PrimaryVariant,
+            await btnGoToBoard.ColorTo(Graphics.Themes.AppTheme.Primary, Graphics.Themes.AppTheme.PrimaryVariant,
                 c => btnGoToBoard.BackgroundColor = c, ANIMATION_DURATION / 2, Easing.SinInOut);
 
-            await btnGoToBoard.ColorTo(Themes.AppTheme.PrimaryVariant, Themes.AppTheme.Primary,
+            await btnGoToBoard.ColorTo(Graphics.Themes.AppTheme.PrimaryVariant, Graphics.Themes.AppTheme.Primary,
                 c => btnGoToBoard.BackgroundColor = c, ANIMATION_DURATION / 2, Easing.SinInOut);
 
             _appEnabling.SetEnabled(true);

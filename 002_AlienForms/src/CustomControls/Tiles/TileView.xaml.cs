@@ -22,8 +22,8 @@ namespace AlienForms.CustomControls.Tiles
         /// </summary>
         public const int ANIMATION_DURATION = 250;
         
-        public static readonly BindableProperty FigureProperty = BindableProperty.Create(nameof(Figure), typeof(GlyphFigure), typeof(TileView), GlyphFigure.Empty, BindingMode.OneWay, null, OnFigurePropertyChanged);
-        public static readonly BindableProperty PaintProperty = BindableProperty.Create(nameof(Paint), typeof(AwesomeStyles), typeof(TileView), AwesomeStyles.Regular, BindingMode.OneWay, null, OnPaintPropertyChanged);
+        public static readonly BindableProperty FigureProperty = BindableProperty.Create(nameof(Figure), typeof(GlyphFigure), typeof(TileView), default(GlyphFigure), BindingMode.OneWay, null, OnFigurePropertyChanged);
+        public static readonly BindableProperty PaintProperty = BindableProperty.Create(nameof(Paint), typeof(AwesomeStyles), typeof(TileView), AwesomeStyles.TileIcon, BindingMode.OneWay, null, OnPaintPropertyChanged);
 
         public GlyphFigure Figure
         {
@@ -42,7 +42,7 @@ namespace AlienForms.CustomControls.Tiles
 
         /// <summary>
         /// The caption and icon are set once from the tile, so later changes to the tile's Text do
-        /// not update the label. The icon style is ListCustom for HOMESCREEN tiles and Thin for all
+        /// not update the label. The icon style is Brand for brand tiles and TileIcon for all
         /// others.
         /// </summary>
         public TileView(ITileItem tile, IShadingBox shadingBox)
@@ -55,7 +55,7 @@ namespace AlienForms.CustomControls.Tiles
             lblText.Text = tile.Text;
             boxTile.BackgroundColor = AppTheme.Background;
             glyphView.Figure = tile.Glyph;
-            glyphView.Paint = tile.Category == TileItemCategory.HOMESCREEN ? AwesomeStyles.ListCustom : AwesomeStyles.Thin;
+            glyphView.Paint = tile.Category == TileItemCategory.Brand ? AwesomeStyles.Brand : AwesomeStyles.TileIcon;
 
             var buttonAnimator = new ButtonAnimator(shadingBox);
             // The click flash is handed in as one step of the tile's command, so the flash plays

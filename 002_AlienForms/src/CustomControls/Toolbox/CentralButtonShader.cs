@@ -32,7 +32,7 @@ namespace AlienForms.CustomControls.Toolbox
             frame.Margin = margin;
             
             glyph.Figure = figure;
-            glyph.Paint = AwesomeStyles.Inverted;
+            glyph.Paint = AwesomeStyles.Hamburger;
         }
     }
 }

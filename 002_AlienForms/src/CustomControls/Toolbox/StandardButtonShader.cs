@@ -21,7 +21,7 @@ namespace AlienForms.CustomControls.Toolbox
             boxView.Margin = 0;
 
             glyph.Figure = figure;
-            glyph.Paint = AwesomeStyles.Primary;
+            glyph.Paint = AwesomeStyles.Toolbar;
         }
 
     }

@@ -6,6 +6,7 @@ using SolroRen.UserInterface.Common;
 using SolroRen.UserInterface.Toolbar;
 using AlienForms.CustomControls.Toolbox.Shaders;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace AlienForms.CustomControls.Toolbox

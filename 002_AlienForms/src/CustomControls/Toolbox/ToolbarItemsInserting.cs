@@ -1,6 +1,5 @@
 using SolroRen.Localization.Texts;
 using SolroRen.Navigation;
-using SolroRen.Settings;
 using SolroRen.UserInterface.Toolbar;
 using AlienForms.CustomControls.Toolbox.Shaders;
 using AlienForms.Graphics.Resolution;

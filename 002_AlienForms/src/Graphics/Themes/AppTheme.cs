@@ -5,6 +5,8 @@ namespace AlienForms.Graphics.Themes
 {
     internal static partial class AppTheme
     {
+        private static IThemeFactory<Color> _themeFactory;
+
         /// <summary>
         /// Must be called before any colour property is read; each getter reads the factory's
         /// default theme on every access, so a later call changes the colours returned from then

@@ -5,6 +5,8 @@ namespace AlienForms.Graphics.Themes
 {
     internal static partial class BoardTheme
     {
+        private static IThemeFactory<Color> _themeFactory;
+
         /// <summary>
         /// Must be set before board colours are read; getters read the factory's default board
         /// theme on every access.

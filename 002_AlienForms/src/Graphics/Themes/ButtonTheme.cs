@@ -5,6 +5,8 @@ namespace AlienForms.Graphics.Themes
 {
     public partial class ButtonTheme
     {
+        private static IThemeFactory<Color> _themeFactory;
+
         /// <summary>
         /// Must be set before any button colour is read; each getter reads the provider's button
         /// theme on every access.

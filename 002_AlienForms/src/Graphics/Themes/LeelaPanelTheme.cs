@@ -6,6 +6,8 @@ namespace AlienForms.Graphics.Themes
 {
 	public partial class LeelaPanelTheme
 	{
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory, not its colours; each property below reads the factory's current
 		/// provider on every access. Until this is called the field holds null and any property

@@ -6,6 +6,8 @@ namespace AlienForms.Graphics.Themes
 {
 	static partial class ListViewTheme
 	{
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory for the list colour properties below. It must run before any of them
 		/// is read, or they dereference a null field.

@@ -5,6 +5,8 @@ namespace AlienForms.Graphics.Themes
 {
 	static partial class MainFooterTheme
 	{
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory used by the footer colours. Call it before first use, as the
 		/// properties dereference it directly.

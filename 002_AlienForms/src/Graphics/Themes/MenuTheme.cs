@@ -6,6 +6,8 @@ namespace AlienForms.Graphics.Themes
 {
 	static partial class MenuTheme
 	{
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory for the menu colours. Any property read before this call dereferences
 		/// null.

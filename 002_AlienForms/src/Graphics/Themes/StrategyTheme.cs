@@ -6,6 +6,8 @@ namespace AlienForms.Graphics.Themes
 {
 	partial class StrategyTheme
 	{
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory for the strategy colours. Call it before reading Background or Text.
 		/// </summary>

@@ -6,6 +6,8 @@ namespace AlienForms.Graphics.Themes
 {
 	static partial class ToolbarTheme
 	{	
+		private static IThemeFactory<Color> _themeFactory;
+
 		/// <summary>
 		/// Stores the factory for the toolbar colours. Reading any property first dereferences a
 		/// null field.

@@ -8,6 +8,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
 {
     internal partial class XamarinGlyphStyleProvider : IGlyphStyleProvider
     {
+        private readonly IThemeFactory<Color> _themeFactory;
         private readonly GlyphInitializer _glyphInitializer;
 
         public XamarinGlyphStyleProvider(IThemeFactory<Color> themeFactory)
@@ -28,38 +29,38 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
             var higth = Metrics.ToolbarHeight - Metrics.ToolbarYStart;
             switch (style)
             {
-                case AwesomeStyles.LowEnergySolid:
+                case AwesomeStyles.EngineLow:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Regular, 
                         Metrics.FloatingButtonGlyphSize, _themeFactory.ThemeProvider.EnergyTheme.Low, 
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
-                case AwesomeStyles.HighEnergySolid:
+                case AwesomeStyles.EngineHigh:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Regular,
                         Metrics.FloatingButtonGlyphSize, _themeFactory.ThemeProvider.EnergyTheme.High,
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
-                case AwesomeStyles.StoppedSolid:
+                case AwesomeStyles.EngineStop:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Regular,
                         Metrics.FloatingButtonGlyphSize, _themeFactory.ThemeProvider.EnergyTheme.Stopped,
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
-                case AwesomeStyles.PrimarySolid:
+                case AwesomeStyles.FloatingAction:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Regular,
                         Metrics.FloatingButtonGlyphSize, AppTheme.OnPrimary,
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
                 // Brands glyphs at 60% of the tile width.
-                case AwesomeStyles.BackgroundTint:
+                case AwesomeStyles.Brand:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Brands,
                         Metrics.TileWidth * 0.6, AppTheme.OnBackground,
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
-                case AwesomeStyles.PrimaryVariantSolid:
+                case AwesomeStyles.Highlighter:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Solid,
                         Metrics.HighlighterGlyphSize, AppTheme.OnPrimary,
                         out primaryLabel);
@@ -67,7 +68,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     break;
                 // Half the usable toolbar height, e.g. a toolbar height of 56 starting at 16 gives
                 // 40 and a font size of 20.
-                case AwesomeStyles.BigHamburguerMenuStyle:
+                case AwesomeStyles.BottomWelcome:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Solid, 
                         higth * 0.5, MainFooterTheme.PrimaryGlyphColor, 
                         out primaryLabel);
@@ -75,7 +76,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     break;
                 // These toolbar styles build the label directly, so it gets no full-layout bounds,
                 // no input transparency and default alignment.
-                case AwesomeStyles.HamburguerMenuStyle4:
+                case AwesomeStyles.Toolbar:
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
@@ -84,7 +85,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                         FontFamily = "AwesomeLight"
                     };
                     break;
-                case AwesomeStyles.StorageMenuStyle:
+                case AwesomeStyles.GoToBoard:
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
@@ -103,7 +104,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     };
                     break;
                 // Uses the full usable toolbar height rather than half.
-                case AwesomeStyles.MenuHome:
+                case AwesomeStyles.Navigation:
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
@@ -114,12 +115,12 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     break;
                 // Unlike the other InitSimpleGlyph styles, this one gets no full-layout bounds and
                 // keeps default input handling.
-                case AwesomeStyles.BackgroundSolid:
+                case AwesomeStyles.TileIcon:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Solid, 
                         Metrics.TileWidth * 0.6, AppTheme.OnBackground,
                         out primaryLabel);
                     break;
-                case AwesomeStyles.HamburguerMenuStyle3:
+                case AwesomeStyles.TrainingClock:
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
@@ -128,7 +129,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                         FontFamily = "AwesomeLight"
                     };
                     break;
-                case AwesomeStyles.HamburguerMenuStyle2:
+                case AwesomeStyles.Hamburger:
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
