@@ -9,6 +9,7 @@ namespace SolroRen.UserInterface.ListView
         GameMoves,
         Plans,
         Masters,
-        FlexMoves
+        FlexMoves,
+        Horizontal
     }
 }

@@ -12,13 +12,13 @@ namespace AlienForms.CustomControls.FullHdImage
             // Maps a screen type to the embedded resource name "TopImages.<name>.png".
             switch (topImageType)
             {
-                case TopImageType.Code:
+                case TopImageType.EngineInstall:
                     fileName = "Computer";
                     break;
-                case TopImageType.Storage:
+                case TopImageType.DownloadDataFiles:
                     fileName = "DataFiles";
                     break;
-                case TopImageType.Cleaning:
+                case TopImageType.DataIntegrity:
                     fileName = "Integrity";
                     break;
                 // Any other screen type, including ones added later, shows the Code image.

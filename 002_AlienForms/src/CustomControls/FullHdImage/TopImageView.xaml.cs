@@ -2,7 +2,6 @@ using SolroRen.UserInterface.Images;
 using SolroRen.Services;
 using SolroRen.Util;
 using SolroRen.Misc;
-using AlienForms.Graphics.Assist;
 using AlienForms.Graphics.Resolution;
 using SkiaSharp;
 using System;

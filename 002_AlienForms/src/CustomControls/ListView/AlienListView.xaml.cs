@@ -27,7 +27,7 @@ namespace AlienForms.CustomControls.ListView
                                                     nameof(Variant), 
                                                     typeof(ListVariant), 
                                                     typeof(AlienListView),
-                                                    defaultValue: ListVariant.Normal,
+                                                    defaultValue: ListVariant.Standard,
                                                     defaultBindingMode: BindingMode.OneTime);
 
         private const int SCROLL_ANIMATION_DURATION = 250;
@@ -225,7 +225,7 @@ namespace AlienForms.CustomControls.ListView
                 Padding = default(Thickness)
             };
 
-            if (Variant == ListVariant.Flex)
+            if (Variant == ListVariant.FlexMoves)
             {
                 _childrenList = new FlexChildLayout();
             }
@@ -268,19 +268,19 @@ namespace AlienForms.CustomControls.ListView
 
             // Each half lasts 250 / 2 = 125 ms, so the whole flash takes 250 ms.
             await ColorToAnimation.ColorTo(
-                element: cell, 
+                self: cell, 
                 fromColor: AppTheme.Background, 
                 toColor: AppTheme.Surface, 
                 callback: c => cell.BackgroundColor = c, 
-                rate: CLICK_ANIMATION_DURATION / 2, 
+                length: CLICK_ANIMATION_DURATION / 2, 
                 easing: Easing.SinInOut);
 
             await ColorToAnimation.ColorTo(
-                element: cell,
+                self: cell,
                 fromColor: AppTheme.Surface,
                 toColor: AppTheme.Background,
                 callback: c => cell.BackgroundColor = c,
-                rate: CLICK_ANIMATION_DURATION / 2,
+                length: CLICK_ANIMATION_DURATION / 2,
                 easing: Easing.SinInOut);
 
             _appEnabling.SetEnabled(true);

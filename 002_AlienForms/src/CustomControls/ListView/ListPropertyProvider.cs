@@ -20,14 +20,13 @@ namespace AlienForms.CustomControls.ListView
 
         public Color GetBackgroundColor()
         {            
-            // Horizontal round-corner, oval and three-in-column lists share the primary colour,
-            // plans lists use the strategy background, and all other variants get the primary
-            // variant.
-            if (_variant == ListVariant.HorizontalRoundCorners ||
-                _variant == ListVariant.HorizontalOval ||
-                _variant == ListVariant.ThreeInColumn)
+            // Move, master-game and standard lists share the primary colour, plans lists use the
+            // strategy background, and all other variants get the primary variant.
+            if (_variant == ListVariant.GameMoves ||
+                _variant == ListVariant.Masters ||
+                _variant == ListVariant.Standard)
                 return ListViewTheme.Primary;
-            else if (_variant == ListVariant.PlansList)
+            else if (_variant == ListVariant.Plans)
                 return StrategyTheme.Background;
 
             else
@@ -36,8 +35,7 @@ namespace AlienForms.CustomControls.ListView
 
         public StackOrientation GetStackOrientation()
         {
-            // Only the plain Horizontal variant stacks sideways; HorizontalRoundCorners and
-            // HorizontalOval still stack vertically here.
+            // Only the Horizontal variant stacks sideways.
             if (_variant == ListVariant.Horizontal)
                 return StackOrientation.Horizontal;
 
@@ -58,7 +56,7 @@ namespace AlienForms.CustomControls.ListView
         {
             // Plans lists are one plan-info column wide, while every other variant spans the
             // screen.
-            if (_variant == ListVariant.PlansList)
+            if (_variant == ListVariant.Plans)
                 return Metrics.PlanInfoColumnSize;
             else
                 return Metrics.ScreenWidth;

@@ -1,4 +1,3 @@
-using SolroRen.Graphics.Abstract.Enums;
 using SolroRen.Graphics.Colors.Themes;
 using SolroRen.Graphics.Colors.Themes.Factories;
 using SkiaSharp;

@@ -66,7 +66,7 @@ namespace AlienForms.CustomControls.Menu
             base.OnDisappearingAnimationEnd();
             if(!this._disappearingSourceIsButton)
             {
-                await this._shadingBox.Shade(ShadingState.Hidden);
+                await this._shadingBox.Shade(ShadingState.Invisible);
             }
             // SetResult throws if called twice, so this relies on the page disappearing only once.
             this._popCompleted.SetResult(true);

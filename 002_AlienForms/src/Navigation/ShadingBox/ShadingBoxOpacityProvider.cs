@@ -11,13 +11,13 @@ namespace AlienForms.Navigation.ShadingBox
 
         public static double Get(ShadingState shadingState)
         {
-            // Unknown states map to 0, the same as NonShaded, so the box is never left opaque by
+            // Unknown states map to 0, the same as Invisible, so the box is never left opaque by
             // an unexpected value.
             return shadingState switch
             {
-                ShadingState.Shaded => 1.0,
+                ShadingState.Visible => 1.0,
                 ShadingState.Partial => PARTIAL_OPACITY,
-                ShadingState.NonShaded => 0.0,
+                ShadingState.Invisible => 0.0,
                 _ => 0.0
             };
         }

@@ -81,7 +81,7 @@ namespace AlienForms.Navigation.ShadingBox
 
             // When unshading, the drawing hook runs and the page becomes the main page before the
             // fade, so the page is shown only as the cover fades out.
-            if (newState == ShadingState.NonShaded)
+            if (newState == ShadingState.Invisible)
             {
                 await _appearing();
                 Application.Current.MainPage = _boxView.GetParentPage();
@@ -92,9 +92,9 @@ namespace AlienForms.Navigation.ShadingBox
             
             // Hidden only after a full unshade, so the box stops intercepting touches; free only
             // once fully covered, so resources vanish out of sight.
-            if (_state == ShadingState.NonShaded)
+            if (_state == ShadingState.Invisible)
                 _boxView.IsVisible = false;
-            else if (_state == ShadingState.Shaded)
+            else if (_state == ShadingState.Visible)
                 _freeResources();
             _appEnabling.SetEnabled(true);
         }

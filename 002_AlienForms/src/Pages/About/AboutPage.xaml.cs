@@ -6,7 +6,6 @@ using SolroRen.UserInterface.Commands;
 using SolroRen.ViewModels.Pages.About;
 using AlienForms.CustomControls.Author;
 using AlienForms.CustomControls.Buttons;
-using AlienForms.CustomControls.Fonts;
 using AlienForms.Graphics.Resolution;
 using AlienForms.Navigation.ShadingBox;
 using AlienForms.Pages.Util;

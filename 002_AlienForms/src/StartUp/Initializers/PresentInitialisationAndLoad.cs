@@ -53,12 +53,12 @@ namespace AlienForms.StartUp.Initializers
 
         private Task PrimaryAnimation()
         {
-            return _initPage.ShadingBox.Shade(ShadingState.Shading05);
+            return _initPage.ShadingBox.Shade(ShadingState.Invisible);
         }
 
         private async Task PresentAnimationAsync(ICommanderDictionary commanderDictionary)
         {
-            await _initPage.ShadingBox.Shade(ShadingState.Shading0);
+            await _initPage.ShadingBox.Shade(ShadingState.Visible);
 
             // Throws a NullReferenceException if the start-up task did not store an IShadingBox
             // under this key.
@@ -67,7 +67,7 @@ namespace AlienForms.StartUp.Initializers
             // Shading begins only after the new page reports it has loaded, so the fade-in does
             // not show a half-built page.
             await newShadingBox.LoadCompletedAsync();
-            await newShadingBox.Shade(ShadingState.Shading05);
+            await newShadingBox.Shade(ShadingState.Invisible);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace AlienForms.CustomControls.Popups.CommandLine
 
             if (!_disappearingSourceIsButton)
             {
-                await _shadingBox.Shade(ShadingState.Light);
+                await _shadingBox.Shade(ShadingState.Invisible);
             }
 
             // Completed exactly once per popup; a second disappearance would throw.

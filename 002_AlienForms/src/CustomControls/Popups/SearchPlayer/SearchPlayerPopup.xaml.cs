@@ -92,7 +92,7 @@ namespace AlienForms.CustomControls.Popups.SearchPlayer
             // commander will follow.
             if (!_disappearingSourceIsButton)
             {
-                Task shadingTask = _shadingBox.Shade(ShadingState.Light);
+                Task shadingTask = _shadingBox.Shade(ShadingState.Invisible);
                 Task freeingTask = _freeResourcesAsync();
 
                 await Task.WhenAll(shadingTask, freeingTask);
