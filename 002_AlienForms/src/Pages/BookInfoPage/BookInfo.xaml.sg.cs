@@ -17,6 +17,7 @@ namespace AlienForms.Pages.BookInfoPage
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BookInfo : ContentPage, IShadingSupport
 	{
+		private readonly BookInfoViewModel _viewModel;
 		/// <summary>
 		/// Shared by the shading box and the view model, so both observe the same initialization
 		/// completion.

@@ -23,6 +23,7 @@ namespace AlienForms.Pages.BookInfoPage
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BookInfoOriginalView : ContentView, ISpecialControl, IFreeResources
 	{
+		private BookInfoViewModel _bookInfoViewModel;
 		/// <summary>
 		/// Must be called before any game click, since the click handler and LoadGame use this view
 		/// model.
@@ -96,7 +97,7 @@ namespace AlienForms.Pages.BookInfoPage
 				// before this runs decides which game opens. The "as" cast passes null if the item
 				// is not an OriginalGameInfo.
 				_bookInfoViewModel.OpenGame(lvMasterGames.GetItem(_masterIndex) as OriginalGameInfo);
-				var presentPage = IOC.Resolve<IPagePresenter>().InitPage(TargetPage.ManyGamesGame, commanderDictionary);
+				var presentPage = IOC.Resolve<IPagePresenter>().InitPage(TargetPage.Replay, commanderDictionary);
 				// The presented page goes back to the commander through the same dictionary that
 				// FastInit marks with "ChangePage".
 				commanderDictionary.SetValue("PresentPage", presentPage);

@@ -21,7 +21,7 @@ namespace AlienForms.Pages.DownloadFiles
             grid.Children.Add(downloadButton);
             // Falls back to the main page when no return page was stored; the final false is
             // passed as given.
-            var returnPageObject = (TargetPage)tempDictionary.GetTempData("IntegrityPageToReturn", TargetPage.MainPage, false);
+            var returnPageObject = (TargetPage)tempDictionary.GetTempData("IntegrityPageToReturn", TargetPage.Main, false);
             var goBackButton = new DataFilesGoBackButton(returnPageObject);
             var backButton = new WideButton(goBackButton, shadingBox);
             Grid.SetRow(backButton, 4);

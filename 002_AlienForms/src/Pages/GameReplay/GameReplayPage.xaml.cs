@@ -7,49 +7,28 @@ using SolroRen.Board;
 using SolroRen.Graphics.Colors.Themes.Factories;
 using SolroRen.Navigation;
 using SolroRen.Services;
-using SolroRen.UserInterface.Commands.Async;
-using SolroRen.UserInterface.Commands.Basic;
 using SolroRen.UserInterface.ListView;
-using SolroRen.UserInterface.Window;
 using SolroRen.ViewModels;
 using SolroRen.ViewModels.Pages;
 using SolroRen.ViewModels.Pages.GameReplay;
 using AlienForms.Graphics.Themes;
 using AlienForms.Navigation;
 using AlienForms.Navigation.ShadingBox;
-using AlienForms.Navigation.ShadingBox.Cut;
-using SolroRen.ViewModels.Boxes;
-using AlienForms.Graphics.Font;
-using AlienForms.Graphics.Layouts;
-using AlienForms.Graphics.Images;
 using AlienForms.Graphics.Resolution;
-using AlienForms.Graphics.Text;
-using AlienForms.Graphics.Text.FormattedTexts;
-using Point = SolroRen.Board.Point;
 using System.Runtime;
 using SolroRen.Chess.Engines;
 using SolroRen.Misc;
-using SolroRen.Navigation.Pages;
-using SolroRen.UserInterface.Command;
-using SolroRen.Chess.Engines.Moves;
 using SolroRen.UserInterface.Board;
-using AlienForms.UwpFrames;
 using AlienForms.CustomControls.Board;
 using SkiaSharp;
-using SolroRen.Chess.Engines.InputOutput.UciCommands;
-using SolroRen.Misc.IO.Records;
 using SolroRen.Logging;
-using SolroRen.Chess.Engines.Protocols;
-using SolroRen.UserInterface.BoardMoves;
-using SolroRen.ViewModels.Lists.Items;
-using SolroRen.Graphics.Colors.Themes.Factories.Default;
-using SolroRen.UserInterface.BoardMoves.StatusInfo;
 
 namespace AlienForms.Pages.GameReplay
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GameReplayPage : ContentPage, IShadingSupport
     {
+        private readonly GameReplayViewModel _viewModel;
         public IShadingBox ShadingBox { get; }
 
         /// <summary>

@@ -22,10 +22,10 @@ namespace AlienForms.Pages.InitialPage
             (
                 boxView: this.shadingBox,
                 appEnabling: IOC.Resolve<IAppEnabling>(),
-                shadingBoxWillAppear: null,
-                shadingBoxWillDisappear: null,
-                shadingBoxDidAppear: null,
-                shadingBoxDidDisappear: null
+                initCompleted: null,
+                appearing: null,
+                initSpecialControls: null,
+                freeResources: null
             );
 
             // The title label starts at opacity 0 in XAML, so this two-second fade is what makes

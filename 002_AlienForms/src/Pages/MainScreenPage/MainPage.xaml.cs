@@ -7,7 +7,6 @@ using SolroRen.Graphics.Colors.Themes.Factories;
 using System.Drawing;
 using AlienForms.Navigation.ShadingBox;
 using AlienForms.CustomControls.Toolbox;
-using AlienForms.Graphics.Colors;
 using SolroRen.ViewModels.Pages.MainScreen;
 using SolroRen.Localization.Languages;
 using SolroRen.Graphics.Colors.Themes.Menu;
@@ -28,6 +27,7 @@ namespace AlienForms.Pages.MainScreenPage
     [DesignTimeVisible(false)]
     public partial class MainPage : ContentPage, IShadingSupport
     {
+        private readonly MainPageViewModel _viewModel;
         /// <summary>
         /// Overlay the page shows while it works; the same instance is handed to the toolbar
         /// button, the view model and the tile list.

@@ -3,7 +3,6 @@ using SolroRen.Navigation;
 using SolroRen.UserInterface.Tiles;
 using AlienForms.CustomControls.Tiles;
 using AlienForms.Navigation.ShadingBox;
-using AlienForms.Services.Platforms;
 using Xamarin.Forms;
 using AlienForms.Graphics.Resolution;
 

@@ -5,7 +5,6 @@ using SolroRen.Graphics.Colors.Themes.Factories;
 using SolroRen.Misc;
 using SolroRen.Navigation;
 using SolroRen.Services;
-using SolroRen.ViewModels.Misc;
 using SolroRen.ViewModels.Pages.PlayWithEngine;
 using AlienForms.CustomControls.Board;
 using Xamarin.Forms;
@@ -16,6 +15,7 @@ namespace AlienForms.Pages.PlayAgainstEngine
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayAgainstEnginePage : IShadingSupport
     {
+        private readonly PlayWithEngineViewModel _viewModel;
         public IShadingBox ShadingBox { get; }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace AlienForms.Pages.PlayAgainstEngine
                                      IUserInterfaceRunner userInterfaceRunner,
                                      IEngineProvider engineProvider,
                                      ITempDictionary tempDictionary,
-                                     IThemeFactory<Color> themeFactory)
+                                     IThemeFactory<System.Drawing.Color> themeFactory)
         {
             InitializeComponent();
             _initTask = new TaskCompletionSource<bool>();

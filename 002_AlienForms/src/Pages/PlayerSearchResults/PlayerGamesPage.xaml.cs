@@ -18,6 +18,7 @@ namespace AlienForms.Pages.PlayerSearchResults
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PlayerGamesPage : ContentPage, IShadingSupport
 	{
+		private readonly SearchPlayerViewModel _viewModel;
 		public IShadingBox ShadingBox { get; }
 
 		/// <summary>

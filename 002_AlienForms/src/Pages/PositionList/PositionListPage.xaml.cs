@@ -1,12 +1,8 @@
 using SolroRen.Navigation;
-using SolroRen.Obsolete.Services;
 using SolroRen.Chess.Engines;
-using SolroRen.Chess.Engines.AlienChess;
 using SolroRen.Misc;
-using SolroRen.Obsolete.Other;
 using SolroRen.Services;
 using SolroRen.ViewModels.Pages.PositionList;
-using SolroRen.Obsolete.Graphics.Colors;
 using SolroRen.Graphics.Colors.Themes.Factories;
 using System.Drawing;
 using AlienForms.Graphics.Themes;
@@ -21,8 +17,9 @@ namespace AlienForms.Pages.PositionList
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class PositionListPage : ContentPage, IShadingSupport
 	{
+		private readonly PositionListViewModel _viewModel;
 		public PositionListPage(IAppEnabling appEnabling, IEngineProvider engineProvider, ITempDictionary tempDictionary,
-			IThemeFactory<Color> themeFactory)
+			IThemeFactory<System.Drawing.Color> themeFactory)
 		{
 			InitializeComponent();
 

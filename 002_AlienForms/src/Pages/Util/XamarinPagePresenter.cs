@@ -18,32 +18,32 @@ namespace AlienForms.Pages.Util
     internal class XamarinPagePresenter : IPagePresenter
     {
         /// <summary>
-        /// Returns the shading box of the requested page. Initial and any unlisted value give null,
+        /// Returns the shading box of the requested page. Current and any unlisted value give null,
         /// so callers must handle null.
         /// </summary>
         public IShadingBox InitPage(TargetPage page, ICommanderDictionary dictionary)
         {
             switch (page)
             {
-                case TargetPage.Initial:
+                case TargetPage.Current:
                     return null;
 
-                case TargetPage.MainScreen:
+                case TargetPage.Main:
                     return IOC.Resolve<MainPage>().ShadingBox;
 
-                case TargetPage.MainBoard:
+                case TargetPage.Board:
                     return IOC.Resolve<MainBoard>().ShadingBox;
 
                 case TargetPage.BookInfo:
                     return IOC.Resolve<BookInfo>().ShadingBox;
 
-                case TargetPage.DownloadChessFile:
+                case TargetPage.DataFiles:
                     return IOC.Resolve<DownloadFilesPage>().ShadingBox;
 
-                case TargetPage.About:
+                case TargetPage.AboutAuthor:
                     return IOC.Resolve<AboutPage>().ShadingBox;
 
-                case TargetPage.InstallEngine:
+                case TargetPage.EngineInstall:
                     // The engine install page comes from a per-platform provider, not from the
                     // container.
                     return PlatformEngineInstallPageProvider.Get().ShadingBox;
@@ -51,10 +51,10 @@ namespace AlienForms.Pages.Util
                 case TargetPage.PlayAgainstEngine:
                     return IOC.Resolve<PlayAgainstEnginePage>().ShadingBox;
 
-                case TargetPage.GameReplay:
+                case TargetPage.Replay:
                     return IOC.Resolve<GameReplayPage>().ShadingBox;
 
-                case TargetPage.PlayerList:
+                case TargetPage.SearchPlayer:
                     return IOC.Resolve<PlayerGamesPage>().ShadingBox;
 
                 case TargetPage.PositionList:

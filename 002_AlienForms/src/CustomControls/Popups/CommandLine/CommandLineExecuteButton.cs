@@ -17,16 +17,16 @@ namespace AlienForms.CustomControls.Popups.CommandLine
     /// Supplies the text, glyph, colour and commander for the execute button of the command-line
     /// popup.
     /// </summary>
-    internal class CommandLineExecuteButton
+    internal class CommandLineExecuteButton : IWideButton
     {
-        public ButtonImportance ButtonImportance => ButtonImportance.Primary;
+        public ButtonImportance ButtonImportance => ButtonImportance.Standard;
 
         public ICommander Commander { get; }
 
         public string Text => CommonTexts.Execute;
         public string Tooltip => "";
 
-        public GlyphFigure Glyph => GlyphFigure.Play;
+        public GlyphFigure Glyph => GlyphFigure.Next;
         public Color Color { get; }
 
         private readonly Action _hideMenu;
@@ -45,7 +45,7 @@ namespace AlienForms.CustomControls.Popups.CommandLine
             _hideMenu = hideMenu;
             // The command runs before the switch to the chessboard, so the board shows the state
             // after the command.
-            Commander = new SimpleCommanderForPageSwitch(SolroRen.Navigation.TargetPage.Chessboard,
+            Commander = new SimpleCommanderForPageSwitch(SolroRen.Navigation.TargetPage.Board,
                 BeforeSwitchingAsync);
         }
 

@@ -54,9 +54,9 @@ namespace AlienForms.CustomControls.Popups.SearchPlayer
 
             ButtonAnimator animator = new ButtonAnimator(_shadingBox);
 
-            ICommander commander = new SimpleCommanderForPageSwitch(TargetPage.CustomMenu, null);
+            ICommander commander = new SimpleCommanderForPageSwitch(TargetPage.SearchPlayer, null);
 
-            // The search flows as page switch to the custom menu, then cleaning after the popup
+            // The search flows as page switch to the player search results, then cleaning after the popup
             // closes, then the button's present animation.
             _searchCommander =
                 new ThreePartsAnimationCommander(commander, null, CleanAnimationAsync, animator.PresentAnimationAsync);

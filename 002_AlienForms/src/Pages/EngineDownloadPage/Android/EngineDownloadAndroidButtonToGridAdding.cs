@@ -1,8 +1,6 @@
 using SolroRen.Misc;
-using SolroRen.Navigation.Pages;
 using SolroRen.Navigation;
 using SolroRen.UserInterface.Commands;
-using SolroRen.UserInterface.Commands.Basic;
 using AlienForms.CustomControls.Buttons;
 using Xamarin.Forms;
 using SolroRen.ViewModels.Pages.EngineInstall.Android;
@@ -22,9 +20,9 @@ namespace AlienForms.Pages.EngineDownloadPage.Android
             Grid.SetRow(button, 3);
             grid.Children.Add(button);
 
-            // Reads the page to return to from temporary data, defaulting to About when absent;
+            // Reads the page to return to from temporary data, defaulting to the About page when absent;
             // the stored value must be a TargetPage or the cast throws.
-            var back = (TargetPage)tempDictionary.GetTempData("IntegrityPageToReturn", TargetPage.About, false);
+            var back = (TargetPage)tempDictionary.GetTempData("IntegrityPageToReturn", TargetPage.AboutAuthor, false);
             var androidBackButton = new EngineDownloadAndroidGoBackButton(back);
             button = new WideButton(androidBackButton, shadingBox);
             Grid.SetRow(button, 4);

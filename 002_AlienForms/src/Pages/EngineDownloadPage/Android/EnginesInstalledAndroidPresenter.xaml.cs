@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SolroRen.Commands;
 using SolroRen.Presenters;
 using SolroRen.Services;
 using SolroRen.Translations.Builders;
