@@ -2,7 +2,6 @@ using SolroRen.Chess.Database.BitDatabases;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Moves;
-using SolroRen.Chess.Opening;
 using SolroRen.Util;
 using System;
 using System.Collections;

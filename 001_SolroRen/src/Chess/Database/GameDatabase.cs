@@ -194,8 +194,8 @@ namespace SolroRen.Chess.Database
 
         public BitArray GetSimilarityMaskForGame(int firstBit, int resolution)
         {
-            // Reads at least MaxGameBitsMask bits, whatever smaller resolution is asked for.
-            int trueResolution = Math.Max(resolution, GameDatabase.MaxGameBitsMask);
+            // Reads the game's bits, at most MaxGameBitsMask of them.
+            int trueResolution = Math.Min(resolution, GameDatabase.MaxGameBitsMask);
             MarshalBitReader bitReader = this._bitbase.InstantiateBitReader(firstBit);
             BitArray similarityMask = new BitArray(trueResolution);
             for (int i = 0; i < trueResolution; i++)

@@ -4,7 +4,7 @@ namespace SolroRen.Graphics.Arrows
     {
         /// <summary>
         /// Each band of five percent maps to one arrow type: 1-5 gives type 0, 6-10 gives type 1,
-        /// 11-15 gives type 2. Zero or negative input gives Green.
+        /// 11-15 gives type 2, and above 80 stays Nibbler80. Zero or negative input gives Green.
         /// </summary>
         public static ArrowType Get(int percentage)
         {
@@ -13,7 +13,7 @@ namespace SolroRen.Graphics.Arrows
                 return ArrowType.Green;
             }
 
-            return (ArrowType)((percentage - 1) / 5);
+            return (ArrowType)System.Math.Min((percentage - 1) / 5, (int)ArrowType.Nibbler80);
         }
 
         /// <summary>

@@ -86,6 +86,12 @@ namespace SolroRen.Chess.BehaviorModelling.Implementations
                          // The loop runs over all moves but the last, so when no earlier move
                          // takes up the chance the last move is chosen.
                          var possibleMoves = _extendedBookInfo.GetBookMovesForEntry(signatureIndex) - 1;
+                         // An entry without book moves ends the walk.
+                         if (possibleMoves < 0)
+                         {
+                             break;
+                         }
+
                          var index = possibleMoves;
                          var firstRecord = _book.GetFirstMoveRecord(signatureIndex);
                          var chance = (float)random.NextDouble();
