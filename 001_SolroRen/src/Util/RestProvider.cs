@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace SolroRen.Util
@@ -23,7 +25,7 @@ namespace SolroRen.Util
             }
         }
         /// <summary>
-        /// Returns false on any failure; a partially written file may remain at localPath.
+        /// Returns false on any failure; a partially written file is deleted.
         /// </summary>
         public async Task<bool> DownloadFileFromCDN(string localPath, string link)
         {
@@ -35,8 +37,34 @@ namespace SolroRen.Util
                     await client.DownloadFileTaskAsync(link, localPath);
                     return true;
                 }
-                catch { return false; }
+                catch
+                {
+                    if (File.Exists(localPath)) File.Delete(localPath);
+                    return false;
+                }
             }
+        }
+
+        /// <summary>
+        /// The DB source is REMOTE_HOSTS_BASE/db/PATH; with the setting unset it gives nothing.
+        /// Failures are reported the way the CDN members report them.
+        /// </summary>
+        public async Task<string> DownloadString(string path)
+        {
+            var bytes = await DownloadBytesFromDB(path);
+            return bytes == null ? null : Encoding.UTF8.GetString(bytes);
+        }
+
+        public Task<byte[]> DownloadBytesFromDB(string path)
+        {
+            var link = RemoteHosts.DbAddress(path);
+            return link == null ? Task.FromResult<byte[]>(null) : DownloadBytesFromCDN(link);
+        }
+
+        public async Task<bool> DownloadFileFromDB(string localFile, string link)
+        {
+            var address = RemoteHosts.DbAddress(link);
+            return address != null && await DownloadFileFromCDN(localFile, address);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace SolroRen.Files.Download
                 {
                     if (!File.Exists(filePath))
                     {
-                        await client.DownloadFileTaskAsync(link, filePath);
+                        await client.DownloadFileTaskAsync(RemoteHosts.Address(link), filePath);
                     }
                 }
                 catch

@@ -7,7 +7,7 @@ namespace SolroRen.Misc.Configuration
         /// </summary>
         public override string ProvideLink(int folder, string fileName)
         {
-            return "https://content-cdn.example/" + GetFolder(folder) + fileName;
+            return SolroRen.Util.RemoteHosts.Address("https://content-cdn.example/" + GetFolder(folder) + fileName);
         }
 
         /// <summary>

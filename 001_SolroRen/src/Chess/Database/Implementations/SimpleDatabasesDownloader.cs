@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Threading.Tasks;
+using SolroRen.Util;
 using IO = System.IO;
 
 namespace SolroRen.Chess.Database.Implementations {
@@ -16,7 +17,7 @@ namespace SolroRen.Chess.Database.Implementations {
 		}
 
 		public Task DownloadPlayerbase() {
-			return DownloadFile(PLAYERBASE_PATH, "https://cdn.example/games/default.btp");
+			return DownloadFile(PLAYERBASE_PATH, RemoteHosts.Address("https://cdn.example/games/default.btp"));
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using SolroRen.Files;
 using SolroRen.Files.Download;
 using SolroRen.Security.Cryptography;
 using SolroRen.Services;
+using SolroRen.Util;
 using System;
 using System.IO;
 using System.Net.Http;
@@ -43,7 +44,7 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
                         writer.Write(data);
                     }
                     string strBackup = Convert.ToBase64String(ms.ToArray());
-                    string url = $"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}";
+                    string url = RemoteHosts.Address($"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}");
                     HttpClient stringClient = new HttpClient();
                     StringContent stringContent = new StringContent(strBackup);
                     await stringClient.PostAsync(url, stringContent);

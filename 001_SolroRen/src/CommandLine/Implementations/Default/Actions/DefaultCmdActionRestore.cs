@@ -20,7 +20,7 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
             string pass = await IOC.Resolve<ISecureStorage>().GetAsync("AuthAdmin");
             if (pass == null)
                 return;
-            string url = $"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}";
+            string url = RemoteHosts.Address($"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}");
             HttpClient client = new HttpClient();
             string data = await client.GetStringAsync(url);
             byte[] backup = Convert.FromBase64String(data);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SolroRen.Util;
 
 namespace SolroRen.Download.DataFiles.FileHosting.Implementations
 {
@@ -16,9 +17,9 @@ namespace SolroRen.Download.DataFiles.FileHosting.Implementations
         {
             var result = new List<DataFileDescription>
             {
-                new DataFileDescription(MANUEVERS_URL, "Maneuvers.cmn", 533605161),
-                new DataFileDescription(RNDPOS_URL, "RndPos4.rpd", 88710010),
-                new DataFileDescription(SELECTIVITY_URL, "Selectivity.dat", 48321500)
+                new DataFileDescription(RemoteHosts.Address(MANUEVERS_URL), "Maneuvers.cmn", 533605161),
+                new DataFileDescription(RemoteHosts.Address(RNDPOS_URL), "RndPos4.rpd", 88710010),
+                new DataFileDescription(RemoteHosts.Address(SELECTIVITY_URL), "Selectivity.dat", 48321500)
             };
 
             for (int i = 0; i < result.Count; i++)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SolroRen.Util;
 
 namespace SolroRen.Download.DataFiles.FileHosting.Implementations
 {
@@ -13,9 +14,9 @@ namespace SolroRen.Download.DataFiles.FileHosting.Implementations
         {
             var result = new List<DataFileDescription>
             {
-                new DataFileDescription(CDN_ROOT_URL + "obb/Maneuvers.cmn", "Maneuvers.cmn", 533605161),
-                new DataFileDescription(CDN_ROOT_URL + "download/RndPos4.rpd", "RndPos4.rpd", 88710010),
-                new DataFileDescription(CDN_ROOT_URL + "download/Selectivity.dat", "Selectivity.dat", 48321500)
+                new DataFileDescription(RemoteHosts.Address(CDN_ROOT_URL + "obb/Maneuvers.cmn"), "Maneuvers.cmn", 533605161),
+                new DataFileDescription(RemoteHosts.Address(CDN_ROOT_URL + "download/RndPos4.rpd"), "RndPos4.rpd", 88710010),
+                new DataFileDescription(RemoteHosts.Address(CDN_ROOT_URL + "download/Selectivity.dat"), "Selectivity.dat", 48321500)
             };
 
             for (int i = 0; i < result.Count; i++)
