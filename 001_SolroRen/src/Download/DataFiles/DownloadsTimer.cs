@@ -33,12 +33,14 @@ namespace SolroRen.Download.DataFiles
         }
 
         /// <summary>
-        /// A tick can still fire just after Stop, so the callback may see one progress report after
-        /// the final 100.
+        /// A tick that fires just after Stop reports nothing, so the final value stays last.
         /// </summary>
         void OnTimedEvent(object source, ElapsedEventArgs e)
         {
-            _progressAction(_dph.GetProgress());
+            if (_timer.Enabled)
+            {
+                _progressAction(_dph.GetProgress());
+            }
         }
     }
 }

@@ -50,9 +50,9 @@ namespace SolroRen.Download.DataFiles
 
             _downloadCompleted = true;
             _downloadsTimer.Stop();
-            // Reported after the timer stops, so the last value passed on is 100 even when some
-            // files failed.
-            _progressAction(100);
+            // Reported after the timer stops: 100 when every file is present, -1 (not done) when
+            // a file failed.
+            _progressAction(FileListProviderFactory.Instantiate().GetFilesToDownload().Count == 0 ? 100 : -1);
         }
     }
 }

@@ -84,6 +84,7 @@ namespace SolroRen.Localization.Texts
         public static string SortGamesByDate => Translate("Sort by date", "Сортировать по дате", "Դասավորել ըստ ամսաթվի");
         public static string AnalysePlayerGame => Translate("Analyse the game on the board", "Анализировать партию на доске", "Վերլուծել պարտիան տախտակին");
 
+        public static string DownloadDataFiles => Translate("Download", "Загрузить", "Ներբեռնել");
         public static string YouHaveAllDataFiles => Translate("You have all the data files", "Все файлы данных уже есть", "Բոլոր տվյալների ֆայլերն արդեն կան");
     }
 }
