@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
+using SolroRen.Chess.PositionList;
 using SolroRen.Services;
+using SolroRen.Util;
 using Xunit;
 
 public class RulesTests
@@ -156,6 +159,45 @@ public class RulesTests
         Assert.True(ChessPosition.SamePositions(copy.GetCurrentPosition(), rules.GetCurrentPosition()));
         rules.NewGame(0);
         Assert.True(ChessPosition.SamePositions(ChessPosition.NewGamePosition(), rules.GetCurrentPosition()));
+    }
+
+    static FastReader ReaderOf(byte[] bytes)
+    {
+        var reader = new FastReader();
+        reader.InitReader(new MemoryStream(bytes), bytes.Length);
+        return reader;
+    }
+
+    [Fact]
+    public void PositionBytesRoundTrip()
+    {
+        var special = FromFen(Special).GetCurrentPosition();
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        ChessPosition.NewGamePosition().Write(writer);
+        special.Write(writer);
+        var bytes = stream.ToArray();
+        Assert.Equal(52, bytes.Length);
+
+        var read = new ChessPosition();
+        var reader = ReaderOf(bytes);
+        read.Read(reader);
+        read.Read(reader);
+        Assert.True(ChessPosition.SamePositions(special, read));
+        Assert.True(ChessPosition.SamePositions(special, MarshalArray.FromByteArray(bytes).GetPosition(1)));
+
+        var list = new ChessPositionList();
+        list.AddPosition(ChessPosition.NewGamePosition());
+        list.AddPosition(special);
+        Assert.False(list.RemovePosition(-1));
+        Assert.False(list.RemovePosition(2));
+        var copy = new ChessPositionList();
+        copy.Read(ReaderOf(list.GetBytes()));
+        Assert.Equal(2, copy.Positions.Length);
+        Assert.True(ChessPosition.SamePositions(special, copy.Positions[1]));
+        Assert.True(list.RemovePosition(0));
+        copy.Read(ReaderOf(list.GetBytes()));
+        Assert.True(ChessPosition.SamePositions(special, Assert.Single(copy.Positions)));
     }
 
     [Fact]

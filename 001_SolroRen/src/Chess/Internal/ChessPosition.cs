@@ -1,6 +1,7 @@
 using System.IO;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Internal.RulesCommons;
+using SolroRen.Util;
 
 namespace SolroRen.Chess.Internal
 {
@@ -10,7 +11,7 @@ namespace SolroRen.Chess.Internal
     /// extra holds castling in the high nibble and the en passant file in the low one (0x0F for
     /// none).
     /// </summary>
-    public partial struct ChessPosition
+    public struct ChessPosition
     {
         public ulong bitBoard;
         public byte extra;
@@ -60,6 +61,18 @@ namespace SolroRen.Chess.Internal
             writer.Write(sideToMove);
             writer.Write(pieces0);
             writer.Write(pieces1);
+        }
+
+        /// <summary>
+        /// Reads what Write writes.
+        /// </summary>
+        public void Read(FastReader reader)
+        {
+            bitBoard = reader.ReadUInt64();
+            extra = reader.ReadByte();
+            sideToMove = reader.ReadByte();
+            pieces0 = reader.ReadUInt64();
+            pieces1 = reader.ReadUInt64();
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using SolroRen.Chess.Internal;
+using SolroRen.Util;
 
 namespace SolroRen.Chess.PositionList
 {
@@ -8,7 +9,7 @@ namespace SolroRen.Chess.PositionList
     /// The positions of a position list file. Its bytes are the count followed by the 26-byte
     /// positions.
     /// </summary>
-    public partial class ChessPositionList
+    public class ChessPositionList
     {
         private readonly List<ChessPosition> _positions = new List<ChessPosition>();
 
@@ -38,6 +39,21 @@ namespace SolroRen.Chess.PositionList
                     position.Write(writer);
                 writer.Flush();
                 return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Reads what GetBytes writes, replacing the positions held.
+        /// </summary>
+        public void Read(FastReader reader)
+        {
+            _positions.Clear();
+            var count = reader.ReadInt32();
+            for (var i = 0; i < count; i++)
+            {
+                var position = new ChessPosition();
+                position.Read(reader);
+                _positions.Add(position);
             }
         }
     }
