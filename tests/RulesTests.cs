@@ -130,6 +130,14 @@ public class RulesTests
             Assert.Equal(i, rules.GetMoveIndexFromUciCode(uci[i]));
         Assert.Equal(-1, rules.GetMoveIndexFromUciCode("e1e3"));
 
+        // A tap lists the moves starting on the square, else those ending on it.
+        var tapped = new List<int>();
+        Assert.True(rules.GetMovesInteractingOnSquare(4, tapped));
+        Assert.Contains(uci.IndexOf("e1c1"), tapped);
+        Assert.Equal(7, tapped.Count);
+        Assert.False(rules.GetMovesInteractingOnSquare(6, tapped));
+        Assert.Equal(new[] { "e1g1", "h1g1" }, tapped.Select(i => uci[i]).OrderBy(x => x));
+
         rules.MakeMove(rules.GetMoveIndexFromUciCode("e5d6"), 1);
         Assert.Equal("4k3/6P1/3P4/8/8/8/8/R3K2R b KQ - 0 1", rules.GetFEN());
     }
