@@ -10,8 +10,12 @@ using System.Text;
 using System.Threading;
 using Android.App;
 using Android.OS;
+using Rg.Plugins.Popup.Services;
 using SkiaSharp;
+using SkiaSharp.Views.Forms;
+using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 
 namespace AndroidDevice
 {
@@ -42,6 +46,7 @@ namespace AndroidDevice
                 Environment.SetEnvironmentVariable(name, null);
             foreach (var folder in new[] { "Documents", ".local/share", ".config" })
                 Directory.CreateDirectory(Path.Combine(DataDir, folder));
+            EssentialsDevice.StorageFolder = DataDir;
             if (!string.IsNullOrEmpty(enginePath) && File.Exists(enginePath))
             {
                 var lib = Path.Combine(DataDir, "packages", "com.alienchess.engines", "lib");
@@ -59,6 +64,8 @@ namespace AndroidDevice
             activityType ??= Assembly.Load("AlienFormsDroid").GetTypes()
                 .First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             _looper = Looper.PrepareMainLooper();
+            EssentialsDevice.Requested += OnRequested;
+            PopupNavigation.Instance.Pushed += OnPushed;
             _looper.UnhandledException += e =>
             {
                 lock (_errors) _errors.Add(e.ToString());
@@ -70,6 +77,14 @@ namespace AndroidDevice
                 _activity.PerformCreate(null);
                 _activity.PerformStart();
             });
+        }
+
+        static void OnRequested(string what) => Console.WriteLine("device: " + what);
+
+        static void OnPushed(object sender, Rg.Plugins.Popup.Pages.PopupPage popup)
+        {
+            FormsAppCompatActivity.EnablePlatform(popup);
+            LayOut(popup);
         }
 
         public Page MainPage => OnUiThread(() => Xamarin.Forms.Application.Current?.MainPage);
@@ -147,8 +162,14 @@ namespace AndroidDevice
             return "nothing to tap there\n";
         });
 
-        string Touch((VisualElement View, Rectangle Bounds) item, double x, double y) =>
-            "not a canvas view\n";
+        string Touch((VisualElement View, Rectangle Bounds) item, double x, double y) => OnUiThread(() =>
+        {
+            if (!(item.View is SKCanvasView canvas))
+                return "not a canvas view\n";
+            if (canvas.SendTouch(SKTouchAction.Pressed, new Point(x, y)))
+                canvas.SendTouch(SKTouchAction.Released, new Point(x, y));
+            return "";
+        });
 
         string Type((VisualElement View, Rectangle Bounds) item, string text) => OnUiThread(() =>
         {
@@ -182,6 +203,16 @@ namespace AndroidDevice
             var main = Xamarin.Forms.Application.Current?.MainPage;
             if (main != null)
                 yield return main;
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+                yield return popup;
+        }
+
+        static void LayOut(Page page)
+        {
+            var screen = Device.Info.ScaledScreenSize;
+            if (page.Bounds != new Rectangle(0, 0, screen.Width, screen.Height))
+                page.Layout(new Rectangle(0, 0, screen.Width, screen.Height));
         }
 
         static IEnumerable<Element> Children(Element e) => ((IElementController)e).LogicalChildren;
@@ -191,9 +222,7 @@ namespace AndroidDevice
         {
             foreach (var page in Pages())
             {
-                var screen = Device.Info.ScaledScreenSize;
-                if (page.Bounds != new Rectangle(0, 0, screen.Width, screen.Height))
-                    page.Layout(new Rectangle(0, 0, screen.Width, screen.Height));
+                LayOut(page);
                 foreach (var item in Visible(page, Point.Zero, 1))
                     yield return item;
             }
@@ -226,7 +255,7 @@ namespace AndroidDevice
 
         static bool Listable(VisualElement v) =>
             v is Label label ? !string.IsNullOrEmpty(TextOf(label)) :
-            v is Button || v is Entry || (v as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
+            v is Button || v is Entry || v is SKCanvasView || (v as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
 
         static string TextOf(Label label) => label.Text ?? label.FormattedText?.ToString();
 
@@ -237,6 +266,7 @@ namespace AndroidDevice
                 case Label label: return "label " + Quote(TextOf(label));
                 case Button button: return "button " + Quote(button.Text);
                 case Entry entry: return "entry " + (string.IsNullOrEmpty(entry.Text) ? "[" + entry.Placeholder + "]" : Quote(entry.Text));
+                case SKCanvasView canvas: return $"canvas {(canvas.Parent is ContentView ? canvas.Parent : canvas).GetType().Name}";
                 default:
                     var owner = v is Layout && v.Parent is ContentView ? v.Parent : v;
                     var texts = Visible(v, Point.Zero, 1).Select(i => i.Item1).OfType<Label>().Select(TextOf).Where(t => !string.IsNullOrEmpty(t));
@@ -269,6 +299,12 @@ namespace AndroidDevice
                         break;
                     case Button button:
                         Text(canvas, rect, button.Text, button.FontSize, button.TextColor, opacity, TextAlignment.Center);
+                        break;
+                    case SKCanvasView canvasView:
+                        using (var frame = canvasView.GetLastFrame())
+                            if (frame != null)
+                                using (var paint = new SKPaint { Color = SKColors.White.WithAlpha((byte)(opacity * 255)) })
+                                    canvas.DrawImage(frame, rect, paint);
                         break;
                     case Entry entry:
                         Text(canvas, rect, string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text, entry.FontSize, entry.TextColor, opacity, entry.HorizontalTextAlignment);
@@ -336,6 +372,8 @@ namespace AndroidDevice
             if (_looper == null)
                 return;
             try { OnUiThread(() => _activity?.PerformStop()); } catch (Exception) { }
+            EssentialsDevice.Requested -= OnRequested;
+            PopupNavigation.Instance.Pushed -= OnPushed;
             _looper.Quit();
         }
     }
