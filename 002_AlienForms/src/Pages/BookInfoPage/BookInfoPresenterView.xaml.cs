@@ -11,7 +11,7 @@ using SolroRen.Diagrams.PaintingGroups.Strategy;
 using SolroRen.Diagrams.PaintingGroups.BookInfoArrows;
 using SolroRen.ViewModels.Pages.BookInfo.StrategyProvider;
 using AlienForms.CustomControls.ListView;
-using AlienForms.CustomControls.Scrolling;
+using AlienForms.Graphics.Resolution;
 using AlienForms.Graphics.Themes;
 using AlienForms.CustomControls.Tiles;
 using SolroRen.UserInterface.Tiles;
