@@ -16,7 +16,7 @@ namespace SolroRen.UserInterface.Toolbar
         public ICommander Commander { get; }
         public ToolbarButtonState State { get; }
 
-        public ToolbarButtonDescription( ICommander commander, string text, string tooltip, GlyphFigure glyph, Color color)
+        public ToolbarButtonDescription( ICommander commander, string text = "", string tooltip = null, GlyphFigure glyph = default, Color color = default)
         {
             this.Text = text;
             this.Tooltip = tooltip;

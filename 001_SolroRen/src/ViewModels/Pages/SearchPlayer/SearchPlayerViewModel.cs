@@ -1,12 +1,10 @@
 using SolroRen.Chess.Internal.DefaultRules;
-using SolroRen.Chess.Persistence;
 using SolroRen.Graphics;
 using SolroRen.UserInterface.Board;
 using SolroRen.Navigation;
 using SolroRen.Graphics.Board.Implementations;
 using System;
 using System.Collections;
-using SolroRen.Graphics.ObjectStyleProviders;
 using SolroRen.Chess.Database.FastGames;
 using SolroRen.Misc;
 using SolroRen.UserInterface.ListView;
@@ -21,9 +19,7 @@ using SolroRen.UserInterface.Commands;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Internal;
-using SolroRen.Diagrams.PaintingObjects;
 using SolroRen.Diagrams.PaintingGroups.LeavingBook;
-using SolroRen.Chess.Position;
 using SolroRen.Comparers;
 using SolroRen.Chess.Book;
 #pragma warning disable CS1998
