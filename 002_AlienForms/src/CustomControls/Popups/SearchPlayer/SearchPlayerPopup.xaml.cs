@@ -54,7 +54,7 @@ namespace AlienForms.CustomControls.Popups.SearchPlayer
 
             ButtonAnimator animator = new ButtonAnimator(_shadingBox);
 
-            ICommander commander = new SimpleCommanderForPageSwitch(TargetPage.SearchPlayer, null);
+            ICommander commander = new SimpleCommanderForPageSwitch(TargetPage.SearchPlayer);
 
             // The search flows as page switch to the player search results, then cleaning after the popup
             // closes, then the button's present animation.
