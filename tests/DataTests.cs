@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DataMaker;
+using SolroRen.Chess.BehaviorModelling;
+using SolroRen.Chess.BehaviorModelling.ArrowProviders.Factories;
 using SolroRen.Chess.Book;
 using SolroRen.Chess.Database;
 using SolroRen.Chess.Internal;
@@ -12,6 +14,11 @@ using SolroRen.Chess.Nibblers.Database;
 using SolroRen.Chess.Strategy;
 using SolroRen.Chess.Strategy.Implementations;
 using SolroRen.Files.Implementations;
+using SolroRen.Graphics.Arrows;
+using SolroRen.Graphics.Board;
+using SolroRen.Graphics.Colors.Palettes;
+using SolroRen.Graphics.Colors.Themes.Factories;
+using SolroRen.Services;
 using SolroRen.Util;
 using Xunit;
 
@@ -61,6 +68,15 @@ namespace Tests
         public void Dispose() => Directory.Delete(Folder, true);
     }
 
+    /// <summary>
+    /// Alone, as the arrow search sets up the app's container.
+    /// </summary>
+    [CollectionDefinition("Data", DisableParallelization = true)]
+    public class DataCollection
+    {
+    }
+
+    [Collection("Data")]
     public class DataTests : IClassFixture<DataFixture>
     {
         readonly DataFixture _data;
@@ -162,6 +178,38 @@ namespace Tests
             var game = masters.FindIndex(g => ChessPosition.SamePositions(Position(g, Maker.DecisionPly), candidates[0].Position));
             Assert.Contains(game, new[] { 8, 9 });
             Assert.Equal(new[] { 50 + game % 4 * 5, 44 - game % 7 }, candidates[0].Nibblers.Select(n => n >> 24));
+        }
+
+        [Fact]
+        public async Task EachArrowSearchFindsItsPositionsFromTheStart()
+        {
+            IOC.Init();
+            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(new DefaultThemeFactory<System.Drawing.Color>(new ColorPaletteFactory(), c => c));
+            var behavior = new Behavior(_data.Ebi, _data.Book, _data.Entry(""));
+            await behavior.InitializeAsync();
+
+            foreach (var (method, marked) in new[] { (OpeningObjectMethod.LeelaTips, Maker.Tips), (OpeningObjectMethod.EngineTricks, Maker.Tricks) })
+            {
+                var expected = marked.Select(m => DataFixture.After(string.Join(" ", Maker.Lines[m.Line].Moves.Split(' ').Take(m.Ply)))).ToList();
+                var found = new List<int>();
+                for (var press = 0; press < 3; press++)
+                {
+                    var group = await behavior.SearchAsync(method);
+                    var k = expected.FindIndex(r => ChessPosition.SamePositions(r.GetCurrentPosition(), ((IBoardPosition)group).Position));
+                    var arrow = ((IBoardArrows)group).Arrows.GetArrow(0);
+                    var move = expected[k].GetMoveIndexFromUciCode(marked[k].Moves.Substring(0, 4));
+                    Assert.Equal(expected[k].GetStartSquare(move), arrow.ArrowStartSquare());
+                    Assert.Equal(expected[k].GetEndSquare(move), arrow.ArrowEndSquare());
+                    found.Add(k);
+                }
+                // A repeated press steps to the next position and wraps.
+                Assert.Equal(new[] { found[0], 1 - found[0], found[0] }, found);
+            }
+
+            var crossroads = (IBoardArrows)await behavior.SearchAsync(OpeningObjectMethod.Crossroads);
+            Assert.True(ChessPosition.SamePositions(DataFixture.After("").GetCurrentPosition(), ((IBoardPosition)crossroads).Position));
+            Assert.Equal(2, crossroads.Arrows.GetArrowsCount());
+            Assert.Equal(ArrowType.Nibbler80, NibblerPercentageToArrowType.Get(97));
         }
 
         static ChessPosition Position(Game game, int plies)
