@@ -24,7 +24,6 @@ using SolroRen.Presenters.Implementations;
 using SolroRen.Services;
 using SolroRen.UserInterface;
 using SolroRen.UserInterface.Board;
-using SolroRen.UserInterface.Commands;
 using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders;
 using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders.OneTask;
 using SolroRen.UserInterface.ListView;
