@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
+using SolroRen.Chess.PositionList;
 using SolroRen.Services;
+using SolroRen.Util;
 using Xunit;
 
 public class RulesTests
@@ -127,6 +130,14 @@ public class RulesTests
             Assert.Equal(i, rules.GetMoveIndexFromUciCode(uci[i]));
         Assert.Equal(-1, rules.GetMoveIndexFromUciCode("e1e3"));
 
+        // A tap lists the moves starting on the square, else those ending on it.
+        var tapped = new List<int>();
+        Assert.True(rules.GetMovesInteractingOnSquare(4, tapped));
+        Assert.Contains(uci.IndexOf("e1c1"), tapped);
+        Assert.Equal(7, tapped.Count);
+        Assert.False(rules.GetMovesInteractingOnSquare(6, tapped));
+        Assert.Equal(new[] { "e1g1", "h1g1" }, tapped.Select(i => uci[i]).OrderBy(x => x));
+
         rules.MakeMove(rules.GetMoveIndexFromUciCode("e5d6"), 1);
         Assert.Equal("4k3/6P1/3P4/8/8/8/8/R3K2R b KQ - 0 1", rules.GetFEN());
     }
@@ -156,6 +167,45 @@ public class RulesTests
         Assert.True(ChessPosition.SamePositions(copy.GetCurrentPosition(), rules.GetCurrentPosition()));
         rules.NewGame(0);
         Assert.True(ChessPosition.SamePositions(ChessPosition.NewGamePosition(), rules.GetCurrentPosition()));
+    }
+
+    static FastReader ReaderOf(byte[] bytes)
+    {
+        var reader = new FastReader();
+        reader.InitReader(new MemoryStream(bytes), bytes.Length);
+        return reader;
+    }
+
+    [Fact]
+    public void PositionBytesRoundTrip()
+    {
+        var special = FromFen(Special).GetCurrentPosition();
+        var stream = new MemoryStream();
+        var writer = new BinaryWriter(stream);
+        ChessPosition.NewGamePosition().Write(writer);
+        special.Write(writer);
+        var bytes = stream.ToArray();
+        Assert.Equal(52, bytes.Length);
+
+        var read = new ChessPosition();
+        var reader = ReaderOf(bytes);
+        read.Read(reader);
+        read.Read(reader);
+        Assert.True(ChessPosition.SamePositions(special, read));
+        Assert.True(ChessPosition.SamePositions(special, MarshalArray.FromByteArray(bytes).GetPosition(1)));
+
+        var list = new ChessPositionList();
+        list.AddPosition(ChessPosition.NewGamePosition());
+        list.AddPosition(special);
+        Assert.False(list.RemovePosition(-1));
+        Assert.False(list.RemovePosition(2));
+        var copy = new ChessPositionList();
+        copy.Read(ReaderOf(list.GetBytes()));
+        Assert.Equal(2, copy.Positions.Length);
+        Assert.True(ChessPosition.SamePositions(special, copy.Positions[1]));
+        Assert.True(list.RemovePosition(0));
+        copy.Read(ReaderOf(list.GetBytes()));
+        Assert.True(ChessPosition.SamePositions(special, Assert.Single(copy.Positions)));
     }
 
     [Fact]
