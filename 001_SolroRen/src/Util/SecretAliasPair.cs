@@ -1,6 +1,5 @@
 using System.IO;
 using System.Net.Http;
-using PublicTypes;
 
 namespace SolroRen.Util
 {

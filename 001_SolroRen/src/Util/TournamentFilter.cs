@@ -1,5 +1,3 @@
-using Alien;
-using PublicTypes;
 using System;
 using System.Collections.Generic;
 using System.IO;
