@@ -51,7 +51,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
             _tempDictionary = tempDictionary;
             _engineProvider = engineProvider;
 
-            GoBackCommander = new SimpleCommanderForPageSwitch(TargetPage.Main, null);
+            GoBackCommander = new SimpleCommanderForPageSwitch(TargetPage.Main);
 
             Buttons = new List<IToolbarButtonDescription>
             {
@@ -74,7 +74,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
             }
             else
             {
-                var goToEngineInstall = new SimpleCommanderForPageSwitch(TargetPage.EngineInstall, null);
+                var goToEngineInstall = new SimpleCommanderForPageSwitch(TargetPage.EngineInstall);
                 playWhiteCommander = goToEngineInstall;
                 playBlackCommander = goToEngineInstall;
             }
