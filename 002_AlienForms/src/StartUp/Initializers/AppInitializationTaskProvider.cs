@@ -2,6 +2,7 @@ using SolroRen.Navigation;
 using SolroRen.StartUp;
 using SolroRen.UserInterface.Commands;
 using SolroRen.Services;
+using AlienForms.Pages.MainBoardPage;
 using AlienForms.Pages.MainScreenPage;
 using System;
 using System.Threading.Tasks;
@@ -24,6 +25,10 @@ namespace AlienForms.StartUp.Initializers
                 // the fade is never cut short.
                 Task waitABit = Task.Delay(2250);
                 await Task.WhenAll(new Task[] { configurationTask, waitABit });
+
+                // The board page is one instance for the app's life: it keeps its game while the
+                // user visits other pages.
+                IOC.RegisterInstance(IOC.Resolve<MainBoard>());
 
                 // MainPage is resolved only after configuration completes, so it is built with the
                 // loaded settings.
