@@ -26,7 +26,7 @@ namespace SolroRen.StartUp
             // The extended info is read against the book's entries, so the book loads first.
             var book = new Bittree();
             var reader = new FastReader();
-            reader.InitReader(resources.ProvideBinary("Book.btr"));
+            reader.InitReader(resources.ProvideBinary("Book.bin"));
             book.LoadBook(reader);
             IOC.RegisterInstance<IBitTree>(book);
 
