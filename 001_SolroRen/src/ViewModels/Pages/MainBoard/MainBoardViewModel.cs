@@ -185,34 +185,38 @@ namespace SolroRen.ViewModels.Pages.MainBoard
             Refresh();
         }
 
+        /// <summary>
+        /// Runs each time the page is uncovered. The engines are taken again after the page was
+        /// left (another page may have freed them), moves saved by the player search become the
+        /// board's game, and the redraw starts the analysis.
+        /// </summary>
         public Task AppearingDrawAsync()
         {
             _lvBook.OnFirstDraw();
             _lvMoves.OnFirstDraw();
             _boardView.OnFirstDraw();
             _isPostAppearing = true;
-            return Task.CompletedTask;
-        }
 
-        /// <summary>
-        /// Takes the engines (another page may have freed the earlier ones), turns moves saved by
-        /// the player search into the board's game, and redraws with analysis started.
-        /// </summary>
-        public void OnAppearing()
-        {
-            _isAppeared = true;
-
-            _standardEngine = _engineProvider.GetEngine(EngineCreationReason.Standard);
-            _standardEngine.SetTranslator(_uciTranslator);
-            _heumasEngine = _engineProvider.GetEngine(EngineCreationReason.Heumas);
-            EngineAnalysisActivator = new EngineAnalysisActivator(_standardEngine, new EngineAnalysisButtonLogic(_preferences, _standardEngine, PAGE_NAME), ClearEngineOutput);
-            InitMoveMaker();
+            if (_standardEngine == null)
+            {
+                _standardEngine = _engineProvider.GetEngine(EngineCreationReason.Standard);
+                _standardEngine.SetTranslator(_uciTranslator);
+                _heumasEngine = _engineProvider.GetEngine(EngineCreationReason.Heumas);
+                EngineAnalysisActivator = new EngineAnalysisActivator(_standardEngine, new EngineAnalysisButtonLogic(_preferences, _standardEngine, PAGE_NAME), ClearEngineOutput);
+                InitMoveMaker();
+            }
 
             // The saved moves are taken once, so coming back later keeps the user's own game.
             if (_moveSequence.LoadMovesWithoutPosition(SAVED_MOVES_KEY))
                 _preferences.WriteString(SAVED_MOVES_KEY, string.Empty);
 
             Refresh();
+            return Task.CompletedTask;
+        }
+
+        public void OnAppearing()
+        {
+            _isAppeared = true;
         }
 
         public void OnDisappearing()
