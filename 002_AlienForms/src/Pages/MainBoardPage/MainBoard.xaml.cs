@@ -1,18 +1,8 @@
-using SolroRen.Chess.Board;
 using SolroRen.Chess.Book;
-using SolroRen.Chess.Book.BitQueues.Factories;
 using SolroRen.Chess.Database;
 using SolroRen.Chess.Engines;
-using SolroRen.Chess.Movement;
-using SolroRen.Chess.Pieces.Collections;
-using SolroRen.Databases.Games.Filters.Queues;
-using SolroRen.Databases.Games.Saving;
-using SolroRen.Databases.Games.Smart;
-using SolroRen.Databases.Games.Trees;
-using SolroRen.Databases.Games.Values;
 using SolroRen.Graphics.Colors.Themes.Factories;
 using SolroRen.Misc;
-using SolroRen.Misc.Observables;
 using SolroRen.Misc.Speed;
 using SolroRen.Misc.Speed.Implementations;
 using SolroRen.Navigation;
@@ -21,16 +11,13 @@ using SolroRen.ViewModels.Pages.MainBoard;
 using System.Drawing;
 using System.Threading.Tasks;
 using SolroRen.Board;
-using AlienForms.Common;
 using AlienForms.CustomControls.Engine;
 using AlienForms.CustomControls.ListView;
-using AlienForms.Graphics.Colors;
 using AlienForms.Graphics.Themes;
 using AlienForms.Navigation.ShadingBox;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Color = Xamarin.Forms.Color;
-using Switch = SolroRen.Misc.Observables.Switch;
 
 namespace AlienForms.Pages.MainBoardPage
 {
@@ -40,6 +27,7 @@ namespace AlienForms.Pages.MainBoardPage
         public IShadingBox ShadingBox { get; }
 
         private readonly IUserInterfaceRunner _userInterfaceRunner;
+        private readonly MainBoardViewModel _viewModel;
 
         public MainBoard
         (
