@@ -9,7 +9,9 @@ using SolroRen.Graphics.Bitmap;
 using SolroRen.Graphics.Resolution;
 using SolroRen.Misc.Configuration;
 using SolroRen.Services;
+using SolroRen.UserInterface.Commands.Implementations.Animations;
 using SolroRen.Util;
+using SolroRen.ViewModels.Pages.DataFiles;
 using Xunit;
 
 namespace Tests
@@ -24,6 +26,7 @@ namespace Tests
         readonly string _root = Directory.CreateTempSubdirectory("hosts").FullName;
         readonly Server.HostsServer _server;
         readonly string _base;
+        readonly string _configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         public HostsTests()
         {
@@ -39,6 +42,7 @@ namespace Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable(SETTING, null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _configHome);
             _server.Stop();
             Directory.Delete(_root, true);
         }
@@ -96,6 +100,20 @@ namespace Tests
             Assert.False(File.Exists(new Phone().ProvidePath(LocalPathProvider.folder_sponsors, "sp1.ala")));
         }
 
+        [Fact]
+        public async Task FailedDataFilesDownloadIsReportedAsNotDone()
+        {
+            // An empty app-data folder, and the server holds none of the files.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(_root, "config")).FullName);
+            Environment.SetEnvironmentVariable(SETTING, _base);
+            var progress = new DataFilesProgress(DispatchProxy.Create<SolroRen.Presenters.IObjectPresenter, Nothing>());
+
+            await new ThreePartsAnimationCommander(new DataFilesDownloadButton(progress).Commander, null).ExecuteAsync();
+
+            Assert.Equal(-1, progress.Percentage);
+            Assert.Equal(533605161 + 88710010 + 48321500, progress.TotalSize);
+        }
+
         static List<string> Messages(ConfigData config) =>
             (List<string>)typeof(ConfigData).GetField("_messages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(config);
 
@@ -108,6 +126,7 @@ namespace Tests
         public class Nothing : DispatchProxy
         {
             protected override object Invoke(MethodInfo method, object[] args) =>
+                method.ReturnType == typeof(Task) ? Task.CompletedTask :
                 method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
         }
     }
