@@ -24,6 +24,7 @@ namespace AlienForms.Pages.MainBoardPage
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainBoard : ContentPage, IShadingSupport
     {
+        private readonly MainBoardViewModel _viewModel;
         public IShadingBox ShadingBox { get; }
 
         private readonly IUserInterfaceRunner _userInterfaceRunner;
