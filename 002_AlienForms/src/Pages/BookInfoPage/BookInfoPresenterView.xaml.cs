@@ -9,7 +9,6 @@ using SolroRen.Diagrams.PaintingGroups;
 using SolroRen.Diagrams.PaintingGroups.OriginalGroup;
 using SolroRen.Diagrams.PaintingGroups.Strategy;
 using SolroRen.Diagrams.PaintingGroups.BookInfoArrows;
-using SolroRen.ViewModels.Pages.BookInfo.StrategyProvider;
 using AlienForms.CustomControls.ListView;
 using AlienForms.Graphics.Resolution;
 using AlienForms.Graphics.Themes;
