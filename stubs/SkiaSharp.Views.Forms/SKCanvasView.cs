@@ -60,7 +60,7 @@ namespace SkiaSharp.Views.Forms
         {
             if (!EnableTouchEvents)
                 return false;
-            float scale = Scale();
+            float scale = PixelScale();
             var e = new SKTouchEventArgs(id, action, new SKPoint((float)location.X * scale, (float)location.Y * scale),
                 action != SKTouchAction.Released && action != SKTouchAction.Cancelled);
             OnTouch(e);
@@ -69,7 +69,7 @@ namespace SkiaSharp.Views.Forms
 
         private void Paint()
         {
-            float scale = Scale();
+            float scale = PixelScale();
             int width = (int)Math.Round(Width * scale);
             int height = (int)Math.Round(Height * scale);
             if (width <= 0 || height <= 0)
@@ -85,7 +85,7 @@ namespace SkiaSharp.Views.Forms
             _surface.Canvas.Flush();
         }
 
-        private static float Scale()
+        private static float PixelScale()
         {
             return (float)Device.Info.ScalingFactor;
         }
