@@ -184,7 +184,9 @@ namespace Tests
         public async Task EachArrowSearchFindsItsPositionsFromTheStart()
         {
             IOC.Init();
-            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(new DefaultThemeFactory<System.Drawing.Color>(new ColorPaletteFactory(), c => c));
+            var themeFactory = new DefaultThemeFactory<System.Drawing.Color>(new ColorPaletteFactory(), c => c);
+            themeFactory.SetTheme(0);
+            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(themeFactory);
             var behavior = new Behavior(_data.Ebi, _data.Book, _data.Entry(""));
             await behavior.InitializeAsync();
 
