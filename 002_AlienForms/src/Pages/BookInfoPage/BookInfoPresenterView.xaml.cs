@@ -10,6 +10,7 @@ using SolroRen.Diagrams.PaintingGroups.OriginalGroup;
 using SolroRen.Diagrams.PaintingGroups.Strategy;
 using SolroRen.Diagrams.PaintingGroups.BookInfoArrows;
 using AlienForms.CustomControls.ListView;
+using AlienForms.Graphics.Resolution;
 using AlienForms.Graphics.Themes;
 using AlienForms.CustomControls.Tiles;
 using SolroRen.UserInterface.Tiles;
