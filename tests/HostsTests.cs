@@ -70,7 +70,6 @@ namespace Tests
             IOC.RegisterInstance<LocalPathProvider>(new Phone());
             IOC.RegisterInstance(DispatchProxy.Create<IBitmapFactory, Nothing>());
             IOC.RegisterInstance(DispatchProxy.Create<IResolutionProvider, Nothing>());
-            IOC.RegisterInstance<CdnLinkProvider>(new Cdn77LinkProvider());
             Environment.SetEnvironmentVariable(SETTING, _base);
             var sponsors = Path.Combine(_root, "content-cdn.example", "sponsors");
             Directory.CreateDirectory(sponsors);
@@ -82,8 +81,8 @@ namespace Tests
             File.WriteAllText(Path.Combine(_root, "db", "CNT", "WP"), "{\"MS\":\"one#two\",\"AD\":\"sp0\"}");
             File.WriteAllText(Path.Combine(_root, "db", "CNT", "WS"), "{\"NM\":\"Cup\",\"IM\":\"main.png\"}");
 
-            var config = new ConfigData();
-            Assert.True(await config.LoadOnlineConfiguration(new RestProvider()));
+            Assert.True(await OnlineConfiguration.LoadAsync());
+            var config = IOC.Resolve<IConfigData>();
             Assert.Equal("Sponsor", config.GetRandomAd().Name);
             Assert.Equal(new[] { "one", "two" }, Messages(config));
             Assert.Equal("Cup", config.GetTournamentName());
@@ -91,8 +90,8 @@ namespace Tests
 
             // sp1 is not on the server: the whole load fails and nothing partial stays.
             File.WriteAllText(Path.Combine(_root, "db", "CNT", "WP"), "{\"MS\":\"one\",\"AD\":\"sp1\"}");
-            config = new ConfigData();
-            Assert.False(await config.LoadOnlineConfiguration(new RestProvider()));
+            Assert.False(await OnlineConfiguration.LoadAsync());
+            config = IOC.Resolve<IConfigData>();
             Assert.Null(config.GetRandomAd());
             Assert.Empty(Messages(config));
             Assert.Null(config.GetTournamentName());
@@ -114,7 +113,7 @@ namespace Tests
             Assert.Equal(533605161 + 88710010 + 48321500, progress.TotalSize);
         }
 
-        static List<string> Messages(ConfigData config) =>
+        static List<string> Messages(IConfigData config) =>
             (List<string>)typeof(ConfigData).GetField("_messages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(config);
 
         class Phone : LocalPathProvider
