@@ -28,7 +28,6 @@ namespace AlienForms.Pages.MainBoardPage
         public IShadingBox ShadingBox { get; }
 
         private readonly IUserInterfaceRunner _userInterfaceRunner;
-        private readonly MainBoardViewModel _viewModel;
 
         public MainBoard
         (
