@@ -24,6 +24,7 @@ namespace Xamarin.Forms
         public static void Init(Context activity, Bundle bundle)
         {
             Device.PlatformServices = new HeadlessPlatformServices(Looper.MainLooper);
+            Ticker.SetDefault(new HeadlessTicker(Looper.MainLooper));
             Device.Info = new HeadlessDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResources>();
@@ -45,33 +46,34 @@ namespace Xamarin.Forms
 
     class HeadlessTicker : Ticker
     {
+        static readonly TimeSpan Frame = TimeSpan.FromMilliseconds(16);
         readonly Looper _looper;
-        Timer _timer;
-        int _pending;
+        int _run;
 
         public HeadlessTicker(Looper looper)
         {
             _looper = looper;
         }
 
-        protected override void EnableTimer() => _timer = new Timer(_ =>
+        protected override void EnableTimer()
         {
-            // One frame at a time: a busy UI thread skips frames instead of queueing them.
-            if (Interlocked.Exchange(ref _pending, 1) == 0)
-                _looper.Post(() => { _pending = 0; SendSignals(-1); });
-        }, null, 16, 16);
-
-        protected override void DisableTimer()
-        {
-            _timer?.Dispose();
-            _timer = null;
+            int run = ++_run;
+            void Tick()
+            {
+                if (run != _run)
+                    return;
+                SendSignals(-1);
+                _looper.PostDelayed(Tick, Frame);
+            }
+            _looper.PostDelayed(Tick, Frame);
         }
+
+        protected override void DisableTimer() => _run++;
     }
 
     class HeadlessPlatformServices : IPlatformServices
     {
         readonly Looper _looper;
-        readonly HashSet<Timer> _timers = new HashSet<Timer>();
 
         public HeadlessPlatformServices(Looper looper)
         {
@@ -88,16 +90,12 @@ namespace Xamarin.Forms
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
-            Timer timer = null;
-            timer = new Timer(_ => _looper.Post(() =>
+            void Tick()
             {
                 if (callback())
-                    timer.Change(interval, Timeout.InfiniteTimeSpan);
-                else
-                    lock (_timers) { _timers.Remove(timer); timer.Dispose(); }
-            }));
-            lock (_timers) _timers.Add(timer);
-            timer.Change(interval, Timeout.InfiniteTimeSpan);
+                    _looper.PostDelayed(Tick, interval);
+            }
+            _looper.PostDelayed(Tick, interval);
         }
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
