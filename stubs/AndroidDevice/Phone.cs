@@ -140,6 +140,8 @@ namespace AndroidDevice
 
         string Tap((VisualElement View, Rectangle Bounds) item) => OnUiThread(() =>
         {
+            if (Covered(item.View))
+                return "covered by a popup\n";
             for (Element e = item.View; e != null; e = e.Parent)
                 if (e is VisualElement v && !v.IsEnabled)
                     return "not enabled\n";
@@ -166,6 +168,8 @@ namespace AndroidDevice
         {
             if (!(item.View is SKCanvasView canvas))
                 return "not a canvas view\n";
+            if (Covered(canvas))
+                return "covered by a popup\n";
             if (canvas.SendTouch(SKTouchAction.Pressed, new Point(x, y)))
                 canvas.SendTouch(SKTouchAction.Released, new Point(x, y));
             return "";
@@ -175,6 +179,8 @@ namespace AndroidDevice
         {
             if (!(item.View is Entry entry))
                 return "not an entry\n";
+            if (Covered(entry))
+                return "covered by a popup\n";
             entry.Text = text;
             entry.SendCompleted();
             return "";
@@ -208,6 +214,16 @@ namespace AndroidDevice
                 yield return popup;
         }
 
+        /// <summary>Whether a popup lies over the view (it takes the touches).</summary>
+        static bool Covered(Element view)
+        {
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            for (var e = view; e != null; e = e.Parent)
+                if (e == popup)
+                    return false;
+            return popup != null;
+        }
+
         static void LayOut(Page page)
         {
             var screen = Device.Info.ScaledScreenSize;
@@ -218,14 +234,12 @@ namespace AndroidDevice
         static IEnumerable<Element> Children(Element e) => ((IElementController)e).LogicalChildren;
 
         /// <summary>Visible views with their place on the screen, depth first.</summary>
-        IEnumerable<(VisualElement View, Rectangle Bounds, double Opacity)> Visible()
+        IEnumerable<(VisualElement View, Rectangle Bounds, double Opacity)> Visible() => Pages().SelectMany(Visible);
+
+        static IEnumerable<(VisualElement View, Rectangle Bounds, double Opacity)> Visible(Page page)
         {
-            foreach (var page in Pages())
-            {
-                LayOut(page);
-                foreach (var item in Visible(page, Point.Zero, 1))
-                    yield return item;
-            }
+            LayOut(page);
+            return Visible(page, Point.Zero, 1);
         }
 
         static IEnumerable<(VisualElement, Rectangle, double)> Visible(Element e, Point origin, double opacity)
@@ -247,11 +261,12 @@ namespace AndroidDevice
         }
 
         /// <summary>Labels, buttons, entries, tappable and canvas views in reading order.</summary>
+        /// <summary>The page's, then the top popup's, each in reading order.</summary>
         List<(VisualElement View, Rectangle Bounds)> List() =>
-            Visible().Where(i => Listable(i.View)).Select(i => (i.View, i.Bounds))
+            Pages().SelectMany(page => Visible(page).Where(i => Listable(i.View)).Select(i => (i.View, i.Bounds))
                 .Select((item, index) => (item, index))
                 .OrderBy(i => Math.Round(i.item.Bounds.Y)).ThenBy(i => i.item.Bounds.X).ThenBy(i => i.index)
-                .Select(i => i.item).ToList();
+                .Select(i => i.item)).ToList();
 
         static bool Listable(VisualElement v) =>
             v is Label label ? !string.IsNullOrEmpty(TextOf(label)) :
