@@ -24,10 +24,10 @@ namespace AlienForms.Pages.MainBoardPage
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainBoard : ContentPage, IShadingSupport
     {
+        private readonly MainBoardViewModel _viewModel;
         public IShadingBox ShadingBox { get; }
 
         private readonly IUserInterfaceRunner _userInterfaceRunner;
-        private readonly MainBoardViewModel _viewModel;
 
         public MainBoard
         (
