@@ -140,6 +140,13 @@ namespace SolroRen.Board.Implementations
 
                 var move = _rules.GetMoveIndexFromUciCode(moveString);
 
+                // An empty or unknown answer plays nothing.
+                if (move == -1)
+                {
+                    _appEnabling.SetEnabled(true);
+                    return null;
+                }
+
                 _rules.MakeMove(move, 1, out string smove, out int imove);
 
                 if (_moveSequence != null)

@@ -93,7 +93,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
         private async Task PiecesChangedWithMoveRequestAsync()
         {
             await PiecesChangedAsync();
-            _engineProcessor.PlayIfExpected();
+            await _engineProcessor.PlayIfExpected();
         }
 
         private Task PiecesChangedAsync()
@@ -117,6 +117,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
 
         private void InitMoveSequence()
         {
+            Rules.SetPosition(_setup.Position);
             _moveSequence = new MoveSequence(Rules, new NoTranslatingTranslator(), null, _setup.LookingOnWhite);
             _engineProcessor.InitializeBoard(_moveSequence);
         }
