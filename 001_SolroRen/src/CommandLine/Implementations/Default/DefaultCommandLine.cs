@@ -13,7 +13,7 @@ namespace SolroRen.CommandLine.Implementations.Default
         /// </summary>
         public Task ExecuteAsync(string command, Action<string> updateUI)
         {
-            command = command.Trim();
+            command = (command ?? string.Empty).Trim();
             if (command == "dtwic")
                 return DefaultCmdActionDTWIC.RunAsync();
             if (command == "rtwic")

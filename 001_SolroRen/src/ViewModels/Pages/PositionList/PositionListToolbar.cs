@@ -117,9 +117,9 @@ internal class PositionListToolbar : IToolbar
                 GlyphFigure.Hamburger,
                 Color.Transparent),
             new ToolbarButtonDescription(
-                new SimpleCommanderForPageSwitch(
+                engineAvailable ? new SimpleCommanderForPageSwitch(
                    TargetPage.PlayAgainstEngine,
-                   Start), 
+                   Start) : goToPlayWhite, 
                 string.Empty, null,
                 GlyphFigure.NewGame,
                 Color.Transparent),

@@ -25,6 +25,7 @@ namespace SolroRen.ViewModels.Pages.PositionList
         public IBackButtonAction BackButtonAction { get; }
 
         private readonly IBoardView _boardView;
+        private readonly ITempDictionary _tempDictionary;
         private int _selection;
 
         public IRules Rules { get; } = new Rules();
@@ -55,12 +56,11 @@ namespace SolroRen.ViewModels.Pages.PositionList
             Name = tempDictionary.GetTempData("PositionListName", null, false) as string;
 
             _boardView = boardView;
+            _tempDictionary = tempDictionary;
             ShadingBox = shadingBox;
 
-            // The toolbar only needs to know whether the standard engine is already initialized,
-            // so the engine itself is not kept.
-            var initialized = engineProvider.GetEngine(EngineCreationReason.Standard).Initialized;
-            var toolbar = new PositionListToolbar(this, boardSharing, themeFactory, tempDictionary, initialized);
+            // The toolbar only needs to know whether an engine is installed.
+            var toolbar = new PositionListToolbar(this, boardSharing, themeFactory, tempDictionary, engineProvider.AvailableEngines.Count > 0);
 
             BackButtonAction = new BackButtonAction(toolbar.GoBackCommander, shadingBox, appEnabling);
             Toolbar = toolbar;
@@ -84,8 +84,9 @@ namespace SolroRen.ViewModels.Pages.PositionList
         private void SetSelection(int selection)
         {
             // The index is stored even when out of range, so an empty list leaves the board
-            // undrawn rather than throwing.
+            // undrawn rather than throwing; remp removes the position stored here.
             _selection = selection;
+            _tempDictionary.SetTempData(TempDictionaryKeys.PositionListSelection, selection);
 
             if (_selection < 0 || _selection >= Positions.Length)
             {

@@ -22,7 +22,11 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
                 return;
             string url = RemoteHosts.Address($"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}");
             HttpClient client = new HttpClient();
-            string data = await client.GetStringAsync(url);
+            // A pass the host doesn't hold is answered with an error status: nothing is restored.
+            var response = await client.GetAsync(url);
+            if (!response.IsSuccessStatusCode)
+                return;
+            string data = await response.Content.ReadAsStringAsync();
             byte[] backup = Convert.FromBase64String(data);
             ILocalFileListProvider localFiles = IOC.Resolve<ILocalFileListProvider>();
             using (MemoryStream ms = new MemoryStream(backup))
