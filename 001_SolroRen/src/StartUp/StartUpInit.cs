@@ -11,7 +11,8 @@ namespace SolroRen.StartUp
 {
     /// <summary>
     /// Start-up work that runs while the splash shows: it registers the local files, the opening
-    /// book with its extended info and the game databases, which the pages resolve.
+    /// book with its extended info and the game databases, which the pages resolve, then loads the
+    /// online configuration.
     /// </summary>
     public class StartUpInit
     {
@@ -41,6 +42,8 @@ namespace SolroRen.StartUp
             var gameDatabases = new SimpleGameDatabasesProvider();
             await Task.WhenAll(gameDatabases.Init(resources));
             IOC.RegisterInstance<IGameDatabases>(gameDatabases);
+
+            await Misc.Configuration.OnlineConfiguration.LoadAsync();
         }
     }
 }
