@@ -129,6 +129,8 @@ namespace SolroRen.ViewModels.Pages.BookInfo
             {
                 var simulation = _behavior.InitializeAsync();
                 await Task.WhenAll(_lvPlans.BackgroundInitializationAsync(), _boardView.BackgroundInitializationAsync(), _infoView.BackgroundInitializationAsync());
+                // The view model draws the plans and the board first; the info view is drawn here.
+                _infoView.OnFirstDraw();
                 await _originalProvider.InitAsync();
                 await _strategyProvider.TryInitAsync();
                 _strategyProvider.ReadAnalysis(_signatureIndex);
