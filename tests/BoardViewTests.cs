@@ -49,6 +49,20 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// ArrowPaint takes its colours from the first container it meets, for the whole run; a
+        /// themed one is given to it before any test can register an unthemed one.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void ThemeArrowPaint()
+        {
+            IOC.Init();
+            var theme = new DefaultThemeFactory<System.Drawing.Color>(new ColorPaletteFactory(), c => c);
+            theme.SetTheme(0);
+            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(theme);
+            ArrowPaint.BuildArrow(0, 0, ArrowType.Green).ArrowR();
+        }
+
         static T OnUi<T>(Func<T> func)
         {
             var done = new TaskCompletionSource<T>();
