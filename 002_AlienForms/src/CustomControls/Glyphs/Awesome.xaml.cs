@@ -26,7 +26,7 @@ namespace AlienForms.CustomControls.Glyphs
                 });
 
         public static readonly BindableProperty PaintProperty =
-            BindableProperty.Create(nameof(Paint), typeof(AwesomeStyles), typeof(Awesome), AwesomeStyles.TileIcon,
+            BindableProperty.Create(nameof(Paint), typeof(AwesomeStyles), typeof(Awesome), AwesomeStyles.Navigation,
                 propertyChanged: (bindable, oldValue, newValue) =>
                 {
                     var control = (Awesome)bindable;
