@@ -6,44 +6,44 @@ using System.Linq;
 using System.Threading;
 using AlienForms.Droid.Services.UCI;
 using AndroidDevice;
-using Android.OS;
+using AlienForms.Pages.MainScreenPage;
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Localization.Texts;
 using SolroRen.Misc.Speed.Implementations;
-using Xamarin.Forms;
-using Xamarin.Forms.Platform.Android;
+using SolroRen.Services;
 using Xunit;
 
 namespace Tests
 {
     public class StartTests
     {
-        public class TinyActivity : FormsAppCompatActivity
-        {
-            protected override void OnCreate(Bundle savedInstanceState)
-            {
-                Forms.Init(this, savedInstanceState);
-                var label = new Label { Text = "zero" };
-                var button = new Button { Text = "count" };
-                button.Clicked += (s, e) => Device.StartTimer(System.TimeSpan.FromMilliseconds(50), () => { label.Text = "one"; return false; });
-                var app = new Application { MainPage = new ContentPage { Content = new StackLayout { Children = { label, button } } } };
-                LoadApplication(app);
-            }
-        }
-
         [Fact]
-        public void TinyAppStarts()
+        public void TheAppStartsOnTheMainScreenWithItsTiles()
         {
-            var dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            using var phone = new Phone(dir);
-            phone.Start(typeof(TinyActivity));
-            var screen = phone.Execute("screen");
-            Assert.Contains("label \"zero\"", screen);
-            Assert.Equal("", phone.Execute("tap 2"));
-            phone.Execute("wait 200");
-            screen = phone.Execute("screen");
-            Assert.Contains("label \"one\"", screen);
+            using var phone = new Phone(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            phone.Start();
+            for (int i = 0; i < 300 && !(phone.MainPage is MainPage); i++)
+                Thread.Sleep(100);
+            Assert.IsType<MainPage>(phone.MainPage);
+
+            string screen = phone.Execute("screen");
+            var tiles = screen.Split('\n').Where(l => l.Contains("tappable TileView")).ToList();
+            Assert.Equal(9, tiles.Count);
+            foreach (var text in new[] { CommonTexts.EngineTile, CommonTexts.TileLanguage, CommonTexts.TileTheme, CommonTexts.TileCmd, CommonTexts.TileAboutAuthor, "Facebook", "YouTube", CommonTexts.ContactUs })
+                Assert.Contains(tiles, t => t.Contains($"\"{text}\""));
+            Assert.Contains(CommonTexts.GoToBoard, screen);
+            Assert.True(File.Exists(screen.Split('\n').Single(l => l.StartsWith("screen: ")).Substring(8)));
+
+            var liveCycle = IOC.Resolve<IAppLiveCycle>();
+            var events = new List<string>();
+            liveCycle.Sleep += () => events.Add("sleep");
+            liveCycle.Resume += () => events.Add("resume");
+            phone.Execute("sleep");
+            phone.Execute("resume");
+            Assert.Equal(new[] { "sleep", "resume" }, events);
+            Assert.Equal("device: the activity finished\n", phone.Execute("back"));
             Assert.Empty(phone.Errors);
         }
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -28,6 +29,7 @@ namespace Xamarin.Forms
             Device.Info = new HeadlessDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, HeadlessSystemResources>();
+            DependencyService.Register<IDeserializer, HeadlessDeserializer>();
             IsInitialized = true;
         }
     }
@@ -42,6 +44,28 @@ namespace Xamarin.Forms
     class HeadlessSystemResources : ISystemResourcesProvider
     {
         public IResourceDictionary GetSystemResources() => new ResourceDictionary();
+    }
+
+    /// <summary>Keeps Application.Properties in a file of the app's storage.</summary>
+    class HeadlessDeserializer : IDeserializer
+    {
+        static string FilePath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "PropertyStore.forms");
+
+        public Task<IDictionary<string, object>> DeserializePropertiesAsync()
+        {
+            IDictionary<string, object> properties = null;
+            if (File.Exists(FilePath))
+                using (var stream = File.OpenRead(FilePath))
+                    properties = (IDictionary<string, object>)new DataContractSerializer(typeof(Dictionary<string, object>)).ReadObject(stream);
+            return Task.FromResult(properties);
+        }
+
+        public Task SerializePropertiesAsync(IDictionary<string, object> properties)
+        {
+            using (var stream = File.Create(FilePath))
+                new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, new Dictionary<string, object>(properties));
+            return Task.CompletedTask;
+        }
     }
 
     class HeadlessTicker : Ticker
