@@ -132,6 +132,15 @@ namespace Tests
                 OnUi(() => canvas.SendTouch(SKTouchAction.Pressed, new Point(p.X / 3.0, p.Y / 3.0)));
                 Assert.Equal(new[] { E2, A3 }, clicks);
             }
+
+            // Turning the board alone shows what is already drawn from the other side.
+            _board.Update(BoardOrientation.White);
+            Thread.Sleep(800);
+            using (var turned = OnUi(() => { using var image = canvas.GetLastFrame(); return SKBitmap.FromImage(image); }))
+            {
+                var e2 = At(E2, true, 0.3f);
+                AssertColor(new SKColor(0xF2, 0xF2, 0xF2), turned.GetPixel(e2.X, e2.Y));
+            }
             Assert.Empty(phone.Errors);
         }
     }
