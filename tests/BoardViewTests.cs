@@ -49,6 +49,20 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// ArrowPaint takes its colours from the first container it meets, for the whole run; a
+        /// themed one is given to it before any test can register an unthemed one.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void ThemeArrowPaint()
+        {
+            IOC.Init();
+            var theme = new DefaultThemeFactory<System.Drawing.Color>(new ColorPaletteFactory(), c => c);
+            theme.SetTheme(0);
+            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(theme);
+            ArrowPaint.BuildArrow(0, 0, ArrowType.Green).ArrowR();
+        }
+
         static T OnUi<T>(Func<T> func)
         {
             var done = new TaskCompletionSource<T>();
@@ -117,6 +131,15 @@ namespace Tests
                 p = At(A3, white);
                 OnUi(() => canvas.SendTouch(SKTouchAction.Pressed, new Point(p.X / 3.0, p.Y / 3.0)));
                 Assert.Equal(new[] { E2, A3 }, clicks);
+            }
+
+            // Turning the board alone shows what is already drawn from the other side.
+            _board.Update(BoardOrientation.White);
+            Thread.Sleep(800);
+            using (var turned = OnUi(() => { using var image = canvas.GetLastFrame(); return SKBitmap.FromImage(image); }))
+            {
+                var e2 = At(E2, true, 0.3f);
+                AssertColor(new SKColor(0xF2, 0xF2, 0xF2), turned.GetPixel(e2.X, e2.Y));
             }
             Assert.Empty(phone.Errors);
         }
