@@ -26,6 +26,7 @@ namespace AndroidDevice
 
         readonly string _screensDir;
         readonly List<string> _errors = new List<string>();
+        readonly string _home = Environment.GetEnvironmentVariable("HOME");
         Looper _looper;
         Activity _activity;
         List<(VisualElement View, Rectangle Bounds)> _listed;
@@ -384,12 +385,14 @@ namespace AndroidDevice
 
         public void Dispose()
         {
-            if (_looper == null)
-                return;
-            try { OnUiThread(() => _activity?.PerformStop()); } catch (Exception) { }
-            EssentialsDevice.Requested -= OnRequested;
-            PopupNavigation.Instance.Pushed -= OnPushed;
-            _looper.Quit();
+            if (_looper != null)
+            {
+                try { OnUiThread(() => _activity?.PerformStop()); } catch (Exception) { }
+                EssentialsDevice.Requested -= OnRequested;
+                PopupNavigation.Instance.Pushed -= OnPushed;
+                _looper.Quit();
+            }
+            Environment.SetEnvironmentVariable("HOME", _home);
         }
     }
 }
