@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using AndroidDevice;
 using SolroRen.Board;
 using SolroRen.Board.Implementations;
 using SolroRen.Chess.Engines;
@@ -11,6 +14,7 @@ using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Graphics.Colors.Palettes;
 using SolroRen.Graphics.Colors.Themes.Factories;
+using SolroRen.Localization.Texts;
 using SolroRen.Misc.Implementations;
 using SolroRen.Navigation;
 using SolroRen.Services;
@@ -22,8 +26,8 @@ namespace Tests
 {
     /// <summary>
     /// The game against the engine through its view model and move maker, with the board, the
-    /// app's enabling and the engine replaced by recording fakes: the engine answers what the test
-    /// gives it.
+    /// app's enabling and the engine replaced by recording fakes (the engine answers what the test
+    /// gives it); then a short game against stockfish in the app on the device.
     /// </summary>
     public class PlayTests
     {
@@ -137,6 +141,108 @@ namespace Tests
             await moveMaker.SquareClick(Square("c3"));
             Assert.True(_enabling.IsEnabled());
             Assert.True(ChessPosition.SamePositions(After("b1c3"), rules.GetCurrentPosition()));
+        }
+
+        /// <summary>
+        /// The number `screen` gives the first element whose line holds the text, once it shows.
+        /// </summary>
+        private static string Element(Phone phone, string text)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                var line = phone.Execute("screen").Split('\n').FirstOrDefault(l => l.Contains(text));
+                if (line != null)
+                    return line.Split('.')[0].Trim();
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(text + " does not show");
+        }
+
+        /// <summary>
+        /// Touches the middle of a square on the board, element 1 of the play page, 347 units wide.
+        /// </summary>
+        private static string Touch(Phone phone, int square, bool lookingOnWhite)
+        {
+            var s = lookingOnWhite ? square : 63 - square;
+            return phone.Execute($"touch 1 {(s % 8 + 0.5) * 347 / 8:0} {(7 - s / 8 + 0.5) * 347 / 8:0}");
+        }
+
+        /// <summary>
+        /// Waits until the engine has answered: the user is to move and the app takes taps.
+        /// </summary>
+        private static void WaitForUsersTurn(Phone phone, IRules rules, bool lookingOnWhite)
+        {
+            for (var i = 0; i < 100 && !(rules.WhiteToMove == lookingOnWhite && phone.MainPage.IsEnabled); i++)
+                Thread.Sleep(100);
+            Assert.Equal(lookingOnWhite, rules.WhiteToMove);
+        }
+
+        /// <summary>
+        /// From the board's menu to the play page, once its shading has ended.
+        /// </summary>
+        private static IRules OpenPlayPage(Phone phone, string menuItem)
+        {
+            phone.Execute("tap " + Element(phone, "\\uf0c9"));
+            phone.Execute("tap " + Element(phone, menuItem));
+            Element(phone, "\\uf017");
+            phone.Execute("wait 2000");
+            return ((PlayWithEngineViewModel)phone.MainPage.BindingContext).Rules;
+        }
+
+        /// <summary>
+        /// The user plays the first legal move by touching its squares; the app takes no taps
+        /// until stockfish has answered.
+        /// </summary>
+        private static void PlayFirstMove(Phone phone, IRules rules, bool lookingOnWhite)
+        {
+            var end = rules.GetEndSquare(0);
+            Touch(phone, rules.GetStartSquare(0), lookingOnWhite);
+            if (rules.WhiteToMove == lookingOnWhite)
+                Touch(phone, end, lookingOnWhite);
+            Assert.NotEqual(lookingOnWhite, rules.WhiteToMove);
+            Assert.False(phone.MainPage.IsEnabled);
+            WaitForUsersTurn(phone, rules, lookingOnWhite);
+        }
+
+        [Fact]
+        public void AShortGameAgainstStockfishFromTheBoardsMenu()
+        {
+            using var phone = new Phone(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            phone.Start();
+            phone.Execute("tap " + Element(phone, CommonTexts.GoToBoard));
+            var rules = OpenPlayPage(phone, CommonTexts.PlayWithWhiteAgainstEngine);
+
+            // With nothing selected, c3 is reached by two white moves: the hint engine plays one.
+            Touch(phone, Square("c3"), true);
+            WaitForUsersTurn(phone, rules, true);
+            Assert.Equal(1, rules.GetChessBoard()[Square("c3")] % 2);
+            var positions = new List<ChessPosition> { rules.GetCurrentPosition() };
+            PlayFirstMove(phone, rules, true);
+            positions.Add(rules.GetCurrentPosition());
+
+            // Previous and next step through the game, and the engine stays silent.
+            phone.Execute("tap " + Element(phone, "\\uf053"));
+            phone.Execute("wait 1500");
+            Assert.False(rules.WhiteToMove);
+            phone.Execute("tap " + Element(phone, "\\uf053"));
+            phone.Execute("wait 500");
+            Assert.True(ChessPosition.SamePositions(positions[0], rules.GetCurrentPosition()));
+            phone.Execute("tap " + Element(phone, "\\uf054"));
+            phone.Execute("tap " + Element(phone, "\\uf054"));
+            phone.Execute("wait 500");
+            Assert.True(ChessPosition.SamePositions(positions[1], rules.GetCurrentPosition()));
+
+            phone.Execute("tap " + Element(phone, "\\uf067"));
+            phone.Execute("wait 500");
+            Assert.True(ChessPosition.SamePositions(ChessPosition.NewGamePosition(), rules.GetCurrentPosition()));
+
+            // Back to the board; playing black, stockfish moves first on the turned board.
+            phone.Execute("tap " + Element(phone, "\\uf060"));
+            Element(phone, "\\uf1c0");
+            rules = OpenPlayPage(phone, CommonTexts.PlayWithBlackAgainstEngine);
+            WaitForUsersTurn(phone, rules, false);
+            PlayFirstMove(phone, rules, false);
+            Assert.Empty(phone.Errors);
         }
 
         private class Runner : IUserInterfaceRunner
