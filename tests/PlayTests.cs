@@ -103,7 +103,6 @@ namespace Tests
 
             _board.Click(Square("e4"));
             Assert.True(_engine.Asked.Wait(5000));
-            Thread.Sleep(50);
             Assert.False(_enabling.IsEnabled());
             Assert.Equal(enables, _enabling.Enables);
 
