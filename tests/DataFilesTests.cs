@@ -127,10 +127,12 @@ namespace Tests
             return screen;
         }
 
+        /// <summary>Taps the first tappable view listed with the text, once the app takes taps.</summary>
         void Tap(string screen, string what)
         {
             var line = screen.Split('\n').First(l => l.Contains("tappable") && l.Contains(what));
-            _phone.Execute("tap " + line.Split('.')[0].Trim());
+            for (int i = 0; i < 50 && _phone.Execute("tap " + line.Split('.')[0].Trim()) == "not enabled\n"; i++)
+                Thread.Sleep(100);
         }
 
         /// <summary>The floating button's glyph: the label listed right after its box.</summary>
