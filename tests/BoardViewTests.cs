@@ -63,6 +63,19 @@ namespace Tests
             ArrowPaint.BuildArrow(0, 0, ArrowType.Green).ArrowR();
         }
 
+        // The last frame once the white piece at the given pixel has faded in (five seconds at most).
+        static SKBitmap FrameWhenFaded(SKCanvasView canvas, (int X, int Y) piece)
+        {
+            for (int i = 0; ; i++)
+            {
+                Thread.Sleep(100);
+                var bitmap = OnUi(() => { using var image = canvas.GetLastFrame(); return SKBitmap.FromImage(image); });
+                if (i == 50 || bitmap.GetPixel(piece.X, piece.Y).Red >= 0xEF)
+                    return bitmap;
+                bitmap.Dispose();
+            }
+        }
+
         static T OnUi<T>(Func<T> func)
         {
             var done = new TaskCompletionSource<T>();
@@ -108,12 +121,7 @@ namespace Tests
             foreach (bool white in new[] { true, false })
             {
                 _board.Update(BoardOrientation.FromBoolean(white), new BoardPieces(start), new BoardArrows(new ArrowList(E2, E4, ArrowType.Green)));
-                Thread.Sleep(800); // the fades have ended
-                using var bitmap = OnUi(() =>
-                {
-                    using var image = canvas.GetLastFrame();
-                    return SKBitmap.FromImage(image);
-                });
+                using var bitmap = FrameWhenFaded(canvas, At(E2, white, 0.3f));
                 Assert.Equal(960, bitmap.Width);
 
                 var p = At(E2, white, 0.3f);
@@ -135,8 +143,7 @@ namespace Tests
 
             // Turning the board alone shows what is already drawn from the other side.
             _board.Update(BoardOrientation.White);
-            Thread.Sleep(800);
-            using (var turned = OnUi(() => { using var image = canvas.GetLastFrame(); return SKBitmap.FromImage(image); }))
+            using (var turned = FrameWhenFaded(canvas, At(E2, true, 0.3f)))
             {
                 var e2 = At(E2, true, 0.3f);
                 AssertColor(new SKColor(0xF2, 0xF2, 0xF2), turned.GetPixel(e2.X, e2.Y));
