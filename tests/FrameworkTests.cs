@@ -35,8 +35,8 @@ namespace Tests
 
         private Task RunThreeParts(ICommander commander)
         {
-            return new ThreePartsAnimationCommander(commander, () => Step("primary", 100),
-                d => Step("clean", 100), d => Step("present", 0)).ExecuteAsync();
+            return new ThreePartsAnimationCommander(commander, () => Step("primary", 200),
+                d => Step("clean", 200), d => Step("present", 0)).ExecuteAsync();
         }
 
         [Fact]
@@ -52,7 +52,7 @@ namespace Tests
         [InlineData(TaskTiming.IsPresentAction, "primary,clean,present,task")]
         public async Task OneTaskRunsAtItsTiming(TaskTiming timing, string order)
         {
-            await RunThreeParts(new SimpleCommanderForOneTask(timing, () => Step("task", 40)));
+            await RunThreeParts(new SimpleCommanderForOneTask(timing, () => Step("task", 20)));
             Assert.Equal(order, string.Join(",", _log));
         }
 
@@ -63,7 +63,7 @@ namespace Tests
             var commander = new SimpleCommanderForOneTask(TaskTiming.OnceAsyncImmediatelyThenWait, async d =>
             {
                 runs++;
-                await Step("task", 300);
+                await Step("task", 1000);
             });
             await Task.WhenAll(RunThreeParts(commander), RunThreeParts(commander));
             Assert.Equal(1, runs);

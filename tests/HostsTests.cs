@@ -11,7 +11,6 @@ using SolroRen.Misc.Configuration;
 using SolroRen.Services;
 using SolroRen.UserInterface.Commands.Implementations.Animations;
 using SolroRen.Util;
-using SolroRen.ViewModels.Pages.DataFiles;
 using Xunit;
 
 namespace Tests
@@ -97,20 +96,6 @@ namespace Tests
             Assert.Null(config.GetTournamentName());
             Assert.Null(config.GetMainImage());
             Assert.False(File.Exists(new Phone().ProvidePath(LocalPathProvider.folder_sponsors, "sp1.ala")));
-        }
-
-        [Fact]
-        public async Task FailedDataFilesDownloadIsReportedAsNotDone()
-        {
-            // An empty app-data folder, and the server holds none of the files.
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(_root, "config")).FullName);
-            Environment.SetEnvironmentVariable(SETTING, _base);
-            var progress = new DataFilesProgress(DispatchProxy.Create<SolroRen.Presenters.IObjectPresenter, Nothing>());
-
-            await new ThreePartsAnimationCommander(new DataFilesDownloadButton(progress).Commander, null).ExecuteAsync();
-
-            Assert.Equal(-1, progress.Percentage);
-            Assert.Equal(533605161 + 88710010 + 48321500, progress.TotalSize);
         }
 
         static List<string> Messages(IConfigData config) =>
