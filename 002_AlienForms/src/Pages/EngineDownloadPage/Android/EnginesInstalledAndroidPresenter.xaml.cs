@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using SolroRen.Chess.Engines;
 using SolroRen.Presenters;
 using SolroRen.Services;
 using SolroRen.Translations.Builders;
@@ -22,9 +23,9 @@ namespace AlienForms.Pages.EngineDownloadPage.Android
 
         public Task PresentAsync(object item)
         {
-            // Null or anything other than this exact list type leaves the count at zero, so the
-            // label shows the zero-engine text instead of throwing.
-            var enginesInfo = item as List<Dictionary<string, object>>;
+            // Null leaves the count at zero, so the label shows the zero-engine text instead of
+            // throwing.
+            var enginesInfo = item as List<IInstalledEngine>;
             int N = 0;
             if (enginesInfo != null)
             {
