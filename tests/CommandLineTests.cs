@@ -121,9 +121,10 @@ namespace Tests
             Assert.True(ChessPosition.SamePositions(added[1], page.Rules.GetCurrentPosition()));
             // New game plays from the shown position with the side to move, once an engine is installed.
             Assert.Equal(TargetPage.EngineInstall, await NewGameAsync(page));
+            // Built again, as when coming back from a game, the page shows the same position.
             page = Page(1);
             page.MakeFirstDraw();
-            page.Next();
+            Assert.True(ChessPosition.SamePositions(added[1], page.Rules.GetCurrentPosition()));
             Assert.Equal(TargetPage.PlayAgainstEngine, await NewGameAsync(page));
             var setup = (PlayWithEngineSetup)_temp.GetTempData(TempDictionaryKeys.PlayWithEngineSetup, null, false);
             Assert.True(setup.LookingOnWhite && ChessPosition.SamePositions(added[1], setup.Position));

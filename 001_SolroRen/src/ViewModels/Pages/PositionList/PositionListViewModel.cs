@@ -76,9 +76,9 @@ namespace SolroRen.ViewModels.Pages.PositionList
 
         public void MakeFirstDraw()
         {
-            // The first draw always starts at the first position, whatever selection was read from
-            // the temp dictionary.
-            SetSelection(0);
+            // The first draw shows the selection read from the temp dictionary: the first position
+            // when the list is opened, the one left when coming back from a game.
+            SetSelection(_selection);
         }
 
         private void SetSelection(int selection)
