@@ -92,13 +92,12 @@ namespace SolroRen.ViewModels.Pages.GameReplay
         }
 
         /// <summary>
-        /// Sets orientation and fills the move list, then completes the init task so code waiting
-        /// on first draw can continue.
+        /// Sets orientation, then completes the init task so code waiting on first draw can
+        /// continue. The move list is filled on appearing, once its initialization has finished.
         /// </summary>
         public void MakeFirstDraw()
         {
             _boardView.Update(BoardOrientation.FromBoolean(_boardOrientation));
-            _lvMoves.SetItemsSource(GameStates);
             _initTask.SetResult(true);
         }
 
@@ -115,6 +114,7 @@ namespace SolroRen.ViewModels.Pages.GameReplay
 
         public Task AppearingDrawAsync()
         {
+            _lvMoves.SetItemsSource(GameStates);
             _lvMoves.OnFirstDraw();
             _boardView.OnFirstDraw();
             return Task.CompletedTask;
