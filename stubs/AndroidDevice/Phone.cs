@@ -178,12 +178,13 @@ namespace AndroidDevice
 
         string Type((VisualElement View, Rectangle Bounds) item, string text) => OnUiThread(() =>
         {
-            if (!(item.View is Entry entry))
+            if (!(item.View is Entry || item.View is SearchBar))
                 return "not an entry\n";
-            if (Covered(entry))
+            if (Covered(item.View))
                 return "covered by a popup\n";
-            entry.Text = text;
-            entry.SendCompleted();
+            ((InputView)item.View).Text = text;
+            (item.View as Entry)?.SendCompleted();
+            (item.View as ISearchBarController)?.OnSearchButtonPressed();
             return "";
         });
 
@@ -271,7 +272,7 @@ namespace AndroidDevice
 
         static bool Listable(VisualElement v) =>
             v is Label label ? !string.IsNullOrEmpty(TextOf(label)) :
-            v is Button || v is Entry || v is SKCanvasView || (v as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
+            v is Button || v is Entry || v is SearchBar || v is SKCanvasView || (v as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().Any() == true;
 
         static string TextOf(Label label) => label.Text ?? label.FormattedText?.ToString();
 
@@ -282,6 +283,7 @@ namespace AndroidDevice
                 case Label label: return "label " + Quote(TextOf(label));
                 case Button button: return "button " + Quote(button.Text);
                 case Entry entry: return "entry " + (string.IsNullOrEmpty(entry.Text) ? "[" + entry.Placeholder + "]" : Quote(entry.Text));
+                case SearchBar bar: return "search " + (string.IsNullOrEmpty(bar.Text) ? "[" + bar.Placeholder + "]" : Quote(bar.Text));
                 case SKCanvasView canvas: return $"canvas {(canvas.Parent is ContentView ? canvas.Parent : canvas).GetType().Name}";
                 default:
                     var owner = v is Layout && v.Parent is ContentView ? v.Parent : v;
@@ -324,6 +326,9 @@ namespace AndroidDevice
                         break;
                     case Entry entry:
                         Text(canvas, rect, string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text, entry.FontSize, entry.TextColor, opacity, entry.HorizontalTextAlignment);
+                        break;
+                    case SearchBar bar:
+                        Text(canvas, rect, string.IsNullOrEmpty(bar.Text) ? bar.Placeholder : bar.Text, bar.FontSize, bar.TextColor, opacity, bar.HorizontalTextAlignment);
                         break;
                 }
             }

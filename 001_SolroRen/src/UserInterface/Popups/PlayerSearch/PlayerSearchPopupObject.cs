@@ -13,7 +13,7 @@ namespace SolroRen.UserInterface.Popups.PlayerSearch
     /// </summary>
     public class PlayerSearchPopupObject
     {
-        public TaskCompletionSource<bool> Loading { get; }
+        public TaskCompletionSource<bool> Loading { get; private set; }
         private readonly ILocalFileProvider _localFileProvider;
         private readonly IGameDatabases _gameDatabases;
         private readonly ITempDictionary _tempDictionary;
@@ -33,12 +33,14 @@ namespace SolroRen.UserInterface.Popups.PlayerSearch
 
         public void BeginLoadingDatabase()
         {
+            // Each opening of the popup loads again, so each load has its own source.
+            var loading = Loading = new TaskCompletionSource<bool>();
             // Fire-and-forget: if opening fails, SetResult is never reached, so the awaiting
             // methods wait forever.
             Task.Run(async () =>
             {
                 await _localFileProvider.OpenFileAsync(_gameDatabases.InitPlayerBaseAsync);
-                Loading.SetResult(true);
+                loading.SetResult(true);
             });
         }
         public async Task FreeDatabaseAsync()
