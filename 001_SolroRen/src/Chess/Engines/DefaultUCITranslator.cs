@@ -74,7 +74,7 @@ namespace SolroRen.Chess.Engines
 						// A line shorter than six characters is a single move; with a mate-in-one
 						// score it gets a '#' prefix so the line translator accepts it despite the
 						// usual two-move minimum.
-						if (strLine != null && strLine.Length < 6 && (strEvaluation == "#1" || strEvaluation == "-#1"))
+						if (strLine != null && strLine.Length < 6 && (refLine.EvaluationString == "#1" || refLine.EvaluationString == "-#1"))
 						{
 							strLine = '#' + strLine;
 						}
