@@ -1,13 +1,12 @@
 namespace SolroRen.Navigation
 {
     /// <summary>
-    /// How much of the shading overlay is shown. A new shading box starts at the first state,
-    /// covering its page.
+    /// How much of the shading overlay is shown.
     /// </summary>
     public enum ShadingState
     {
-        Visible,
         Invisible,
-        Partial
+        Partial,
+        Visible
     }
 }

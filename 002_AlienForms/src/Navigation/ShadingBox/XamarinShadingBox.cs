@@ -23,7 +23,7 @@ namespace AlienForms.Navigation.ShadingBox
         readonly Func<Task> _appearing;
         readonly Action _freeResources;
 
-        ShadingState _state;
+        ShadingState _state = ShadingState.Visible;
 
         static Task CompletedTask()
         {
