@@ -13,9 +13,9 @@ namespace AlienForms.Droid.Services.UCI
         {
             return new List<RespectedPackage>
             {
-                new RespectedPackage(CommonTexts.EngineNameStockfish, "com.alienchess.engines.stockfish"),
-                new RespectedPackage(CommonTexts.EngineNameEthereal, "com.alienchess.engines.ethereal"),
-                new RespectedPackage(CommonTexts.EngineNameLc0, "com.alienchess.engines.lczero"),
+                new RespectedPackage(CommonTexts.EngineNameStockfish, "com.example.engines.stockfish"),
+                new RespectedPackage(CommonTexts.EngineNameEthereal, "com.example.engines.ethereal"),
+                new RespectedPackage(CommonTexts.EngineNameLc0, "com.example.engines.lczero"),
             };
         }
     }
