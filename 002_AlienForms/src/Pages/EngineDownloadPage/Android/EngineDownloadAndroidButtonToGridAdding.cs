@@ -20,7 +20,7 @@ namespace AlienForms.Pages.EngineDownloadPage.Android
             Grid.SetRow(button, 3);
             grid.Children.Add(button);
 
-            // Reads the page to return to from temporary data, defaulting to the About page when absent;
+            // Reads the page to return to from temporary data, defaulting to About when absent;
             // the stored value must be a TargetPage or the cast throws.
             var back = (TargetPage)tempDictionary.GetTempData("IntegrityPageToReturn", TargetPage.AboutAuthor, false);
             var androidBackButton = new EngineDownloadAndroidGoBackButton(back);
