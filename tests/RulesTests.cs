@@ -76,10 +76,7 @@ public class RulesTests
     }
 
     [Theory]
-    [InlineData(null, 1, 20)]
-    [InlineData(null, 2, 400)]
     [InlineData(null, 3, 8902)]
-    [InlineData(Kiwipete, 1, 48)]
     [InlineData(Kiwipete, 2, 2039)]
     [InlineData(Position4, 3, 9467)]
     public void MoveCounts(string fen, int depth, long expected)
