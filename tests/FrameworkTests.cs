@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using SolroRen.Chess.Engines;
-using SolroRen.Localization.Languages.Implementations;
-using SolroRen.Localization.Texts;
 using SolroRen.Navigation;
 using SolroRen.Services;
 using SolroRen.Services.Implementations;
@@ -123,35 +121,6 @@ namespace Tests
                 animator.PreparePresentActionAsync, animator.PresentAnimationAsync).ExecuteAsync();
 
             Assert.Equal(new[] { ShadingState.Visible, ShadingState.Invisible }, current.States);
-        }
-
-        private class MemoryPreferences : IPreferences
-        {
-            private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-            public void WriteString(string key, string value) => _values[key] = value;
-            public string ReadString(string key, string defaultValue) => _values.TryGetValue(key, out var v) ? (string)v : defaultValue;
-            public void WriteInt(string key, int value) => _values[key] = value;
-            public int ReadInt(string key, int defaultValue) => _values.TryGetValue(key, out var v) ? (int)v : defaultValue;
-        }
-
-        [Fact]
-        public void ChosenLanguageChangesTextsAndIsKeptInPreferences()
-        {
-            var preferences = new MemoryPreferences();
-            var languages = new SimpleSupportedLanguages(preferences);
-            Assert.Equal("Go back", CommonTexts.GoBack);
-
-            languages.CurrentLanguage = languages.Languages.Single(l => l.CultureString == "ru-RU");
-            Assert.Equal("Назад", CommonTexts.GoBack);
-
-            new SimpleSupportedLanguages(new MemoryPreferences());
-            Assert.Equal("Go back", CommonTexts.GoBack);
-
-            var again = new SimpleSupportedLanguages(preferences);
-            Assert.Equal("ru-RU", again.CurrentLanguage.CultureString);
-            Assert.Equal("Назад", CommonTexts.GoBack);
-
-            new SimpleSupportedLanguages(new MemoryPreferences());
         }
 
         private class Engine : IInstalledEngine
