@@ -160,7 +160,7 @@ namespace Tests
                 Tap<GameReplayPage>(phone, "tappable Grid \"Arvidsen - Belova\" \"2003\"");
                 var replay = (GameReplayViewModel)phone.MainPage.BindingContext;
                 var moves = new[] { "e4", "e5", "Nf3", "Nc6", "Bb5", "a6", "Ba4", "Nf6", "O-O", "Be7" };
-                var labels = Shown(phone, "label \"0-1\"").Skip(1).Take(12).Select(l => l.Substring(5, l.IndexOf(" [") - 5));
+                var labels = Shown(phone, "label \"0-1\"").Where(l => l.Contains(". label \"") && !l.Contains("\\u")).Take(12).Select(l => l.Substring(5, l.IndexOf(" [") - 5));
                 Assert.Equal(new[] { "Arvidsen 2740 - Belova 2530", "  " }.Concat(moves).Select(m => $"label \"{m}\""), labels);
 
                 Tap<GameReplayPage>(phone, "label \"Nf3\"");
