@@ -177,7 +177,7 @@ namespace Tests
         public void EngineMenuMarksTheChosenEngineAndKeepsAnotherChoice()
         {
             using var phone = Boot(NewData(), Phone.DefaultEngine, "libethereal.so");
-            string menu = Run(phone, "\"Stockfish\"", "tap " + CommonTexts.EngineTile);
+            string menu = Run(phone, "\"Stockfish\"", "tap " + CommonTexts.EngineTile, "wait 1000");
             Assert.Contains(CommonTexts.EngineMenuSelectEngineToUse, menu);
             // The left stripe of an item: the selected colour marks the chosen engine (at first the first).
             byte Stripe(string screen, string name) =>
@@ -187,7 +187,7 @@ namespace Tests
 
             Run(phone, Main, "tap Stockfish", "wait 1000");
             Assert.Contains("global_DesiredEngine\tStockfish", File.ReadAllText(Path.Combine(phone.DataDir, "preferences")));
-            menu = Run(phone, "\"Stockfish\"", "tap " + CommonTexts.EngineTile);
+            menu = Run(phone, "\"Stockfish\"", "tap " + CommonTexts.EngineTile, "wait 1000");
             Assert.Equal(selected, Stripe(menu, "Stockfish"));
             Assert.Equal(unselected, Stripe(menu, "Ethereal"));
             Assert.DoesNotContain("Stockfish", Run(phone, Main, "back", "wait 1000"));
