@@ -78,6 +78,13 @@ namespace Tests
             WaitFor(s => Arrow(s, games[0]));
             Tap(page, Next);
             WaitFor(s => Arrow(s, games[1]));
+            // Sorting by likeness puts the selected game first; by date, the newest.
+            Tap(page, Menu);
+            Tap(WaitFor(s => s.Contains(CommonTexts.SortGamesByGame)), CommonTexts.SortGamesByGame);
+            WaitFor(s => Rows(s).FirstOrDefault() == Row(games[1]));
+            Tap(page, Menu);
+            Tap(WaitFor(s => s.Contains(CommonTexts.SortGamesByDate)), CommonTexts.SortGamesByDate);
+            WaitFor(s => Rows(s).FirstOrDefault() == Row(games[0]));
 
             Tap(page, Menu);
             Tap(WaitFor(s => s.Contains(CommonTexts.ShowBlackGames)), CommonTexts.ShowBlackGames);
@@ -229,8 +236,14 @@ namespace Tests
         static string Number(string screen, string what) =>
             screen.Split('\n').First(l => l.Contains(what)).Split('.')[0].Trim();
 
-        void Tap(string screen, string what) =>
-            _phone.Execute("tap " + Number(screen, l => l.Contains("tappable") && l.Contains(what)));
+        /// <summary>Taps the element, once the app takes taps again (it takes none while the board draws).</summary>
+        void Tap(string screen, string what)
+        {
+            string tap = "tap " + Number(screen, l => l.Contains("tappable") && l.Contains(what)), result;
+            for (int i = 0; (result = _phone.Execute(tap)) == "not enabled\n" && i < 50; i++)
+                Thread.Sleep(100);
+            Assert.Equal("", result);
+        }
 
         static string Number(string screen, Func<string, bool> line) =>
             screen.Split('\n').First(line).Split('.')[0].Trim();
