@@ -75,9 +75,9 @@ namespace Tests
             var games = Maker.TwicGames().Where(g => g.White == "lorimer jon").OrderByDescending(g => g.Year).ToList();
             Assert.Equal(games.Select(Row), Rows(page));
             // The board shows where the selected game leaves the book, the move played as an arrow.
-            WaitFor(s => Arrow(s, games[0]));
+            WaitFor(s => Arrow(s, games[0], games[0].BookPlies));
             Tap(page, Next);
-            WaitFor(s => Arrow(s, games[1]));
+            WaitFor(s => Arrow(s, games[1], games[1].BookPlies));
             // Sorting by likeness puts the selected game first; by date, the newest.
             Tap(page, Menu);
             Tap(WaitFor(s => s.Contains(CommonTexts.SortGamesByGame)), CommonTexts.SortGamesByGame);
@@ -113,8 +113,11 @@ namespace Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(_root, "phone", "Documents", "LocalFiles")));
 
             _server.Start();
-            string page = Search(Command("dtwic"), "TWIC", "okafor ben", "Okafor Ben - ");
+            Command("dtwic");
+            // Every book position below the threshold leaves the book: the diagram is the first move.
+            string page = Search(Command("lb 100000"), "TWIC", "okafor ben", "Okafor Ben - ");
             var game = Maker.TwicGames().Single(g => Row(g) == Rows(page)[0]);
+            WaitFor(s => Arrow(s, game, 0));
             var rules = new Rules();
             rules.NewGame(1);
             var translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
@@ -198,14 +201,14 @@ namespace Tests
             return WaitFor(s => s.Contains(shown));
         }
 
-        /// <summary>Whether the screen's board shows the move that takes the game out of the book as an arrow.</summary>
-        static bool Arrow(string screen, Game game)
+        /// <summary>Whether the screen's board shows the game's move at the ply as an arrow.</summary>
+        static bool Arrow(string screen, Game game, int ply)
         {
             var rules = new Rules();
             rules.NewGame(0);
-            foreach (var move in game.Moves.Take(game.BookPlies))
+            foreach (var move in game.Moves.Take(ply))
                 rules.MakeMove(move, 0);
-            int arrow = rules.GetMoveArrow(game.Moves[game.BookPlies]);
+            int arrow = rules.GetMoveArrow(game.Moves[ply]);
             // White's games are seen from Black's side.
             double Column(int square) => 7 - square % 8;
             double Rank(int square) => square / 8;
