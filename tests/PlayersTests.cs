@@ -12,7 +12,6 @@ using DataMaker;
 using SkiaSharp;
 using SolroRen.Chess.Database;
 using SolroRen.Chess.Database.Implementations;
-using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Files;
