@@ -12,7 +12,6 @@ using DataMaker;
 using SkiaSharp;
 using SolroRen.Chess.Database;
 using SolroRen.Chess.Database.Implementations;
-using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Files;
@@ -75,9 +74,16 @@ namespace Tests
             var games = Maker.TwicGames().Where(g => g.White == "lorimer jon").OrderByDescending(g => g.Year).ToList();
             Assert.Equal(games.Select(Row), Rows(page));
             // The board shows where the selected game leaves the book, the move played as an arrow.
-            WaitFor(s => Arrow(s, games[0]));
+            WaitFor(s => Arrow(s, games[0], games[0].BookPlies));
             Tap(page, Next);
-            WaitFor(s => Arrow(s, games[1]));
+            WaitFor(s => Arrow(s, games[1], games[1].BookPlies));
+            // Sorting by likeness puts the selected game first; by date, the newest.
+            Tap(page, Menu);
+            Tap(WaitFor(s => s.Contains(CommonTexts.SortGamesByGame)), CommonTexts.SortGamesByGame);
+            WaitFor(s => Rows(s).FirstOrDefault() == Row(games[1]));
+            Tap(page, Menu);
+            Tap(WaitFor(s => s.Contains(CommonTexts.SortGamesByDate)), CommonTexts.SortGamesByDate);
+            WaitFor(s => Rows(s).FirstOrDefault() == Row(games[0]));
 
             Tap(page, Menu);
             Tap(WaitFor(s => s.Contains(CommonTexts.ShowBlackGames)), CommonTexts.ShowBlackGames);
@@ -106,8 +112,11 @@ namespace Tests
             Assert.Empty(Directory.GetFiles(Path.Combine(_root, "phone", "Documents", "LocalFiles")));
 
             _server.Start();
-            string page = Search(Command("dtwic"), "TWIC", "okafor ben", "Okafor Ben - ");
+            Command("dtwic");
+            // Every book position below the threshold leaves the book: the diagram is the first move.
+            string page = Search(Command("lb 100000"), "TWIC", "okafor ben", "Okafor Ben - ");
             var game = Maker.TwicGames().Single(g => Row(g) == Rows(page)[0]);
+            WaitFor(s => Arrow(s, game, 0));
             var rules = new Rules();
             rules.NewGame(1);
             var translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
@@ -191,14 +200,14 @@ namespace Tests
             return WaitFor(s => s.Contains(shown));
         }
 
-        /// <summary>Whether the screen's board shows the move that takes the game out of the book as an arrow.</summary>
-        static bool Arrow(string screen, Game game)
+        /// <summary>Whether the screen's board shows the game's move at the ply as an arrow.</summary>
+        static bool Arrow(string screen, Game game, int ply)
         {
             var rules = new Rules();
             rules.NewGame(0);
-            foreach (var move in game.Moves.Take(game.BookPlies))
+            foreach (var move in game.Moves.Take(ply))
                 rules.MakeMove(move, 0);
-            int arrow = rules.GetMoveArrow(game.Moves[game.BookPlies]);
+            int arrow = rules.GetMoveArrow(game.Moves[ply]);
             // White's games are seen from Black's side.
             double Column(int square) => 7 - square % 8;
             double Rank(int square) => square / 8;
@@ -229,8 +238,14 @@ namespace Tests
         static string Number(string screen, string what) =>
             screen.Split('\n').First(l => l.Contains(what)).Split('.')[0].Trim();
 
-        void Tap(string screen, string what) =>
-            _phone.Execute("tap " + Number(screen, l => l.Contains("tappable") && l.Contains(what)));
+        /// <summary>Taps the element, once the app takes taps again (it takes none while the board draws).</summary>
+        void Tap(string screen, string what)
+        {
+            string tap = "tap " + Number(screen, l => l.Contains("tappable") && l.Contains(what)), result;
+            for (int i = 0; (result = _phone.Execute(tap)) == "not enabled\n" && i < 50; i++)
+                Thread.Sleep(100);
+            Assert.Equal("", result);
+        }
 
         static string Number(string screen, Func<string, bool> line) =>
             screen.Split('\n').First(line).Split('.')[0].Trim();
