@@ -202,14 +202,13 @@ namespace Tests
                 Environment.SetEnvironmentVariable("REMOTE_HOSTS_BASE", $"http://127.0.0.1:{port}");
                 Start();
                 Command("cpl Openings");
-                Command("backup");
-                Command("auth secret");
-                // Nothing was sent without the pass, so there is nothing to restore.
-                Command("restore");
-                Command("backup");
                 Tap("\"Openings\"");
                 Until<PositionListPage>();
                 Back<MainPage>();
+                // Without the pass, backup does nothing (and the app goes on).
+                Command("backup");
+                Command("auth secret");
+                Command("backup");
                 Command("rpl");
                 Assert.DoesNotContain("\"Openings\"", Screen());
 
