@@ -63,15 +63,19 @@ namespace Tests
             ArrowPaint.BuildArrow(0, 0, ArrowType.Green).ArrowR();
         }
 
-        // The last frame once the white piece at the given pixel has faded in (five seconds at most).
+        // The last frame once the white piece at the given pixel has faded in and the frames have settled
+        // (ten seconds at most).
         static SKBitmap FrameWhenFaded(SKCanvasView canvas, (int X, int Y) piece)
         {
+            byte[] previous = null;
             for (int i = 0; ; i++)
             {
                 Thread.Sleep(100);
                 var bitmap = OnUi(() => { using var image = canvas.GetLastFrame(); return SKBitmap.FromImage(image); });
-                if (i == 50 || bitmap.GetPixel(piece.X, piece.Y).Red >= 0xEF)
+                var bytes = bitmap.Bytes;
+                if (i == 100 || bitmap.GetPixel(piece.X, piece.Y).Red >= 0xEF && previous != null && bytes.AsSpan().SequenceEqual(previous))
                     return bitmap;
+                previous = bytes;
                 bitmap.Dispose();
             }
         }
