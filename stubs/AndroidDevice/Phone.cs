@@ -313,8 +313,7 @@ namespace AndroidDevice
                 switch (view)
                 {
                     case Label label:
-                        var p = label.Padding;
-                        Text(canvas, new SKRect(rect.Left + (float)p.Left, rect.Top + (float)p.Top, rect.Right - (float)p.Right, rect.Bottom - (float)p.Bottom), TextOf(label), label.FontSize, label.TextColor, opacity, label.HorizontalTextAlignment);
+                        Text(canvas, rect, TextOf(label), label.FontSize, label.TextColor, opacity, label.HorizontalTextAlignment);
                         break;
                     case Button button:
                         Text(canvas, rect, button.Text, button.FontSize, button.TextColor, opacity, TextAlignment.Center);

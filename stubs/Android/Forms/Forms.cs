@@ -165,10 +165,7 @@ namespace Xamarin.Forms
             switch (view)
             {
                 case Label label:
-                    // The text view's padding is part of its size, as on Android.
-                    var padding = label.Padding;
-                    var size = MeasureText(label.Text ?? label.FormattedText?.ToString(), label.FontSize, widthConstraint - padding.HorizontalThickness, label.MaxLines);
-                    return new SizeRequest(new Size(size.Width + padding.HorizontalThickness, size.Height + padding.VerticalThickness));
+                    return new SizeRequest(MeasureText(label.Text ?? label.FormattedText?.ToString(), label.FontSize, widthConstraint, label.MaxLines));
                 case Button button:
                     var text = MeasureText(button.Text, button.FontSize, widthConstraint - 32, 1);
                     return new SizeRequest(new Size(Math.Max(88, text.Width + 32), Math.Max(48, text.Height + 24)));
