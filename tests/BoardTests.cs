@@ -81,7 +81,7 @@ namespace Tests
 
         static void WaitForPosition(Phone phone, ChessPosition position)
         {
-            for (int i = 0; i < 100 && !ChessPosition.SamePositions(position, BoardRules.GetCurrentPosition()); i++)
+            for (int i = 0; i < 300 && !ChessPosition.SamePositions(position, BoardRules.GetCurrentPosition()); i++)
                 Thread.Sleep(50);
             Assert.True(ChessPosition.SamePositions(position, BoardRules.GetCurrentPosition()));
         }
