@@ -3,14 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
-using AlienForms.Pages.MainBoardPage;
 using AndroidDevice;
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
 using SolroRen.Localization.Texts;
 using SolroRen.Misc.Speed;
-using SolroRen.Services;
 using SolroRen.ViewModels.Pages.MainBoard;
 using Xunit;
 
@@ -33,7 +31,7 @@ namespace Tests
             return rules.GetCurrentPosition();
         }
 
-        static IRules BoardRules => ((MainBoardViewModel)IOC.Resolve<MainBoard>().BindingContext).Rules;
+        static IRules BoardRules(Phone phone) => ((MainBoardViewModel)phone.MainPage.BindingContext).Rules;
 
         /// <summary>The screen once it shows what the test waits for (the last one seen otherwise).</summary>
         static string WaitFor(Phone phone, Func<string, bool> shown)
@@ -81,9 +79,9 @@ namespace Tests
 
         static void WaitForPosition(Phone phone, ChessPosition position)
         {
-            for (int i = 0; i < 300 && !ChessPosition.SamePositions(position, BoardRules.GetCurrentPosition()); i++)
+            for (int i = 0; i < 300 && !ChessPosition.SamePositions(position, BoardRules(phone).GetCurrentPosition()); i++)
                 Thread.Sleep(50);
-            Assert.True(ChessPosition.SamePositions(position, BoardRules.GetCurrentPosition()));
+            Assert.True(ChessPosition.SamePositions(position, BoardRules(phone).GetCurrentPosition()));
         }
 
         [Fact]
