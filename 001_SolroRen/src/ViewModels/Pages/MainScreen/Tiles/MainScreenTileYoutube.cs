@@ -1,7 +1,6 @@
 using System.Drawing;
 using SolroRen.Graphics.Colors.Themes.Factories;
 using SolroRen.Graphics.Glyphs;
-using SolroRen.UserInterface.Commands;
 using SolroRen.UserInterface.Commands.Implementations.SimpleCommanders;
 using SolroRen.UserInterface.Tiles;
 
@@ -10,26 +9,12 @@ namespace SolroRen.ViewModels.Pages.MainScreen.Tiles
     /// <summary>
     /// Main-screen brand tile that opens the app's YouTube page.
     /// </summary>
-    internal class MainScreenTileYoutube : ITileItem
+    internal class MainScreenTileYoutube : TileItem
     {
-        public TileItemCategory Category => TileItemCategory.Brand;
-
-        public string Letter => "Y";
-
-        public string Text => "YouTube";
-
-        public string Tooltip => null;
-
-        public GlyphFigure Glyph => GlyphFigure.YouTube;
-
-        public Color Color { get; }
-
-        public ICommander Commander { get; }
-
         public MainScreenTileYoutube(IThemeFactory<Color> themeFactory)
+            : base("YouTube", null, GlyphFigure.YouTube, themeFactory.ThemeProvider.TileTheme.YouTube,
+                new SimpleCommanderForLink("https://youtube.example/chess"), TileItemCategory.Brand)
         {
-            Color = themeFactory.ThemeProvider.TileTheme.YouTube;
-            Commander = new SimpleCommanderForLink("https://youtube.example/chess");
         }
     }
 }
