@@ -131,6 +131,8 @@ namespace Tests
             Assert.Equal("TWIC", file.DisplayName);
             var player = await twic.FindNearestNameAsync("Lorimer");
             Assert.Equal("lorimer jon", player.Name);
+            Assert.Equal("okafor ben", (await twic.FindNearestNameAsync("okafor")).Name);
+            Assert.Equal(-1, (await twic.FindNearestNameAsync("zzz")).Index);
             var results = twic.FindPlayersGames(player.Index, 100);
             var games = Maker.TwicGames();
             Assert.Equal(games.Count(g => g.White == "lorimer jon"), results.WhiteGames.Length);

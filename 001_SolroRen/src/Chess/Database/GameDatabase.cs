@@ -409,12 +409,17 @@ namespace SolroRen.Chess.Database
                     index += _playersData[index] + 1;
                 }
 
-                // Running past the last player means nothing was found, and the result then
-                // carries index -1.
+                // Running past the last player returns a remembered prefix candidate; with none,
+                // nothing was found and the result then carries index -1.
                 if (mid == _numPlayers)
                 {
-                    pInfo = new PlayerInfo("", -1, -1);
-                    return;
+                    if (maxCount == -1)
+                    {
+                        pInfo = new PlayerInfo("", -1, -1);
+                        return;
+                    }
+                    index = candidateAtMax;
+                    mid = maxCount;
                 }
                 pInfo = new PlayerInfo(GetPlayerStringFromByte(index), index, mid);
             });
