@@ -181,7 +181,10 @@ namespace Tests
         /// </summary>
         private static IRules OpenPlayPage(Phone phone, string menuItem)
         {
-            phone.Execute("tap " + Element(phone, "\\uf0c9"));
+            // The board takes no taps while it draws: the menu is tapped until it takes one.
+            var menu = "tap " + Element(phone, "\\uf0c9");
+            for (var i = 0; i < 50 && phone.Execute(menu) == "not enabled\n"; i++)
+                Thread.Sleep(100);
             phone.Execute("tap " + Element(phone, menuItem));
             Element(phone, "\\uf017");
             phone.Execute("wait 2000");
