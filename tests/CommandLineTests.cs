@@ -137,6 +137,10 @@ namespace Tests
 
             await Run("rpl");
             Assert.Empty(_localFiles.GetLocalFiles());
+            // Files with a bad header have no name, and are listed all the same.
+            foreach (var name in new[] { "bad1", "bad2" })
+                File.WriteAllBytes(Path.Combine(_localFiles.GetDirectory(), name), new byte[8]);
+            Assert.Equal(2, _localFiles.GetLocalFiles().Count);
         }
 
         [Fact]

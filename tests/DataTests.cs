@@ -101,6 +101,38 @@ namespace Tests
             Assert.Equal(_data.Entry("e2e4 e7e5"), _data.Ebi.RecordToSignatureIndex(_data.Book.GetFirstMoveRecord(tree.signatureIndex)));
 
             Assert.False(_data.Book.FindSignature(DataFixture.After("a2a3").GetSignature(), tree));
+            Assert.True(ChessPosition.SamePositions(new ChessPosition(), _data.Book.GetPositionFromSignature(DataFixture.After("a2a3").GetSignature())));
+
+            // A route is found between book positions; to a position out of reach, after it, none.
+            var route = new List<int>();
+            _data.Ebi.FindRouteFromSItoSI(_data.Entry(""), _data.Entry("e2e4 e7e5"), route);
+            Assert.Equal(2, route.Count);
+            _data.Ebi.FindRouteFromSItoSI(_data.Entry("e2e4"), _data.Entry("d2d4"), route);
+            Assert.Empty(route);
+        }
+
+        /// <summary>A stream that hands out at most 1000 bytes a call, as network streams may.</summary>
+        class TrickleStream : MemoryStream
+        {
+            public TrickleStream(byte[] data) : base(data) { }
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 1000));
+        }
+
+        [Fact]
+        public void FastReaderReadsAStreamThatTricklesAndEmptyReadsAtAChunksEnd()
+        {
+            var data = new byte[2 * 131072 + 4];
+            data[131071] = 5;
+            BitConverter.GetBytes(77).CopyTo(data, 131072);
+            BitConverter.GetBytes(99).CopyTo(data, 2 * 131072);
+            var reader = new FastReader();
+            reader.InitReader(new TrickleStream(data));
+
+            var chunk = new byte[131072];
+            reader.ReadBytes(chunk, chunk.Length);
+            Assert.Equal(5, chunk[131071]);
+            reader.ReadBytes(new byte[0], 0);
+            Assert.Equal(77, reader.ReadInt32());
         }
 
         [Fact]

@@ -159,6 +159,14 @@ namespace Tests
             var results = (IGameSearchResults)temp.GetTempData("PlayerSearchResults", null, false);
             Assert.Equal(Maker.TwicGames().Count(g => g.White == "nyberg eva"), results.WhiteGames.Length);
             await popup.FreeDatabaseAsync();
+
+            // A base gone from the folder fails the search, which then does not wait forever.
+            var copy = Path.Combine(_root, "twic.ali");
+            File.Copy(Path.Combine(_data.Server, "twic.ali"), copy);
+            var gone = new PlayerSearchPopupObject(new UncheckedLocalFileProvider(copy));
+            File.Delete(copy);
+            gone.BeginLoadingDatabase();
+            await Assert.ThrowsAsync<FileNotFoundException>(() => gone.SearchPlayerGamesAsync("nyberg eva").WaitAsync(TimeSpan.FromSeconds(10)));
         }
 
         static string Title(string name) => CultureInfo.InvariantCulture.TextInfo.ToTitleCase(name);

@@ -65,9 +65,11 @@ namespace SolroRen.Util
 
 			if (stream != null)
             {
-				// The return value of Read is ignored, so bytes beyond what the stream delivers
-				// keep stale buffer content.
-				stream.Read(buffer, 0, chunkSize);
+				// A stream may deliver less than asked in one call, so it is read until the chunk
+				// is full or the stream ends.
+				int read = 0, n;
+				while (read < chunkSize && (n = stream.Read(buffer, read, chunkSize - read)) > 0)
+					read += n;
 			}
             else
             {
@@ -254,11 +256,11 @@ namespace SolroRen.Util
         public void ReadBytes(byte[] targetBuffer, int bytesToRead)
 		{
 			// Reads that cross a chunk boundary are copied in several pieces. The bound check at
-			// the start guarantees the loop ends.
+			// the start guarantees the loop ends; a read of no bytes loads nothing.
 			if (bytesToRead + currentIndex > streamLength) throw new Exception(TOO_LONG_READ_EXCEPTION);
 
 			int result = 0;
-			do {
+			while (result != bytesToRead) {
 				int bufferIndex = currentIndex % chunkSize;
 				if (bufferIndex == 0) {
 					LoadBytes();
@@ -273,7 +275,7 @@ namespace SolroRen.Util
 				Array.Copy(buffer, bufferIndex, targetBuffer, result, bytesToCopy);
 				currentIndex += bytesToCopy;
 				result += bytesToCopy;
-			} while (result != bytesToRead);
+			}
 		}
 
 

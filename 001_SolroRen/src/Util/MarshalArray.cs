@@ -143,8 +143,8 @@ namespace SolroRen.Util
         public void Free()
         {
             // Clearing the pointer after freeing stops the finalizer from freeing the same block
-            // again.
-            if (this._size > 0 && this._data != IntPtr.Zero)
+            // again. A block of size 0 is freed too.
+            if (this._data != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(this._data);
             }

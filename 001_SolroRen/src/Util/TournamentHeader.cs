@@ -154,7 +154,7 @@ namespace SolroRen.Util
         }
         /// <summary>
         /// Checks the year range, a real calendar date, a start no more than 365 days ahead and not
-        /// earlier than nights-7 days ago, a name of 3 to 50 characters with no '+', and fun powers
+        /// earlier than nights+7 days ago, a name of 3 to 50 characters with no '+', and fun powers
         /// that sum to exactly 30.
         /// </summary>
         public bool PassesSanitation()
@@ -169,7 +169,7 @@ namespace SolroRen.Util
             DateTime dtbeg = new DateTime(year, month, day);
             TimeSpan ts = dtbeg - DateTime.Now;
             double days = ts.TotalDays;
-            if (days < GetNights() - 7) return false;
+            if (days < -GetNights() - 7) return false;
             if (days > 365) return false;
 
             if(name==null || name.Length<3 || name.Length>50) return false;

@@ -87,7 +87,9 @@ namespace SolroRen.Chess.Book
         public ChessPosition GetPositionFromSignature(ulong signature)
         {
             ChessTree tree = new ChessTree();
-            FindSignature(signature, tree);
+            // A signature missing from the book gives an empty position.
+            if (!FindSignature(signature, tree))
+                return new ChessPosition();
             return _bookPositions.GetPosition(tree.signatureIndex);
         }
 
@@ -220,7 +222,7 @@ namespace SolroRen.Chess.Book
                 }
                 string s2 = string.Format("{0} % {1} {2} {3} {4}", perMill, rules.GetMoveString(tree.moves[i].move), winPercent, drawPercent, lossPercent);
                 if (playerName.Length > 0) {
-                    s2 += playerName + (type == (int)GameType.CORRESPONDECE ? "(c) " : " ") + year;
+                    s2 += " " + playerName + (type == (int)GameType.CORRESPONDECE ? "(c) " : " ") + year;
                 }
                 s += s2;
             }

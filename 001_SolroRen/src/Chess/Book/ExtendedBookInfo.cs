@@ -194,6 +194,7 @@ namespace SolroRen.Chess.Book
             mEndSearch = false;
             targetSignatureIndex = siEnd;
             isUsedInRoute.SetAll(false);
+            numMovesInRoute = 0;
             GetRoute(siStart, 0);
             route.Clear();
             for (int i = 0; i < numMovesInRoute; i++) {

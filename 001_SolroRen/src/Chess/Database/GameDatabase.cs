@@ -905,7 +905,10 @@ namespace SolroRen.Chess.Database
                 {
                     if (!justTree)
                     {
-                        gameData.Add(currentGame);
+                        lock (gameData)
+                        {
+                            gameData.Add(currentGame);
+                        }
                         for (int i = 0; i < f_tempSidesteps.Count; i++)
                         {
                             sidestep = f_tempSidesteps[i];

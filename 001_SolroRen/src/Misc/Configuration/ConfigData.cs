@@ -212,8 +212,8 @@ namespace SolroRen.Misc.Configuration
             if (deltaSponsorToShow.Length > 0)
             {
                 int mul = 1;
-                // If the string is all digits, the loop runs past its start and throws.
-                while (char.IsDigit(deltaSponsorToShow[deltaSponsorToShow.Length - 1]))
+                // An all-digit string leaves an empty name.
+                while (deltaSponsorToShow.Length > 0 && char.IsDigit(deltaSponsorToShow[deltaSponsorToShow.Length - 1]))
                 {
                     num += (deltaSponsorToShow[deltaSponsorToShow.Length - 1] - '0') * mul;
                     deltaSponsorToShow = deltaSponsorToShow.Remove(deltaSponsorToShow.Length - 1);

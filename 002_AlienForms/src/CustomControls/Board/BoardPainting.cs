@@ -137,6 +137,8 @@ namespace AlienForms.CustomControls.Board
             var currentInstant = DateTime.Now.ToFileTime();
             foreach (var item in itemsToPaint)
             {
+                // A reset empties each layer that no item in the list holds, once, at the last item.
+                bool emptyLayers = reset && item == itemsToPaint[itemsToPaint.Length - 1];
 
                 // An orientation item should come before the others in the list, because layers
                 // painted earlier in the loop use the old LookingOnWhite.
@@ -156,25 +158,25 @@ namespace AlienForms.CustomControls.Board
 
                 if (item is IBoardPieces pieces)
                     _pieces.Paint(pieces, LookingOnWhite, currentInstant);
-                else if (reset)
+                else if (emptyLayers && !Array.Exists(itemsToPaint, i => i is IBoardPieces))
                     _pieces.Paint(BoardPieces.EmptyBoard, LookingOnWhite, currentInstant);
 
 
                 if (item is IBoardArrows arrows)
                     _arrows.Paint(arrows, LookingOnWhite, currentInstant);
-                else if (reset)
+                else if (emptyLayers && !Array.Exists(itemsToPaint, i => i is IBoardArrows))
                     _arrows.Paint(BoardArrows.NoArrows, LookingOnWhite, currentInstant);
 
 
                 if (item is IBoardNibblers nibblers)
                     _nibblers.Paint(nibblers, LookingOnWhite, currentInstant);
-                else if (reset)
+                else if (emptyLayers && !Array.Exists(itemsToPaint, i => i is IBoardNibblers))
                     _nibblers.Paint(BoardNibblers.NoNibblers, LookingOnWhite, currentInstant);
 
 
                 if (item is IBoardSelection selection)
                     _squareSelection.Paint(selection, LookingOnWhite, currentInstant);
-                else if (reset)
+                else if (emptyLayers && !Array.Exists(itemsToPaint, i => i is IBoardSelection))
                     _squareSelection.Paint(BoardSelection.NoSelection, LookingOnWhite, currentInstant);
             }
 

@@ -31,9 +31,9 @@ namespace AlienForms.CustomControls.FullHdImage
 
             // Scales to full screen width in pixels with height width * 0.5625 (16:9), e.g. 1080
             // px wide gives 607 px tall after truncation.
-            self._bitmap = SKBitmap
-                .Decode(stream)
-                .Resize(new SKImageInfo(Metrics.ScreenWidthPixels, (int)(Metrics.ScreenWidthPixels * HD_RATIO)), SKFilterQuality.High);
+            using (SKBitmap decoded = SKBitmap.Decode(stream))
+                self._bitmap = decoded
+                    .Resize(new SKImageInfo(Metrics.ScreenWidthPixels, (int)(Metrics.ScreenWidthPixels * HD_RATIO)), SKFilterQuality.High);
 
             self.canvasView.InvalidateSurface();
         }

@@ -19,7 +19,8 @@ namespace AlienForms.CustomControls.Helpers
             _height = height;
             // The picture is resized once here, so each draw copies pixels at the fixed width and
             // height without scaling.
-            _bitmap = SKBitmap.Decode(stream).Resize(new SKImageInfo(_width, _height), SKFilterQuality.High);
+            using (SKBitmap decoded = SKBitmap.Decode(stream))
+                _bitmap = decoded.Resize(new SKImageInfo(_width, _height), SKFilterQuality.High);
         }
 
         public void Free()

@@ -42,7 +42,7 @@ namespace AlienForms.CustomControls.MainFooter
                 // Points: bottom-left corner, four crest points joined by a line, a cubic and a
                 // line, then bottom-right; Close returns to the start.
                 SKPoint[] wave = this._waveProcessor.GetWave(i);
-                SKPath path = new SKPath();
+                using SKPath path = new SKPath();
                 path.MoveTo(wave[0]);
                 path.LineTo(wave[1]);
                 path.CubicTo(wave[2], wave[3], wave[4]);

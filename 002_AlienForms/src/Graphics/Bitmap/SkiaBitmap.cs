@@ -26,7 +26,9 @@ namespace AlienForms.Graphics.Bitmap
             // Both sizes must be positive to resize. Otherwise the decoded size is kept.
             if (width > 0 && height > 0)
             {
-                _bitmap = _bitmap.Resize(new SKImageInfo((int)width, (int)height), SKFilterQuality.High);
+                SKBitmap decoded = _bitmap;
+                _bitmap = decoded.Resize(new SKImageInfo((int)width, (int)height), SKFilterQuality.High);
+                decoded.Dispose();
             }
         }
 

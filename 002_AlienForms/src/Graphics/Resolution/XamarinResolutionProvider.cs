@@ -173,8 +173,8 @@ namespace AlienForms.Graphics.Resolution
 
             BigFontSizePixelsF = HeightPixelsF / 35;
             BigFontSizePixels = (int)BigFontSizePixelsF;
-            BigFontSizePointsF = HeightPixelsF / 20;
-            BigFontSizePoints = (int)BigFontSizePixelsF;
+            BigFontSizePointsF = PixelsToPoints(BigFontSizePixelsF);
+            BigFontSizePoints = (int)BigFontSizePointsF;
 
             DefaultMarginPixelsF = HeightPixels / 100;
             DefaultMarginPixels = (int)DefaultMarginPixelsF;
@@ -273,8 +273,8 @@ namespace AlienForms.Graphics.Resolution
                 ToolbarWidthPixelsF = WidthPixelsF / 6;
                 ToolbarHeightPixelsF = HeightPixelsF;
                 ToolbarHeightPixels = HeightPixels;
-                ToolbarWidthPoints = WidthPoints;
-                ToolbarWidthPointsF = WidthPointsF;
+                ToolbarWidthPointsF = PixelsToPoints(ToolbarWidthPixelsF);
+                ToolbarWidthPoints = (int)ToolbarWidthPointsF;
                 ToolbarHeightPointsF = PixelsToPoints(ToolbarHeightPixelsF);
                 ToolbarHeightPoints = (int)ToolbarHeightPointsF;
 

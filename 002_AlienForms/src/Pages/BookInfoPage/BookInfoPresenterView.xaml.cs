@@ -46,6 +46,7 @@ namespace AlienForms.Pages.BookInfoPage
         public void Free()
         {
             lvPlans.Free();
+            originalView.Free();
         }
 
         public void OnFirstDraw()

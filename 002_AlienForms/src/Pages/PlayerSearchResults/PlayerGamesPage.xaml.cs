@@ -60,14 +60,20 @@ namespace AlienForms.Pages.PlayerSearchResults
 			Task.Run(async () =>
 			{
 				// The search task is handed over through the temp dictionary; if it was not stored
-				// there, the cast yields null and awaiting it throws, so the init signal is never
-				// set.
-				await _searchTask;
+				// there, or it failed, the init signal carries the exception.
+				try
+				{
+					await _searchTask;
 
-				_viewModel.MakeBackgroundDraw();
-				// The shading box waits on this signal, so it must be set only after the search
-				// finishes and the background draw is prepared.
-				_initCompleted.SetResult(true);
+					_viewModel.MakeBackgroundDraw();
+					// The shading box waits on this signal, so it must be set only after the search
+					// finishes and the background draw is prepared.
+					_initCompleted.SetResult(true);
+				}
+				catch (System.Exception e)
+				{
+					_initCompleted.SetException(e);
+				}
 			});
 		}
 

@@ -38,6 +38,8 @@ namespace SolroRen.Chess.Database.BitDatabases
         public Bitbase(Bitbase b)
         {
             _bitArray = b._bitArray;
+            BitLength = b.BitLength;
+            ByteLength = b.ByteLength;
         }
 
         /// <summary>

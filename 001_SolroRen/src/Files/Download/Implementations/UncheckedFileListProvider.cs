@@ -53,15 +53,14 @@ namespace SolroRen.Files.Download.Implementations
         }
 
         /// <summary>
-        /// A file with a bad header has a null DisplayName, and comparing it as the first argument
-        /// throws.
+        /// A file with a bad header has a null DisplayName, which sorts before the names of its type.
         /// </summary>
         private int Compare(ILocalFileProvider a, ILocalFileProvider b)
         {
             if (a.Type < b.Type) return -1;
             if (a.Type > b.Type) return 1;
 
-            return a.DisplayName.CompareTo(b.DisplayName);
+            return string.Compare(a.DisplayName, b.DisplayName);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace SolroRen.Graphics.Colors.Palettes
             Mat500 = Color.FromArgb(System.Convert.ToInt32("FF795548", 16));
             Mat600 = Color.FromArgb(System.Convert.ToInt32("FF6D4C41", 16));
             Mat700 = Color.FromArgb(System.Convert.ToInt32("FF5D4037", 16));
-            Mat800 = Color.FromArgb(System.Convert.ToInt32("FF4E3428", 16));
+            Mat800 = Color.FromArgb(System.Convert.ToInt32("FF4E342E", 16));
             Mat900 = Color.FromArgb(System.Convert.ToInt32("FF3E2723", 16));
             MatA100 = Color.FromArgb(System.Convert.ToInt32("FFFFFFFF", 16));
             MatA200 = Color.FromArgb(System.Convert.ToInt32("FFFFFFFF", 16));

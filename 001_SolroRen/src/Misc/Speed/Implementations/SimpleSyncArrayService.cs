@@ -15,7 +15,7 @@ namespace SolroRen.Misc.Speed.Implementations
         private readonly Action<int,T> _redrawSingle;
         private readonly Action<T[]> _redrawAll;
 
-        private T[] _items;
+        private T[] _items = new T[0];
         #endregion
         #region Private constructor
         /// <summary>
@@ -47,8 +47,7 @@ namespace SolroRen.Misc.Speed.Implementations
         {
             lock (_lock)
             {
-                // Any values set before are lost. SetItemsCount must be called before the first
-                // tick, or the copy hits a null array.
+                // Any values set before are lost. Until it is called, a tick copies no items.
                 _items = new T[newCount];
             }
         }

@@ -35,12 +35,18 @@ namespace SolroRen.UserInterface.Popups.PlayerSearch
         {
             // Each opening of the popup loads again, so each load has its own source.
             var loading = Loading = new TaskCompletionSource<bool>();
-            // Fire-and-forget: if opening fails, SetResult is never reached, so the awaiting
-            // methods wait forever.
+            // Fire-and-forget: if opening fails, the awaiting methods get its exception.
             Task.Run(async () =>
             {
-                await _localFileProvider.OpenFileAsync(_gameDatabases.InitPlayerBaseAsync);
-                loading.SetResult(true);
+                try
+                {
+                    await _localFileProvider.OpenFileAsync(_gameDatabases.InitPlayerBaseAsync);
+                    loading.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    loading.SetException(e);
+                }
             });
         }
         public async Task FreeDatabaseAsync()

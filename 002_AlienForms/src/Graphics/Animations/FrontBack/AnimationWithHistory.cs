@@ -24,11 +24,10 @@ namespace AlienForms.Graphics.Animations.FrontBack
 
         public void Paint(ElementToAnimate paint, TransformToUse transform, long now)
         {
-            // Set before taking the lock so RequiresPainting reports true immediately.
-            _isAnimating = true;
-
             lock (_paintings)
             {
+                // Set under the lock, so a GetBuffers running on the old drawings cannot clear it.
+                _isAnimating = true;
                 int index = GetIndexToWrite();
 
                 _paintings[index] = new TimestampedObject<ElementToAnimate, TransformToUse>(paint, transform, now);

@@ -45,7 +45,7 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
                     }
                     string strBackup = Convert.ToBase64String(ms.ToArray());
                     string url = RemoteHosts.Address($"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}");
-                    HttpClient stringClient = new HttpClient();
+                    using HttpClient stringClient = new HttpClient();
                     StringContent stringContent = new StringContent(strBackup);
                     await stringClient.PostAsync(url, stringContent);
                 }

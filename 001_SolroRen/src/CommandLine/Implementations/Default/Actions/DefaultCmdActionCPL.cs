@@ -18,9 +18,8 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
             if (fullCommand == null)
                 return Task.CompletedTask;
             string command = fullCommand.Trim();
-            // The length check is on the untrimmed text, while the name is taken from the trimmed
-            // text starting at index 4.
-            if (fullCommand.Length < 5)
+            // The name is taken from the trimmed text starting at index 4.
+            if (command.Length < 5)
                 return Task.CompletedTask;
             UncheckedLocalFileProvider provider = new UncheckedLocalFileProvider(command.Substring(4), LocalFileType.PositionList);
             string path = localFiles.GetRecommendedFilePath(provider);

@@ -21,7 +21,7 @@ namespace SolroRen.CommandLine.Implementations.Default.Actions
             if (pass == null)
                 return;
             string url = RemoteHosts.Address($"https://backup-store.example/api/Function1?pass={Uri.EscapeDataString(pass)}");
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             // A pass the host doesn't hold is answered with an error status: nothing is restored.
             var response = await client.GetAsync(url);
             if (!response.IsSuccessStatusCode)
