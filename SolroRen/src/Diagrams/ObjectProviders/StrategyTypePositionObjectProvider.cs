@@ -25,16 +25,16 @@ namespace SolroRen.Diagrams.ObjectProviders
         {
             // A non-int navigation object throws InvalidCastException here.
             int index = (int)navigation;
-            StrategyPaintingGroup list;
+            StrategyPaintingGroup paintingGroup;
             if (index == -1)
             {
-                list = new StrategyPaintingGroup(_homePosition, _homePieces);
+                paintingGroup = new StrategyPaintingGroup(_homePosition, _homePieces);
             }
             else
             {
-                list = new StrategyPaintingGroup(_compressedAnalysis.GetCompressedManeuver(index));
+                paintingGroup = new StrategyPaintingGroup(_compressedAnalysis.GetCompressedManeuver(index));
             }
-            return Task.FromResult<object>(list);
+            return Task.FromResult<object>(paintingGroup);
         }
     }
 }
