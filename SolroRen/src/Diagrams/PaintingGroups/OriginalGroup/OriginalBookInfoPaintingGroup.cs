@@ -71,7 +71,7 @@ namespace SolroRen.Diagrams.PaintingGroups.OriginalGroup
                         // share one instance.
                         var fastBookInfo = new Bittree(_book);
                         var fgh = _masterBase.GetFastGameHeader(gameID);
-                        var fg = _masterBase.GetFastGame(fgh, firstBit, resolution, fastBookInfo, signature, MAX_MOVES_TO_LOAD, 1, out int lastMoveSkipped);
+                        var fg = _masterBase.GetFastGame(fgh, firstBit, resolution, fastBookInfo, signature, MAX_MOVES_TO_LOAD, GameDatabase.COMPRESSION_ALGORITHM_NOPATTERNS, out int lastMoveSkipped);
 
                         var moves = fg.GetStringMoves(lastMoveSkipped, fg.MovesCount);
                         var moveLine = new StringBuilder();
