@@ -107,7 +107,7 @@ namespace SolroRen.Diagrams.PaintingGroups.OriginalGroup
             Games = gameInfos;
 
             // Up to six moves of the main line are requested.
-            _ebi.GetFullLeelaInfo(_signatureIndex, 6, out var _, out var _, translator, out var leelaMainLine);
+            _ebi.GetFullLeelaInfo(_signatureIndex, MAX_MOVES_TO_LOAD, out var _, out var _, translator, out var leelaMainLine);
             LeelaMainLine = leelaMainLine;
         }
     }
