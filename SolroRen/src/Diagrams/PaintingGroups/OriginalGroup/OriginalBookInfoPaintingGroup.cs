@@ -71,7 +71,7 @@ namespace SolroRen.Diagrams.PaintingGroups.OriginalGroup
                         // share one instance.
                         var fastBookInfo = new Bittree(_book);
                         var fgh = _masterBase.GetFastGameHeader(gameID);
-                        var fg = _masterBase.GetFastGame(fgh, firstBit, resolution, fastBookInfo, signature, MAX_MOVES_TO_LOAD, 1, out int lastMoveSkipped);
+                        var fg = _masterBase.GetFastGame(fgh, firstBit, resolution, fastBookInfo, signature, MAX_MOVES_TO_LOAD, GameDatabase.COMPRESSION_ALGORITHM_NOPATTERNS, out int lastMoveSkipped);
 
                         var moves = fg.GetStringMoves(lastMoveSkipped, fg.MovesCount);
                         var moveLine = new StringBuilder();
@@ -107,7 +107,7 @@ namespace SolroRen.Diagrams.PaintingGroups.OriginalGroup
             Games = gameInfos;
 
             // Up to six moves of the main line are requested.
-            _ebi.GetFullLeelaInfo(_signatureIndex, 6, out var _, out var _, translator, out var leelaMainLine);
+            _ebi.GetFullLeelaInfo(_signatureIndex, MAX_MOVES_TO_LOAD, out var _, out var _, translator, out var leelaMainLine);
             LeelaMainLine = leelaMainLine;
         }
     }
