@@ -104,8 +104,8 @@ namespace AlienForms.CustomControls.ListView
                             cell.BindingContext = enumerator.Current;
                             cell.IsVisible = true;
                         }
-                        if (cell is IRefreshControl controlResresh)
-                            controlResresh.Refresh();
+                        if (cell is IRefreshControl refreshControl)
+                            refreshControl.Refresh();
 
                         usedChildren++;
                     }
