@@ -113,7 +113,7 @@ namespace AlienForms.CustomControls.BigMainImage
         private readonly SKRect _rect;
         private readonly SKShader _shader;
 
-        public SkiaVerticalGradientHelper (float widht, float height, float gradientAreaHeight)
+        public SkiaVerticalGradientHelper (float width, float height, float gradientAreaHeight)
         {
             // The band runs from top to height; e.g. height 1080 and band 300 gives top 780.
             float top = height - gradientAreaHeight;
@@ -143,7 +143,7 @@ namespace AlienForms.CustomControls.BigMainImage
                 Shader = _shader
             };
 
-            _rect = new SKRect(0, top, widht, height);
+            _rect = new SKRect(0, top, width, height);
         }
 
 
