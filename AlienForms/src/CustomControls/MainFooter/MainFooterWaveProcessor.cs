@@ -63,16 +63,16 @@ namespace AlienForms.CustomControls.MainFooter
                 {
                     // Inner points 1 and 2 move by five times the step, which is what forms the
                     // swell; this assumes four crest points.
-                    float multipier = j > 0 && j < 3 ? 5 : 1;
+                    float multiplier = j > 0 && j < 3 ? 5 : 1;
                     // Alternate points move in opposite directions, so neighbouring crests rise
                     // and fall against each other.
                     if (j % 2 == 0)
                     {
-                        this._waves[i][j + 1].Y += (newValue * multipier);
+                        this._waves[i][j + 1].Y += (newValue * multiplier);
                     }
                     else
                     {
-                        this._waves[i][j + 1].Y -= (newValue * multipier);
+                        this._waves[i][j + 1].Y -= (newValue * multiplier);
                     }
                 }
             }
