@@ -26,7 +26,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
             Label primaryLabel = null;
             Label secondaryLabel = null;
             // Usable toolbar height, the base size for the menu and panel glyph styles.
-            var higth = Metrics.ToolbarHeight - Metrics.ToolbarYStart;
+            var height = Metrics.ToolbarHeight - Metrics.ToolbarYStart;
             switch (style)
             {
                 case AwesomeStyles.EngineLow:
@@ -70,7 +70,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                 // 40 and a font size of 20.
                 case AwesomeStyles.BottomWelcome:
                     _glyphInitializer.InitSimpleGlyph(figure, AwesomeFamily.Solid, 
-                        higth * 0.5, MainFooterTheme.PrimaryGlyphColor, 
+                        height * 0.5, MainFooterTheme.PrimaryGlyphColor, 
                         out primaryLabel);
                     _glyphInitializer.SetFullLayoutBoundsForAbsView(primaryLabel, secondaryLabel);
                     break;
@@ -80,7 +80,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth * 0.5,
+                        FontSize = height * 0.5,
                         TextColor = _themeFactory.ThemeProvider.ToolbarTheme.OnPrimary,
                         FontFamily = "AwesomeLight"
                     };
@@ -89,7 +89,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth * 0.5,
+                        FontSize = height * 0.5,
                         TextColor = _themeFactory.ThemeProvider.ToolbarTheme.OnPrimary,
                         FontFamily = "AwesomeSolid"
                     };
@@ -98,7 +98,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth * 0.5,
+                        FontSize = height * 0.5,
                         TextColor = _themeFactory.ThemeProvider.LeelaPanelTheme.Text,
                         FontFamily = "AwesomeSolid"
                     };
@@ -108,7 +108,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth,
+                        FontSize = height,
                         TextColor = _themeFactory.ThemeProvider.DefaultTheme.OnBackground,
                         FontFamily = "AwesomeSolid"
                     };
@@ -124,7 +124,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth/2,
+                        FontSize = height/2,
                         TextColor = _themeFactory.ThemeProvider.ToolbarTheme.OnSecondary,
                         FontFamily = "AwesomeLight"
                     };
@@ -133,7 +133,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                     primaryLabel = new Label
                     {
                         Text = AwesomeConverter.Convert(figure, GlyphPlane.Primary),
-                        FontSize = higth * 0.5,
+                        FontSize = height * 0.5,
                         TextColor = _themeFactory.ThemeProvider.ToolbarTheme.OnSecondary,
                         FontFamily = "AwesomeLight"
                     };
