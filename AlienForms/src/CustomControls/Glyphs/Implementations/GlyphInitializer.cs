@@ -40,7 +40,7 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
 
         public void InitSimpleGlyph(GlyphFigure figure, AwesomeFamily family, double fontSize, Color color, out Label label)
         {
-            var l = new Label
+            label = new Label
             {
                 Margin = default(Thickness),
                 Padding = default(Thickness),
@@ -51,7 +51,6 @@ namespace AlienForms.CustomControls.Glyphs.Implementations
                 TextColor = color,
                 FontFamily = GetFamily(family)
             };
-            label = l;
         }
 
         /// <summary>
