@@ -27,8 +27,7 @@ namespace AlienForms.CustomControls.Popups.CommandLine
 
         public Task PresentAsync(ICommanderDictionary _)
         {
-            var popupNavigation = PopupNavigation.Instance;
-            return popupNavigation.PushAsync(_commandLinePopup, true);
+            return PopupNavigation.Instance.PushAsync(_commandLinePopup, true);
         }
 
         public Task PrepareAsync(ICommanderDictionary _)
