@@ -32,12 +32,12 @@ namespace AlienForms.CustomControls.Popups.CommandLine
         {
             ButtonAnimator animator = new ButtonAnimator(shadingBox);
 
-            CommandLineExecuteButton wallButtonSetShading = new CommandLineExecuteButton(themeFactory, commandLine,
+            CommandLineExecuteButton executeButton = new CommandLineExecuteButton(themeFactory, commandLine,
                 hideMenuRequest, getCommandString, updateUI);
 
             // Both the button's own data and the WallButton get hideMenuRequest; the close starts
             // from the WallButton.
-            WallButton wallButton = new WallButton(wallButtonSetShading,
+            WallButton wallButton = new WallButton(executeButton,
                 hideMenuRequest, cleanAnimation, animator.PresentAnimationAsync);
 
             stackLayout.Children.Add(wallButton);
