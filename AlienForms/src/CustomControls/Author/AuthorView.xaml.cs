@@ -73,7 +73,7 @@ namespace AlienForms.CustomControls.Author
 
 
 
-            //animation of the goToBoard
+            //animation of the link button
             ButtonAnimator animator = new ButtonAnimator(shadingBox);
             
             ICommander commander = new SimpleCommanderForLink("https://profile.example/author");
@@ -144,8 +144,8 @@ namespace AlienForms.CustomControls.Author
         protected async Task ClickAnimationAsync()
         {
             _appEnabling.SetEnabled(false);
-            await ColorToAnimation.ColorTo (btnGoToBoard, Graphics.Themes.AppTheme.Primary, Graphics.Themes.AppTheme.PrimaryVariant, c => btnGoToBoard.BackgroundColor = c, 125, Easing.SinInOut);
-            await ColorToAnimation.ColorTo (btnGoToBoard, Graphics.Themes.AppTheme.PrimaryVariant, Graphics.Themes.AppTheme.Primary, c => btnGoToBoard.BackgroundColor = c, 125, Easing.SinInOut);
+            await ColorToAnimation.ColorTo (btnLink, Graphics.Themes.AppTheme.Primary, Graphics.Themes.AppTheme.PrimaryVariant, c => btnLink.BackgroundColor = c, 125, Easing.SinInOut);
+            await ColorToAnimation.ColorTo (btnLink, Graphics.Themes.AppTheme.PrimaryVariant, Graphics.Themes.AppTheme.Primary, c => btnLink.BackgroundColor = c, 125, Easing.SinInOut);
             _appEnabling.SetEnabled(true);                    
         }
 
