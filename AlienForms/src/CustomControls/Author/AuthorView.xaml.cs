@@ -107,7 +107,7 @@ namespace AlienForms.CustomControls.Author
 
 
 
-        private void OnPaintBoardSurface(object sender, SkiaSharp.Views.Forms.SKPaintSurfaceEventArgs e)
+        private void OnPaintSurface(object sender, SkiaSharp.Views.Forms.SKPaintSurfaceEventArgs e)
         {
             Draw(e);
         }

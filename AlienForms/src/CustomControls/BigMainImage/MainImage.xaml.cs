@@ -71,7 +71,7 @@ namespace AlienForms.CustomControls.BigMainImage
 
 
 
-        private void OnPaintBoardSurface(object sender, SKPaintSurfaceEventArgs e)
+        private void OnPaintSurface(object sender, SKPaintSurfaceEventArgs e)
         {
             Draw(e);
         }

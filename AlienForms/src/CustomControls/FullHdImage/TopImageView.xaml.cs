@@ -89,7 +89,7 @@ namespace AlienForms.CustomControls.FullHdImage
             _isBusy = false;
         }
 
-        private void OnPaintBoardSurface(object sender, SkiaSharp.Views.Forms.SKPaintSurfaceEventArgs e)
+        private void OnPaintSurface(object sender, SkiaSharp.Views.Forms.SKPaintSurfaceEventArgs e)
         {
             Draw(e.Surface.Canvas);
         }
