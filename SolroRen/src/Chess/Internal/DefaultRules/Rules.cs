@@ -605,7 +605,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
             for (var i = 0; i < count; i++)
             {
-                _szMoves.Add(MoveToAlgebraicHleper.ToAlgebraic(_moves[i], _board));
+                _szMoves.Add(MoveToAlgebraicHelper.ToAlgebraic(_moves[i], _board));
             }
 
             // Every pair of equal strings is handed to the helper so it can add the distinguishing
@@ -619,7 +619,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
                     {
                         string NotFinalMove = _szMoves[i];
                         string NotFinalMove2 = _szMoves[j];
-                        MoveToAlgebraicHleper.SamePieceAttackingSameSquare(ref NotFinalMove, ref NotFinalMove2, _moves[i], _moves[j]);
+                        MoveToAlgebraicHelper.SamePieceAttackingSameSquare(ref NotFinalMove, ref NotFinalMove2, _moves[i], _moves[j]);
                         _szMoves[i] = NotFinalMove;
                         _szMoves[j] = NotFinalMove2;
                     }

@@ -3,7 +3,7 @@ namespace SolroRen.Chess.Internal.RulesCommons
     /// <summary>
     /// English short algebraic notation (piece letters R, N, B, Q, K) without the check suffix.
     /// </summary>
-    public static class MoveToAlgebraicHleper
+    public static class MoveToAlgebraicHelper
     {
         private const string PieceLetters = " PPNNBBRRQQKK";
         private const string PromotionLetters = " QRNB";
