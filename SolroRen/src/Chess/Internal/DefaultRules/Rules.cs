@@ -1237,7 +1237,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
         public ulong GetSignature()
         {
-            return RulesZobris.GetSignature(_board, Castling, Enpassant, SideToMove);
+            return RulesZobrist.GetSignature(_board, Castling, Enpassant, SideToMove);
         }
 
         public ChessPosition GetCurrentPosition()

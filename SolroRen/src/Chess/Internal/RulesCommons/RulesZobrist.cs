@@ -5,7 +5,7 @@ namespace SolroRen.Chess.Internal.RulesCommons
     /// from a fixed-seed SplitMix64 sequence; StartKey is chosen so that the start position gives
     /// 0xBD30FA2F18EFF554.
     /// </summary>
-    public static class RulesZobris
+    public static class RulesZobrist
     {
         private const ulong StartKey = 0x1A1BF5090CB92E5DUL;
 
@@ -14,7 +14,7 @@ namespace SolroRen.Chess.Internal.RulesCommons
         private static readonly ulong[] EnpassantKeys = new ulong[8];
         private static readonly ulong BlackToMoveKey;
 
-        static RulesZobris()
+        static RulesZobrist()
         {
             ulong state = 0x5EED0F5A1B0C0DE5UL;
             for (var i = 0; i < PieceKeys.Length; i++) PieceKeys[i] = Next(ref state);
