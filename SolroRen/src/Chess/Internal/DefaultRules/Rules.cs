@@ -1344,13 +1344,13 @@ namespace SolroRen.Chess.Internal.DefaultRules
         public ushort GetMoveManeuver(int moveIndex)
         {
             if (_moves[moveIndex] == Constants.WhiteKingCastling)
-                return (ushort)((ushort)Manuever.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square60);
+                return (ushort)((ushort)Maneuver.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square60);
             if (_moves[moveIndex] == Constants.WhiteQueenCastling)
-                return (ushort)((ushort)Manuever.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square20);
+                return (ushort)((ushort)Maneuver.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square20);
             if (_moves[moveIndex] == Constants.BlackKingCastling)
-                return (ushort)((ushort)Manuever.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square67);
+                return (ushort)((ushort)Maneuver.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square67);
             if (_moves[moveIndex] == Constants.BlackQueenCastling)
-                return (ushort)((ushort)Manuever.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square27);
+                return (ushort)((ushort)Maneuver.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square27);
 
             return (ushort)(_board[MoveBuilder.GetMoveStart(_moves[moveIndex])] << 12 |
                             MoveBuilder.GetMoveStart(_moves[moveIndex]) << 6 | MoveBuilder.GetMoveEnd(_moves[moveIndex]));

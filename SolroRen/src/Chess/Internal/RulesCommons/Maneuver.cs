@@ -3,7 +3,7 @@ namespace SolroRen.Chess.Internal.RulesCommons
     /// <summary>
     /// The piece in the top 4 bits of a maneuver; the values are the board's piece codes.
     /// </summary>
-    public enum Manuever
+    public enum Maneuver
     {
         WhiteKing = Constants.WhiteKing,
         BlackKing = Constants.BlackKing
