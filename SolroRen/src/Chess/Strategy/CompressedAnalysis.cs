@@ -16,7 +16,7 @@ namespace SolroRen.Chess.Strategy
     {
         private string _path;
         private int[] _offsets = new int[0];
-        private readonly List<CompressedManuever> _maneuvers = new List<CompressedManuever>();
+        private readonly List<CompressedManeuver> _maneuvers = new List<CompressedManeuver>();
 
         public List<Transfer> Transfers { get; } = new List<Transfer>();
         public int[,] GamesTogether { get; private set; } = new int[0, 0];
@@ -63,7 +63,7 @@ namespace SolroRen.Chess.Strategy
                 {
                     var position = new ChessPosition();
                     position.Read(reader);
-                    _maneuvers.Add(new CompressedManuever(position, reader.ReadUInt16()));
+                    _maneuvers.Add(new CompressedManeuver(position, reader.ReadUInt16()));
                     var transfer = new Transfer { games = reader.ReadInt32() };
                     int squares = reader.ReadByte();
                     for (var j = 0; j < squares; j++)
@@ -86,7 +86,7 @@ namespace SolroRen.Chess.Strategy
 
         public int Count => _maneuvers.Count;
 
-        public CompressedManuever GetCompressedManeuver(int index)
+        public CompressedManeuver GetCompressedManeuver(int index)
         {
             return _maneuvers[index];
         }

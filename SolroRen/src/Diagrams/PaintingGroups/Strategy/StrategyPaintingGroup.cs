@@ -31,7 +31,7 @@ namespace SolroRen.Diagrams.PaintingGroups.Strategy
         /// The pieces and arrow come from the rules after the position is set, so they describe the
         /// same board.
         /// </summary>
-        public StrategyPaintingGroup(CompressedManuever maneuver)
+        public StrategyPaintingGroup(CompressedManeuver maneuver)
         {
             IRules rules = new Rules();
             rules.SetPosition(maneuver.Position);

@@ -6,12 +6,12 @@ namespace SolroRen.Chess.Strategy
     /// A plan shown on the board: the position where it starts and its maneuver code
     /// piece &lt;&lt; 12 | start &lt;&lt; 6 | end.
     /// </summary>
-    public class CompressedManuever
+    public class CompressedManeuver
     {
         public ChessPosition Position { get; }
         public ushort Move { get; }
 
-        public CompressedManuever(ChessPosition position, ushort move)
+        public CompressedManeuver(ChessPosition position, ushort move)
         {
             Position = position;
             Move = move;
