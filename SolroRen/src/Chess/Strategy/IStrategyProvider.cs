@@ -10,7 +10,7 @@ namespace SolroRen.Chess.Strategy
     {
         CompressedAnalysis CompressedAnalysis { get; }
         Task TryInitAsync();
-        void ReadAnalysis(int singatureIndex);
+        void ReadAnalysis(int signatureIndex);
         List<PlanInfo> SortAnalysis(int originalIndex);
     }
 }

@@ -25,9 +25,9 @@ namespace SolroRen.Chess.Strategy.Implementations
             });
         }
 
-        public void ReadAnalysis(int singatureIndex)
+        public void ReadAnalysis(int signatureIndex)
         {
-            CompressedAnalysis.Read(singatureIndex);
+            CompressedAnalysis.Read(signatureIndex);
         }
 
         /// <summary>
