@@ -10,6 +10,6 @@ namespace SolroRen.Board.Calculations.Book
     public interface IBookLinesProvider<BookInfo>
     {
         List<BookInfo> GetBookInfo(IRules rules);
-        int GetLastSignetureInfo();
+        int GetLastSignatureIndex();
     }
 }

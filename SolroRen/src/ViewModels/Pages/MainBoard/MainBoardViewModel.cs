@@ -98,7 +98,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
         /// <summary>
         /// The book's signature index of the shown position, valid while BookVisibility is true.
         /// </summary>
-        public int BookSignatureIndex => _bookInfoProvider.GetLastSignetureInfo();
+        public int BookSignatureIndex => _bookInfoProvider.GetLastSignatureIndex();
 
         /// <summary>
         /// Null until the page has appeared and after it is freed.

@@ -40,7 +40,7 @@ namespace SolroRen.Board.Calculations.Book.Implementations
         /// Returns the signature index of the last successful lookup; after a miss it may still
         /// hold an earlier one.
         /// </summary>
-        public int GetLastSignetureInfo()
+        public int GetLastSignatureIndex()
         {
             return _tree.signatureIndex;
         }
