@@ -1,5 +1,6 @@
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Services;
 using System;
@@ -83,7 +84,7 @@ namespace SolroRen.Board.Implementations
                 {
                     string s;
                     int imove;
-                    _rules.MakeMove(_tmpAvailableMoves[0], 1, out s, out imove);
+                    _rules.MakeMove(_tmpAvailableMoves[0], Constants.EnumerateAlgebraicMoves, out s, out imove);
 
                     if (_moveSequence != null)
                     {
@@ -147,7 +148,7 @@ namespace SolroRen.Board.Implementations
                     return null;
                 }
 
-                _rules.MakeMove(move, 1, out string smove, out int imove);
+                _rules.MakeMove(move, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
 
                 if (_moveSequence != null)
                 {
@@ -163,7 +164,7 @@ namespace SolroRen.Board.Implementations
 
         private async Task MakeMove(int squareIndex)
         {
-            var request = _rules.MoveRequest(SelectedSquare, squareIndex, -1, 1, out string smove, out int imove);
+            var request = _rules.MoveRequest(SelectedSquare, squareIndex, -1, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
 
             // A result of 2 asks for a promotion piece; a choice of 0 or less cancels the move.
             if (request == 2)
@@ -171,7 +172,7 @@ namespace SolroRen.Board.Implementations
                 var promotionPiece = await _selectPromotionPiece();
                 if (promotionPiece > 0)
                 {
-                    request = _rules.MoveRequest(SelectedSquare, squareIndex, promotionPiece, 1, out smove, out imove);
+                    request = _rules.MoveRequest(SelectedSquare, squareIndex, promotionPiece, Constants.EnumerateAlgebraicMoves, out smove, out imove);
                 }
             }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Services;
 
 namespace SolroRen.Chess.Moves
@@ -73,7 +74,7 @@ namespace SolroRen.Chess.Moves
         public void UpdateBoardState(IRules rules)
         {
             rules.SetBoardState(_states[Selection]);
-            rules.EnumerateMoves(1);
+            rules.EnumerateMoves(Constants.EnumerateAlgebraicMoves);
         }
 
         public ChessPosition GetCurrentPosition()
@@ -105,7 +106,7 @@ namespace SolroRen.Chess.Moves
                 return false;
 
             var values = saved.Split(' ');
-            _rules.NewGame(1);
+            _rules.NewGame(Constants.EnumerateAlgebraicMoves);
             _moves.Clear();
             _moveStrings.Clear();
             _states.Clear();
@@ -117,7 +118,7 @@ namespace SolroRen.Chess.Moves
                 if (!int.TryParse(values[i], out var move) || move < 0 || move >= _rules.NumMoves)
                     break;
 
-                _rules.MakeMove(move, 1, out var san, out _);
+                _rules.MakeMove(move, Constants.EnumerateAlgebraicMoves, out var san, out _);
                 PlayMove(move, san, new BoardState(_rules));
             }
 

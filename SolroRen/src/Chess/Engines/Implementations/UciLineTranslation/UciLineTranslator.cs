@@ -1,5 +1,6 @@
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Misc.Speed;
 using SolroRen.Misc.Speed.Implementations;
@@ -92,7 +93,7 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 				{
 					// Moves are generated only on a cache miss; a hit restores them from the
 					// stored snapshot.
-					_rules.EnumerateMoves(1);
+					_rules.EnumerateMoves(Constants.EnumerateAlgebraicMoves);
 					_translationCache.AddKeyPair(signature, new TranslationCacheData(_rules));
 				}
 				else
@@ -110,7 +111,7 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 				if (i < lineLength - 1)
 				{
 					strOut.Append(' ');
-					_rules.MakeMove(idx, 2);
+					_rules.MakeMove(idx, Constants.DoNotEnumerateAlgebraicMoves);
 				}
 			}
 
