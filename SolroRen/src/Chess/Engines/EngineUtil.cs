@@ -1,3 +1,4 @@
+using SolroRen.Chess.Internal.RulesCommons;
 using System;
 
 namespace SolroRen.Chess.Engines
@@ -59,7 +60,7 @@ namespace SolroRen.Chess.Engines
 					evaluation = -EVALUATION_SCORE_WINNINGBYMATE;
 
 				//silnik widzi z perspektywy białych, a te widzimy od dolu, wiec odwracamy jezeli ruch mają czarne
-				if (sideToMove == 1)//black_wtm
+				if (sideToMove == Constants.Black)//black_wtm
 					mate = -mate;
 
 				//budujemy skrócony zapis mata i przypisujemy do pola evaluation, do wyświetlania w oknie analizy czy w planszy engine
@@ -81,7 +82,7 @@ namespace SolroRen.Chess.Engines
 				evaluation = cp;
 
 				//silnik widzi z perspektywy białych, a te widzimy od dolu, wiec odwracamy jezeli ruch mają czarne
-				if (sideToMove == 1)//black_wtm
+				if (sideToMove == Constants.Black)//black_wtm
 					cp = -cp;
 
 				strEvaluation = BuildCPEvaluationString(cp);

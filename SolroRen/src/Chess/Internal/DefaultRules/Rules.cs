@@ -1300,7 +1300,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
                 // With white to move, a capturable black pawn has just passed rank 6 (row 5); with
                 // black to move, the square is on row 2. For example, file 3 with white to move
                 // gives 43.
-                if (SideToMove == 0) // White
+                if (SideToMove == Constants.White) // White
                     Enpassant += 5 * 8;
                 else // Black
                     Enpassant += 2 * 8;
