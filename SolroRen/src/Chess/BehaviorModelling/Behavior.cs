@@ -103,11 +103,11 @@ namespace SolroRen.Chess.BehaviorModelling
 
             // The index just before the start, wrapping, e.g. a start of 0 gives 347378, so the
             // loop covers every slot once.
-            var stopIndex = (indexInSortedArray + 347379 - 1) % 347379;
+            var stopIndex = (indexInSortedArray + Bittree.DEFAULT_ENTRY_COUNT - 1) % Bittree.DEFAULT_ENTRY_COUNT;
 
             var objectProvider = _objectProviderFactory.GetInstance(type);
 
-            for (var i = indexInSortedArray; ; i = (i + 1) % 347379)
+            for (var i = indexInSortedArray; ; i = (i + 1) % Bittree.DEFAULT_ENTRY_COUNT)
             {
                 var entry = _behaviorSimulator.GetEntryFromIndex(i);
                 if(entry > -1)
@@ -118,13 +118,13 @@ namespace SolroRen.Chess.BehaviorModelling
                     {
                         // Stores the following slot so that a repeat search skips the object just
                         // returned.
-                        _behaviorSearch = new BehaviorSearch(type, (i + 1) % 347379);
+                        _behaviorSearch = new BehaviorSearch(type, (i + 1) % Bittree.DEFAULT_ENTRY_COUNT);
                         return o;
                     }
                 }
 
                 // A whole lap found nothing, so null is returned.
-                if (i % 347379 == stopIndex) return null;
+                if (i % Bittree.DEFAULT_ENTRY_COUNT == stopIndex) return null;
             }
         }
 

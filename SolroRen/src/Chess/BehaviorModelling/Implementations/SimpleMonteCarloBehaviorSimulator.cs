@@ -11,7 +11,7 @@ namespace SolroRen.Chess.BehaviorModelling.Implementations
     /// </summary>
     internal class SimpleMonteCarloBehaviorSimulator : IBehaviorSimulator
     {
-        private const int TotalRecords = 347379;
+        private const int TotalRecords = Bittree.DEFAULT_ENTRY_COUNT;
         readonly int _monteCarloSample;
         readonly IExtendedBookInfo _extendedBookInfo;
         readonly IBitTree _book;
