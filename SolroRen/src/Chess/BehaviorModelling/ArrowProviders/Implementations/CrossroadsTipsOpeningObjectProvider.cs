@@ -66,9 +66,9 @@ namespace SolroRen.Chess.BehaviorModelling.ArrowProviders.Implementations
 
             for (var i = 0; i < crossroadsCounter; i++)
             {
-                var moveID = _rules.GetMoveArrow(_tree.moves[i].move);
-                var initialPosition = moveID & 0xFF;
-                var finalPosition = moveID >> 8;
+                var arrow = _rules.GetMoveArrow(_tree.moves[i].move);
+                var initialPosition = arrow & 0xFF;
+                var finalPosition = arrow >> 8;
                 candidates.Add(ArrowPaint.BuildArrow(initialPosition, finalPosition, ArrowType.Crossroads));
             }
 

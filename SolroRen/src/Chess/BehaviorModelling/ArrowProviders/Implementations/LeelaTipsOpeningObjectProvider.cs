@@ -37,9 +37,9 @@ namespace SolroRen.Chess.BehaviorModelling.ArrowProviders.Implementations
             // packs the from square in the low byte and the to square in the next.
             _rules.EnumerateMoves(0);
 
-            var moveId = _rules.GetMoveArrow(_ebi.GetLeelaMainLine(signatureIndex));
-            var initialPosition = moveId & 0xFF;
-            var finalPosition = moveId >> 8;
+            var arrow = _rules.GetMoveArrow(_ebi.GetLeelaMainLine(signatureIndex));
+            var initialPosition = arrow & 0xFF;
+            var finalPosition = arrow >> 8;
 
             return new LeelaTipsPaintingGroup(_rules, new ArrowList(initialPosition, finalPosition, ArrowType.LcTip));
         }

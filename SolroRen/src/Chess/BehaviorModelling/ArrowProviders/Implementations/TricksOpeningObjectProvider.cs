@@ -47,9 +47,9 @@ namespace SolroRen.Chess.BehaviorModelling.ArrowProviders.Implementations
                 // 0xFF.
                 if (moveIndex < 0xFF)
                 {
-                    var t = _rules.GetMoveArrow(moveIndex);
-                    var initialPosition = t & 0xFF;
-                    var finalPosition = t >> 8;
+                    var arrow = _rules.GetMoveArrow(moveIndex);
+                    var initialPosition = arrow & 0xFF;
+                    var finalPosition = arrow >> 8;
                     candidates.Add(ArrowPaint.BuildArrow(initialPosition, finalPosition, ArrowType.Trick));
                 }
             }
