@@ -63,20 +63,20 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 			if (string.IsNullOrWhiteSpace(line))
 				return null;
 
-			string[] liNeed;
+			string[] uciMoves;
 			// A '#' prefix marks a single mating move; otherwise at least two moves are needed.
 			if (line[0] == '#')
 			{
-				liNeed = new string[] { line.Substring(1) };
+				uciMoves = new string[] { line.Substring(1) };
 			}
 			else
 			{
-				liNeed = line.Trim().Split(' ');
-				if (liNeed.Length < 2)
+				uciMoves = line.Trim().Split(' ');
+				if (uciMoves.Length < 2)
 					return null;
 			}
 
-			int lineLength = liNeed.Length;
+			int lineLength = uciMoves.Length;
 			// Only the first maxLength moves are translated.
 			if (lineLength > _maxLength)
 				lineLength = _maxLength;
@@ -99,7 +99,7 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 				else
 					data.InitRules(_rules);
 
-				int idx = _rules.GetMoveIndexFromUciCode(liNeed[i]);
+				int idx = _rules.GetMoveIndexFromUciCode(uciMoves[i]);
 				// An unknown move ends the translation, returning the part already built.
 				if (idx < 0)
 					break;
