@@ -70,7 +70,7 @@ namespace SolroRen.Board.Implementations
         {
             // Fills the list with the moves that involve the square and reports whether the square
             // is their start.
-            var isInteracting = _rules.GetMovesInteractingOnSquare(squareIndex, _tmpAvailableMoves);
+            var startsOnSquare = _rules.GetMovesInteractingOnSquare(squareIndex, _tmpAvailableMoves);
 
             if (_tmpAvailableMoves.Count == 0)
             {
@@ -80,7 +80,7 @@ namespace SolroRen.Board.Implementations
             {
                 // A single move is played at once unless another square is already selected and
                 // this click is not the move's own square.
-                if (SelectedSquare == -1 || isInteracting)
+                if (SelectedSquare == -1 || startsOnSquare)
                 {
                     string s;
                     int imove;
@@ -100,7 +100,7 @@ namespace SolroRen.Board.Implementations
                 }
                 
             }
-            else if (isInteracting)
+            else if (startsOnSquare)
             {
                 if (SelectedSquare != squareIndex)
                 {
