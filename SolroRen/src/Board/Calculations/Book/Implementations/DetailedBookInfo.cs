@@ -26,8 +26,7 @@ namespace SolroRen.Board.Calculations.Book.Implementations
         {
             var move = tree.moves[row];
             MoveID = move.move;
-            var moveString = rules.GetMoveString(move.move);
-            MoveString = moveTranslator.TranslateMove(moveString);
+            MoveString = moveTranslator.TranslateMove(rules.GetMoveString(move.move));
             // Integer percent, truncated, e.g. 37 of 120 games gives 30; a tree value of zero
             // throws.
             BookPercentage = move.gamesCount * 100 / tree.value;

@@ -25,9 +25,7 @@ namespace SolroRen.Board.Calculations.Book.Implementations
 
         public List<DetailedBookInfo> GetBookInfo(IRules rules)
         {
-            var ss = rules.GetSignature();
-
-            if (!_book.FindSignature(ss, _tree))
+            if (!_book.FindSignature(rules.GetSignature(), _tree))
             {
                 // A position that is not in the book gives an empty list, not null.
                 return new List<DetailedBookInfo>();
