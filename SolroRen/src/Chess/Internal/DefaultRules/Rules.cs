@@ -645,26 +645,26 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
                 SideToMove = sideBackup;
 
-                var arr = new StringBuilder();
-                arr.Append(_szMoves[i]);
+                var moveString = new StringBuilder();
+                moveString.Append(_szMoves[i]);
 
                 switch (win)
                 {
                     case Constants.WhiteIsCheck:
                     case Constants.BlackIsCheck:
-                        arr.Append("+");
+                        moveString.Append("+");
                         break;
                     case Constants.Stalemate:
                         // Stalemate is marked with "=" in these strings.
-                        arr.Append("=");
+                        moveString.Append("=");
                         break;
                     case Constants.WhiteIsCheckmate:
                     case Constants.BlackIsCheckmate:
-                        arr.Append("#");
+                        moveString.Append("#");
                         break;
                 }
 
-                _szMoves[i] = arr.ToString();
+                _szMoves[i] = moveString.ToString();
             }
 
             // _pieceID is restored once at the end, because no step inside the loop reads it.
