@@ -1,5 +1,6 @@
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Services;
 using System;
@@ -69,7 +70,7 @@ namespace SolroRen.Board.Implementations
         {
             // Fills the list with the moves that involve the square and reports whether the square
             // is their start.
-            var isInteracting = _rules.GetMovesInteractingOnSquare(squareIndex, _tmpAvailableMoves);
+            var startsOnSquare = _rules.GetMovesInteractingOnSquare(squareIndex, _tmpAvailableMoves);
 
             if (_tmpAvailableMoves.Count == 0)
             {
@@ -79,11 +80,11 @@ namespace SolroRen.Board.Implementations
             {
                 // A single move is played at once unless another square is already selected and
                 // this click is not the move's own square.
-                if (SelectedSquare == -1 || isInteracting)
+                if (SelectedSquare == -1 || startsOnSquare)
                 {
                     string s;
                     int imove;
-                    _rules.MakeMove(_tmpAvailableMoves[0], 1, out s, out imove);
+                    _rules.MakeMove(_tmpAvailableMoves[0], Constants.EnumerateAlgebraicMoves, out s, out imove);
 
                     if (_moveSequence != null)
                     {
@@ -99,7 +100,7 @@ namespace SolroRen.Board.Implementations
                 }
                 
             }
-            else if (isInteracting)
+            else if (startsOnSquare)
             {
                 if (SelectedSquare != squareIndex)
                 {
@@ -147,7 +148,7 @@ namespace SolroRen.Board.Implementations
                     return null;
                 }
 
-                _rules.MakeMove(move, 1, out string smove, out int imove);
+                _rules.MakeMove(move, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
 
                 if (_moveSequence != null)
                 {
@@ -163,7 +164,7 @@ namespace SolroRen.Board.Implementations
 
         private async Task MakeMove(int squareIndex)
         {
-            var request = _rules.MoveRequest(SelectedSquare, squareIndex, -1, 1, out string smove, out int imove);
+            var request = _rules.MoveRequest(SelectedSquare, squareIndex, -1, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
 
             // A result of 2 asks for a promotion piece; a choice of 0 or less cancels the move.
             if (request == 2)
@@ -171,7 +172,7 @@ namespace SolroRen.Board.Implementations
                 var promotionPiece = await _selectPromotionPiece();
                 if (promotionPiece > 0)
                 {
-                    request = _rules.MoveRequest(SelectedSquare, squareIndex, promotionPiece, 1, out smove, out imove);
+                    request = _rules.MoveRequest(SelectedSquare, squareIndex, promotionPiece, Constants.EnumerateAlgebraicMoves, out smove, out imove);
                 }
             }
 

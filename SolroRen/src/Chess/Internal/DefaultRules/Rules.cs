@@ -605,7 +605,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
             for (var i = 0; i < count; i++)
             {
-                _szMoves.Add(MoveToAlgebraicHleper.ToAlgebraic(_moves[i], _board));
+                _szMoves.Add(MoveToAlgebraicHelper.ToAlgebraic(_moves[i], _board));
             }
 
             // Every pair of equal strings is handed to the helper so it can add the distinguishing
@@ -619,7 +619,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
                     {
                         string NotFinalMove = _szMoves[i];
                         string NotFinalMove2 = _szMoves[j];
-                        MoveToAlgebraicHleper.SamePieceAttackingSameSquare(ref NotFinalMove, ref NotFinalMove2, _moves[i], _moves[j]);
+                        MoveToAlgebraicHelper.SamePieceAttackingSameSquare(ref NotFinalMove, ref NotFinalMove2, _moves[i], _moves[j]);
                         _szMoves[i] = NotFinalMove;
                         _szMoves[j] = NotFinalMove2;
                     }
@@ -645,26 +645,26 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
                 SideToMove = sideBackup;
 
-                var arr = new StringBuilder();
-                arr.Append(_szMoves[i]);
+                var moveString = new StringBuilder();
+                moveString.Append(_szMoves[i]);
 
                 switch (win)
                 {
                     case Constants.WhiteIsCheck:
                     case Constants.BlackIsCheck:
-                        arr.Append("+");
+                        moveString.Append("+");
                         break;
                     case Constants.Stalemate:
                         // Stalemate is marked with "=" in these strings.
-                        arr.Append("=");
+                        moveString.Append("=");
                         break;
                     case Constants.WhiteIsCheckmate:
                     case Constants.BlackIsCheckmate:
-                        arr.Append("#");
+                        moveString.Append("#");
                         break;
                 }
 
-                _szMoves[i] = arr.ToString();
+                _szMoves[i] = moveString.ToString();
             }
 
             // _pieceID is restored once at the end, because no step inside the loop reads it.
@@ -1237,7 +1237,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
 
         public ulong GetSignature()
         {
-            return RulesZobris.GetSignature(_board, Castling, Enpassant, SideToMove);
+            return RulesZobrist.GetSignature(_board, Castling, Enpassant, SideToMove);
         }
 
         public ChessPosition GetCurrentPosition()
@@ -1300,7 +1300,7 @@ namespace SolroRen.Chess.Internal.DefaultRules
                 // With white to move, a capturable black pawn has just passed rank 6 (row 5); with
                 // black to move, the square is on row 2. For example, file 3 with white to move
                 // gives 43.
-                if (SideToMove == 0) // White
+                if (SideToMove == Constants.White) // White
                     Enpassant += 5 * 8;
                 else // Black
                     Enpassant += 2 * 8;
@@ -1344,13 +1344,13 @@ namespace SolroRen.Chess.Internal.DefaultRules
         public ushort GetMoveManeuver(int moveIndex)
         {
             if (_moves[moveIndex] == Constants.WhiteKingCastling)
-                return (ushort)((ushort)Manuever.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square60);
+                return (ushort)((ushort)Maneuver.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square60);
             if (_moves[moveIndex] == Constants.WhiteQueenCastling)
-                return (ushort)((ushort)Manuever.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square20);
+                return (ushort)((ushort)Maneuver.WhiteKing << 12 | (ushort)Square.Square40 << 6 | (ushort)Square.Square20);
             if (_moves[moveIndex] == Constants.BlackKingCastling)
-                return (ushort)((ushort)Manuever.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square67);
+                return (ushort)((ushort)Maneuver.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square67);
             if (_moves[moveIndex] == Constants.BlackQueenCastling)
-                return (ushort)((ushort)Manuever.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square27);
+                return (ushort)((ushort)Maneuver.BlackKing << 12 | (ushort)Square.Square47 << 6 | (ushort)Square.Square27);
 
             return (ushort)(_board[MoveBuilder.GetMoveStart(_moves[moveIndex])] << 12 |
                             MoveBuilder.GetMoveStart(_moves[moveIndex]) << 6 | MoveBuilder.GetMoveEnd(_moves[moveIndex]));

@@ -1,5 +1,6 @@
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Misc.Speed;
 using SolroRen.Misc.Speed.Implementations;
@@ -62,20 +63,20 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 			if (string.IsNullOrWhiteSpace(line))
 				return null;
 
-			string[] liNeed;
+			string[] uciMoves;
 			// A '#' prefix marks a single mating move; otherwise at least two moves are needed.
 			if (line[0] == '#')
 			{
-				liNeed = new string[] { line.Substring(1) };
+				uciMoves = new string[] { line.Substring(1) };
 			}
 			else
 			{
-				liNeed = line.Trim().Split(' ');
-				if (liNeed.Length < 2)
+				uciMoves = line.Trim().Split(' ');
+				if (uciMoves.Length < 2)
 					return null;
 			}
 
-			int lineLength = liNeed.Length;
+			int lineLength = uciMoves.Length;
 			// Only the first maxLength moves are translated.
 			if (lineLength > _maxLength)
 				lineLength = _maxLength;
@@ -92,13 +93,13 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 				{
 					// Moves are generated only on a cache miss; a hit restores them from the
 					// stored snapshot.
-					_rules.EnumerateMoves(1);
+					_rules.EnumerateMoves(Constants.EnumerateAlgebraicMoves);
 					_translationCache.AddKeyPair(signature, new TranslationCacheData(_rules));
 				}
 				else
 					data.InitRules(_rules);
 
-				int idx = _rules.GetMoveIndexFromUciCode(liNeed[i]);
+				int idx = _rules.GetMoveIndexFromUciCode(uciMoves[i]);
 				// An unknown move ends the translation, returning the part already built.
 				if (idx < 0)
 					break;
@@ -110,7 +111,7 @@ namespace SolroRen.Chess.Engines.Implementations.UciLineTranslation
 				if (i < lineLength - 1)
 				{
 					strOut.Append(' ');
-					_rules.MakeMove(idx, 2);
+					_rules.MakeMove(idx, Constants.DoNotEnumerateAlgebraicMoves);
 				}
 			}
 
