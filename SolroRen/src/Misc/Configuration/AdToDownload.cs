@@ -1,7 +1,7 @@
 namespace SolroRen.Misc.Configuration
 {
     /// <summary>
-    /// A file name and a weight; ln always sets the weight to 1.0.
+    /// A file name and a weight; AddAdsToDownload always sets the weight to 1.0.
     /// </summary>
     internal class AdToDownload
     {

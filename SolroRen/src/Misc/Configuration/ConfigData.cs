@@ -108,7 +108,7 @@ namespace SolroRen.Misc.Configuration
                 {
                     if (daList[i].TryGetValue("AD", out string val))
                     {
-                        ln(val, lstBottomAds);
+                        AddAdsToDownload(val, lstBottomAds);
                     }
                 }
 
@@ -117,7 +117,7 @@ namespace SolroRen.Misc.Configuration
                 {
                     if (daList[i].TryGetValue("FD", out string val))
                     {
-                        ln(val, fullAds);
+                        AddAdsToDownload(val, fullAds);
                     }
                 }
 
@@ -205,7 +205,7 @@ namespace SolroRen.Misc.Configuration
         /// ad1, ad2 and ad3. A name with no digits gives only name0, and an empty string gives
         /// nothing.
         /// </summary>
-        internal static void ln(string deltaSponsorToShow, List<AdToDownload> atdList)
+        internal static void AddAdsToDownload(string deltaSponsorToShow, List<AdToDownload> atdList)
         {
             //the number of the form will be at the end of the advertisement name: the name has the following form: <name><num>
             int num = 0;
