@@ -16,11 +16,11 @@ namespace SolroRen.Comparers
         {
             ulong headerDataA = database.GetHeaderData(a);
             ulong headerDataB = database.GetHeaderData(b);
-            bool whiteWinsA = GameHeader.GetWhite(headerDataA) == player;
-            bool whiteWinsB = GameHeader.GetWhite(headerDataB) == player;
-            if (whiteWinsA && !whiteWinsB)
+            bool playerIsWhiteA = GameHeader.GetWhite(headerDataA) == player;
+            bool playerIsWhiteB = GameHeader.GetWhite(headerDataB) == player;
+            if (playerIsWhiteA && !playerIsWhiteB)
                 return -1;
-            if (!whiteWinsA && whiteWinsB)
+            if (!playerIsWhiteA && playerIsWhiteB)
                 return 1;
             int aYear = GameHeader.GetYear(headerDataA);
             int bYear = GameHeader.GetYear(headerDataB);
