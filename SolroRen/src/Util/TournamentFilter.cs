@@ -109,8 +109,8 @@ namespace SolroRen.Util
                 else return 0;
             }
             if (LCID > -1 && header.lcid != LCID) return 0;
-            int tourType = multiplyTournamentTypeValue[header.GetTournamentType()];
-            if (tourType == 0) return 0;
+            int typeWeight = multiplyTournamentTypeValue[header.GetTournamentType()];
+            if (typeWeight == 0) return 0;
             int nights = header.GetNights();
             if (minNights > nights) return 0;
             if (maxNights < nights) return 0;
@@ -151,7 +151,7 @@ namespace SolroRen.Util
                 int power = (funTypeByte >> 5);
                 funScore += (power * additiveFunValue[funTypeIndex]);
             }
-            return (float)(funScore * tourType);
+            return (float)(funScore * typeWeight);
         }
     }
 }
