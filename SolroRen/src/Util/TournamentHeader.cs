@@ -173,15 +173,15 @@ namespace SolroRen.Util
             if (days > 365) return false;
 
             if(name==null || name.Length<3 || name.Length>50) return false;
-            int somePower = 0;
+            int powerSum = 0;
             for (int i = 0; i < 8; i++)
             {
                 // Each byte is a fun type in its low 5 bits and a power from 0 to 7 in its high 3
                 // bits; e.g. 0x6D is type 13 with power 3.
                 byte fun = (byte)((funType >> (i * 8)) & 255);
-                if ((fun & 31) > 0) somePower += (fun >> 5);
+                if ((fun & 31) > 0) powerSum += (fun >> 5);
             }
-            if (somePower != 30) return false;
+            if (powerSum != 30) return false;
             if (name.IndexOf('+') > -1) return false;
             
 
