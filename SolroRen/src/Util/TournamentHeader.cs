@@ -229,12 +229,12 @@ namespace SolroRen.Util
         /// reputation 35..44, limitation 34, update time 26..33, type 23..25, ID 0..19. Values that
         /// overflow their field spill into neighbouring fields.
         /// </summary>
-        public void InitializeHeader(float latitude, float longtitude, int year, int month, int day,
+        public void InitializeHeader(float latitude, float longitude, int year, int month, int day,
             int nightsBetween1stAndLastRound, int updateOfPropositionsTime, bool someLimitation, int tournamentReputation,
             int tournamentID, int tournamentType, string tournamentName, int lcidValue)
         {
             lat = latitude;
-            lng = longtitude;
+            lng = longitude;
             lcid = lcidValue;
             header = 0UL;
             header |= (((ulong)year - 2017) << 58);
