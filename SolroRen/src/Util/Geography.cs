@@ -12,10 +12,10 @@ namespace SolroRen.Util
         {
             // Haversine great-circle distance, with inputs in degrees and the result in
             // kilometres.
-            double degreeLat = DegToRad(lat2 - lat1);
-            double degreeLng = DegToRad(lng2 - lng1);
+            double deltaLat = DegToRad(lat2 - lat1);
+            double deltaLng = DegToRad(lng2 - lng1);
 
-            double temp = Math.Sin(degreeLat / 2) * Math.Sin(degreeLat / 2) + Math.Cos(DegToRad(lat1)) * Math.Cos(DegToRad(lat2)) * Math.Sin(degreeLng / 2) * Math.Sin(degreeLng / 2);
+            double temp = Math.Sin(deltaLat / 2) * Math.Sin(deltaLat / 2) + Math.Cos(DegToRad(lat1)) * Math.Cos(DegToRad(lat2)) * Math.Sin(deltaLng / 2) * Math.Sin(deltaLng / 2);
 
             double angle = 2 * Math.Atan2(Math.Sqrt(temp), Math.Sqrt(1 - temp));
 
