@@ -7,13 +7,13 @@ namespace SolroRen.Logging.Implementations
         /// <summary>
         /// Counts the calls under the lock. The message itself is not written anywhere.
         /// </summary>
-        private int id;
+        private int logCount;
         #endregion
         public void Log(string log)
         {
             lock (_logLocker)
             {
-                id++;
+                logCount++;
             }
         }
 
