@@ -18,8 +18,8 @@ namespace SolroRen.Files.Download
         /// </summary>
         static async Task DownloadFile(string link, string fileName)
         {
-            var anywhereFolder = IOC.Resolve<ILocalFileListProvider>().GetDirectory();
-            var filePath = Path.Combine(anywhereFolder, fileName);
+            var localFilesFolder = IOC.Resolve<ILocalFileListProvider>().GetDirectory();
+            var filePath = Path.Combine(localFilesFolder, fileName);
 
             using (var client = new WebClient())
             {
@@ -50,8 +50,8 @@ namespace SolroRen.Files.Download
         /// </summary>
         static Task RemoveFile(string fileName)
         {
-            var anywhereFolder = IOC.Resolve<ILocalFileListProvider>().GetDirectory();
-            var filePath = Path.Combine(anywhereFolder, fileName);
+            var localFilesFolder = IOC.Resolve<ILocalFileListProvider>().GetDirectory();
+            var filePath = Path.Combine(localFilesFolder, fileName);
 
             if (File.Exists(filePath))
             {
