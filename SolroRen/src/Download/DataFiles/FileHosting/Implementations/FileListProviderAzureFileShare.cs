@@ -6,7 +6,7 @@ namespace SolroRen.Download.DataFiles.FileHosting.Implementations
     class FileListProviderAzureFileShare : IFileListProvider
     {
         const string SELECTIVITY_URL = "https://storage.example/download/Selectivity.dat";
-        const string MANUEVERS_URL = "https://storage.example/download/Maneuvers.cmn";
+        const string MANEUVERS_URL = "https://storage.example/download/Maneuvers.cmn";
         const string RNDPOS_URL = "https://storage.example/download/RndPos4.rpd";
 
         /// <summary>
@@ -17,7 +17,7 @@ namespace SolroRen.Download.DataFiles.FileHosting.Implementations
         {
             var result = new List<DataFileDescription>
             {
-                new DataFileDescription(RemoteHosts.Address(MANUEVERS_URL), "Maneuvers.cmn", 533605161),
+                new DataFileDescription(RemoteHosts.Address(MANEUVERS_URL), "Maneuvers.cmn", 533605161),
                 new DataFileDescription(RemoteHosts.Address(RNDPOS_URL), "RndPos4.rpd", 88710010),
                 new DataFileDescription(RemoteHosts.Address(SELECTIVITY_URL), "Selectivity.dat", 48321500)
             };
