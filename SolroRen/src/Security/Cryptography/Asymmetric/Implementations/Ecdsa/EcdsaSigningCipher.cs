@@ -38,7 +38,7 @@ namespace SolroRen.Security.Cryptography.Asymmetric.Implementations.Ecdsa
         /// </summary>
         public EcdsaSigningCipher()
         {
-            Sec256r1.Secp256r1KeyPairGenerator.GenerateKeyPair(out _privateKey, out _publicKey);
+            Secp256r1.Secp256r1KeyPairGenerator.GenerateKeyPair(out _privateKey, out _publicKey);
         }
         #endregion
         #region Public methods

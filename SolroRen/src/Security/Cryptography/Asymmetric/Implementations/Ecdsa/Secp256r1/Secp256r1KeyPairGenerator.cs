@@ -1,6 +1,5 @@
-namespace SolroRen.Security.Cryptography.Asymmetric.Implementations.Ecdsa.Sec256r1
+namespace SolroRen.Security.Cryptography.Asymmetric.Implementations.Ecdsa.Secp256r1
 {
-    using SolroRen.Security.Cryptography.Asymmetric.Implementations.Ecdsa.Secp256r1;
     using SolroRen.Util;
     using Org.BouncyCastle.Asn1.X9;
     using Org.BouncyCastle.Crypto;
