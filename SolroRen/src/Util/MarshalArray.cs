@@ -203,8 +203,7 @@ namespace SolroRen.Util
             // Reinterprets the raw 4 bytes as a float, not a numeric conversion.
             int floatAsInt = Marshal.ReadInt32(this._data, 4 * index);
             byte[] intBytes = BitConverter.GetBytes(floatAsInt);
-            float floatValue = BitConverter.ToSingle(intBytes, 0);
-            return floatValue;
+            return BitConverter.ToSingle(intBytes, 0);
         }
 
         //------------------------------------------------------------------------------

@@ -27,8 +27,7 @@ namespace SolroRen.Util
         {
             // Reads 8 bytes from the byte that holds this bit and shifts away the lower bits, so
             // only the low 57 bits are always complete.
-            ulong unsignedNumberRead = (ulong)System.Runtime.InteropServices.Marshal.ReadInt64(_bitArray.GetData(), bit / 8) >>> bit % 8;
-            return unsignedNumberRead;
+            return (ulong)System.Runtime.InteropServices.Marshal.ReadInt64(_bitArray.GetData(), bit / 8) >>> bit % 8;
         }
 
         /// <summary>

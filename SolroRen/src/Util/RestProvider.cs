@@ -18,8 +18,7 @@ namespace SolroRen.Util
             {
                 try
                 {
-                    var data = await client.DownloadDataTaskAsync(link);
-                    return data;
+                    return await client.DownloadDataTaskAsync(link);
                 }
                 catch { return null; }
             }
