@@ -173,15 +173,15 @@ namespace SolroRen.Util
             if (days > 365) return false;
 
             if(name==null || name.Length<3 || name.Length>50) return false;
-            int somePower = 0;
+            int powerSum = 0;
             for (int i = 0; i < 8; i++)
             {
                 // Each byte is a fun type in its low 5 bits and a power from 0 to 7 in its high 3
                 // bits; e.g. 0x6D is type 13 with power 3.
                 byte fun = (byte)((funType >> (i * 8)) & 255);
-                if ((fun & 31) > 0) somePower += (fun >> 5);
+                if ((fun & 31) > 0) powerSum += (fun >> 5);
             }
-            if (somePower != 30) return false;
+            if (powerSum != 30) return false;
             if (name.IndexOf('+') > -1) return false;
             
 
@@ -229,12 +229,12 @@ namespace SolroRen.Util
         /// reputation 35..44, limitation 34, update time 26..33, type 23..25, ID 0..19. Values that
         /// overflow their field spill into neighbouring fields.
         /// </summary>
-        public void InitializeHeader(float latitude, float longtitude, int year, int month, int day,
+        public void InitializeHeader(float latitude, float longitude, int year, int month, int day,
             int nightsBetween1stAndLastRound, int updateOfPropositionsTime, bool someLimitation, int tournamentReputation,
             int tournamentID, int tournamentType, string tournamentName, int lcidValue)
         {
             lat = latitude;
-            lng = longtitude;
+            lng = longitude;
             lcid = lcidValue;
             header = 0UL;
             header |= (((ulong)year - 2017) << 58);
