@@ -125,7 +125,7 @@ namespace SolroRen.Chess.Book
             int totalBits = _currentBitBook;
             int valueBits = GetValueBook(5);
             tree.value = GetValueBook(valueBits);
-            // Up to 16 moves fits ChessTree.MAX_GAMES_PER_TREE.
+            // Up to 16 moves fits ChessTree.MAX_MOVES_PER_TREE.
             tree.movesSaved = (ushort)(GetValueBook(4) + 1);
             int numBits = GetValueBook(3) + 1;
             tree.resolution = (ushort)numBits;

@@ -7,7 +7,7 @@ namespace SolroRen.Chess.Book
     }
     public class ChessTree
     {
-        public const int MAX_GAMES_PER_TREE = 16;
+        public const int MAX_MOVES_PER_TREE = 16;
         public ulong signature;
         public float totalRepertoireValue;
         public int value;
@@ -19,7 +19,7 @@ namespace SolroRen.Chess.Book
         /// The array elements are used as values (moves[i].move), which means ChessSubTree is a
         /// struct.
         /// </summary>
-        public ChessSubTree[] moves = new ChessSubTree[MAX_GAMES_PER_TREE];
+        public ChessSubTree[] moves = new ChessSubTree[MAX_MOVES_PER_TREE];
 
         /// <summary>
         /// There is no bound check, so the id must exist among the 16 slots or the index runs past
