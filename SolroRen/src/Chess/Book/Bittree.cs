@@ -191,9 +191,9 @@ namespace SolroRen.Chess.Book
             }
             for (int i = 0; i < maxMoves; i++) {
                 s += "\n";
-                // Share of all games at this position, in percent despite the name. A value of 0
+                // Share of all games at this position, in percent. A value of 0
                 // would throw.
-                int perMill = (tree.moves[i].gamesCount * 100 / tree.value);
+                int sharePercent = (tree.moves[i].gamesCount * 100 / tree.value);
                 int winPercent = tree.moves[i].winsCount * 100 / tree.moves[i].gamesCount;
                 int drawPercent = tree.moves[i].drawsCount * 100 / tree.moves[i].gamesCount;
                 int lossPercent = 100 - winPercent - (tree.moves[i].drawsCount * 100 / tree.moves[i].gamesCount);
@@ -220,7 +220,7 @@ namespace SolroRen.Chess.Book
                     playerName = DatabaseNamesUtil.GetSurname(mastersBase.GetPlayerName((int)playerID));
                     type = GameHeader.GetType(gameHeader);
                 }
-                string s2 = string.Format("{0} % {1} {2} {3} {4}", perMill, rules.GetMoveString(tree.moves[i].move), winPercent, drawPercent, lossPercent);
+                string s2 = string.Format("{0} % {1} {2} {3} {4}", sharePercent, rules.GetMoveString(tree.moves[i].move), winPercent, drawPercent, lossPercent);
                 if (playerName.Length > 0) {
                     s2 += " " + playerName + (type == (int)GameType.CORRESPONDECE ? "(c) " : " ") + year;
                 }
