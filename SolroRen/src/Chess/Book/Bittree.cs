@@ -110,7 +110,7 @@ namespace SolroRen.Chess.Book
                 mask |= (uint)1 << (i + shifts);
             }
 
-            mask = (uint) ((value & mask) >> shifts);
+            mask = (value & mask) >> shifts;
             _currentBitBook += bitsUsed;
             return (int)mask;
         }
