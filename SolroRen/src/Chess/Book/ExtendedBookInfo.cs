@@ -59,17 +59,17 @@ namespace SolroRen.Chess.Book
             } else if (cpFromWhite < -250) {
                 return "-+";
             } else {
-                float drawMargin;
+                float winPercent;
 
                 // The table index is 250 - |cp|, which stays in 0..250 within this branch. A
                 // negative eval shows the complement, for example 0 cp gives index 250, which is
                 // 50%.
                 if (cpFromWhite < 0) {
-                    drawMargin = (100 - LeelaWinrates.GetWinrate(250 + cpFromWhite));
+                    winPercent = (100 - LeelaWinrates.GetWinrate(250 + cpFromWhite));
                 } else { 
-                    drawMargin = LeelaWinrates.GetWinrate(250 - cpFromWhite);
+                    winPercent = LeelaWinrates.GetWinrate(250 - cpFromWhite);
                 }
-                return drawMargin.ToString("F0", CultureInfo.InvariantCulture) + "%";
+                return winPercent.ToString("F0", CultureInfo.InvariantCulture) + "%";
             }
         }    
 
