@@ -267,9 +267,9 @@ namespace SolroRen.Chess.Book
 
         
         
-        public int RecordToSignatureIndex(int recort)
+        public int RecordToSignatureIndex(int record)
         {
-            return recordToSignatureIndex.GetInt(recort);
+            return recordToSignatureIndex.GetInt(record);
         }
 
         public int GetBookMovesForEntry(int entry)
