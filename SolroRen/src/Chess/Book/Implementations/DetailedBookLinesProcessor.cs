@@ -60,7 +60,7 @@ namespace SolroRen.Chess.Book.Implementations
                 // The top 24 bits of the special data hold a game index; 0xFFFFFF marks a move
                 // with no game, which leaves an empty surname and zero year and type.
                 var gameIndex = _masterBase.GetSpecialData(firstMove) >> 8;
-                uint stackedPlayer = 0;
+                uint playerID = 0;
                 var year = 0;
                 var type = 0;
                 var playerSurname = "";
@@ -70,12 +70,12 @@ namespace SolroRen.Chess.Book.Implementations
 
                     // Side to move 0 takes the White player, anything else takes Black.
                     if (rules.SideToMove == 0)
-                        stackedPlayer = (uint)GameHeader.GetWhite(gameHeader);
+                        playerID = (uint)GameHeader.GetWhite(gameHeader);
                     else
-                        stackedPlayer = (uint)GameHeader.GetBlack(gameHeader);
+                        playerID = (uint)GameHeader.GetBlack(gameHeader);
 
                     year = GameHeader.GetYear(gameHeader);
-                    playerSurname = DatabaseNamesUtil.GetSurname(_masterBase.GetPlayerName((int)stackedPlayer));
+                    playerSurname = DatabaseNamesUtil.GetSurname(_masterBase.GetPlayerName((int)playerID));
                     type = GameHeader.GetType(gameHeader);
                 }
 
