@@ -71,8 +71,8 @@ namespace SolroRen.Chess.Database {
 				return 255;
 			return (byte) ((rating - 800) / 10);
 		}
-		public static int DecompressRating(byte compressedRaiting) {
-			return 800 + (compressedRaiting * 10);
+		public static int DecompressRating(byte compressedRating) {
+			return 800 + (compressedRating * 10);
 		}
 	}
 
