@@ -72,14 +72,14 @@ namespace SolroRen.Chess.Database {
 		}
 
 		/// <summary>
-		/// Despite the variable name, this returns the latest year among matching games, or -1 when
+		/// Returns the latest year among matching games, or -1 when
 		/// there are none.
 		/// </summary>
 		public int GetLatestGame(IGameDatabase playerBase, ulong signature, bool white, bool black) {
 			int signatureID = GetSignatureID(signature);
 			if (signatureID == -1)
 				return -1;
-			int lastRating = -1;
+			int latestYear = -1;
 			SignatureMoves moves = treeData[signatureID];
 			for (int i = 0; i < moves.games.Count; i++) {
 				bool isIncluded = false;
@@ -92,12 +92,12 @@ namespace SolroRen.Chess.Database {
 				else if (black)
 					isIncluded = true;
 				if (isIncluded) {
-					int rating = GameHeader.GetYear(header);
-					if (rating > lastRating)
-						lastRating = rating;
+					int year = GameHeader.GetYear(header);
+					if (year > latestYear)
+						latestYear = year;
 				}
 			}
-			return lastRating;
+			return latestYear;
 		}
 
 		/// <summary>
