@@ -243,7 +243,7 @@ namespace SolroRen.Chess.Database
             book.FindSignature(NEW_GAME_SIGNATURE, ct);
 
             bool unlocked = false;
-            int pliesAfterSig = 0;
+            int ply = 0;
             // Stops at the end of the game's bits, or once movesAfterSignature plies have been
             // read after the target signature was reached. The counting starts at the ply where
             // the position first matches.
@@ -256,7 +256,7 @@ namespace SolroRen.Chess.Database
                     {
                         // Records the ply count at the first match only, even if the same position
                         // comes back later.
-                        crossedSignatureAtPly = pliesAfterSig;
+                        crossedSignatureAtPly = ply;
                     }
                 }
                 if (unlocked)
@@ -276,7 +276,7 @@ namespace SolroRen.Chess.Database
                     left = true;
                 }
                 boardStates.Add(new BoardState(rules));
-                pliesAfterSig++;
+                ply++;
             }
             return new FastGame(fastGameHeader, moves, boardStates);
         }
