@@ -358,7 +358,6 @@ namespace SolroRen.Chess.Database
 
                 mid *= 100;
                 int maxCount = -1;
-                int maxCandidate = -1;
                 int candidateAtMax = -1;
                 bool skipFirst = false;
 
