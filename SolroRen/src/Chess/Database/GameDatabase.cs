@@ -357,8 +357,8 @@ namespace SolroRen.Chess.Database
                 }
 
                 mid *= 100;
-                int maxCount = -1;
-                int candidateAtMax = -1;
+                int candidateIndex = -1;
+                int candidatePosition = -1;
                 bool skipFirst = false;
 
                 // Scans forward one player at a time from the chosen milestone. mid now holds the
@@ -373,8 +373,8 @@ namespace SolroRen.Chess.Database
                     // The latest such prefix is kept as the fallback candidate.
                     if (res == 2)
                     {
-                        candidateAtMax = index;
-                        maxCount = mid;
+                        candidatePosition = index;
+                        candidateIndex = mid;
                     }
                     else if (res == -2)
                     {
@@ -382,8 +382,8 @@ namespace SolroRen.Chess.Database
                         // name. Only the first such name is remembered.
                         if (!skipFirst)
                         {
-                            candidateAtMax = index;
-                            maxCount = mid;
+                            candidatePosition = index;
+                            candidateIndex = mid;
                             skipFirst = true;
                         }
                     }
@@ -394,10 +394,10 @@ namespace SolroRen.Chess.Database
                         // The first name that sorts after the search string ends the scan. A
                         // remembered prefix candidate is returned if there is one; otherwise the
                         // current player is returned.
-                        if (maxCount > -1)
+                        if (candidateIndex > -1)
                         {
-                            index = candidateAtMax;
-                            mid = maxCount;
+                            index = candidatePosition;
+                            mid = candidateIndex;
                             break;
                         }
                         else
@@ -412,13 +412,13 @@ namespace SolroRen.Chess.Database
                 // nothing was found and the result then carries index -1.
                 if (mid == _numPlayers)
                 {
-                    if (maxCount == -1)
+                    if (candidateIndex == -1)
                     {
                         pInfo = new PlayerInfo("", -1, -1);
                         return;
                     }
-                    index = candidateAtMax;
-                    mid = maxCount;
+                    index = candidatePosition;
+                    mid = candidateIndex;
                 }
                 pInfo = new PlayerInfo(GetPlayerStringFromByte(index), index, mid);
             });
