@@ -637,7 +637,7 @@ namespace SolroRen.Chess.Database
             // shared lists only under locks.
             Parallel.ForEach(Enumerable.Range(0, filteredGamesCount).ToArray(),
             localInit: 
-                () => {return new { f_book = new Bittree((IBitTree)openingsBook), 
+                () => {return new { f_book = new Bittree(openingsBook), 
                     f_rules = new Rules(), 
                     f_tree = new ChessTree(),
                     f_bitbase = new Bitbase(_bitbase),
