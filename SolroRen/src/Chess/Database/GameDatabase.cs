@@ -1167,10 +1167,10 @@ namespace SolroRen.Chess.Database
             var sideStepComparer = new SideStepComparer();
             var comparer2 = new EntropyComparer();
 
-            for (int isWhiteGender = 0; isWhiteGender < 2; isWhiteGender++)
+            for (int color = 0; color < 2; color++)
             {
-                List<Sidestep> sidesteps = isWhiteGender == 0 ? sidestepDataW : sidestepDataB;
-                List<Sidestep> openings = isWhiteGender == 0 ? openingsDataW : openingsDataB;
+                List<Sidestep> sidesteps = color == 0 ? sidestepDataW : sidestepDataB;
+                List<Sidestep> openings = color == 0 ? openingsDataW : openingsDataB;
                 sideStepComparer.compareByCount = false;
                 // The first sort groups equal signatures and arrows next to each other, so that
                 // repeats can be merged with their neighbour. The second sort, by count, orders
