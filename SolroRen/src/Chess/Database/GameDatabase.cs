@@ -1165,7 +1165,7 @@ namespace SolroRen.Chess.Database
 
             // Remove repetitions:
             var sideStepComparer = new SideStepComparer();
-            var comparer2 = new EntropyComparer();
+            var entropyComparer = new EntropyComparer();
 
             for (int color = 0; color < 2; color++)
             {
@@ -1286,7 +1286,7 @@ namespace SolroRen.Chess.Database
                 if (ratingProgress.maxCount < ratingProgress.years[i].gamesCount)
                     ratingProgress.maxCount = ratingProgress.years[i].gamesCount;
             }
-            gamePropertyList.Sort(comparer2);
+            gamePropertyList.Sort(entropyComparer);
         }
 
         public ulong GetHeaderData(int gameID)
