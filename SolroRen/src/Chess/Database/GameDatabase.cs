@@ -649,7 +649,7 @@ namespace SolroRen.Chess.Database
                     f_localScore = new TheoryScore(),
                     f_perThreadScore = new TheoryScore()
                 };},
-            body: (gopp, loop, localInit) =>
+            body: (filteredIndex, loop, localInit) =>
             {
                 var book = localInit.f_book;
                 Internal.IRules rules = localInit.f_rules;
@@ -663,7 +663,7 @@ namespace SolroRen.Chess.Database
                 TheoryScore localScore = localInit.f_localScore;
                 TheoryScore perThreadScore = localInit.f_perThreadScore;
 
-                int currentGame = gamesOfParticularPlayer[gopp];
+                int currentGame = gamesOfParticularPlayer[filteredIndex];
                 ulong header = this._headerData.GetUlong(currentGame);
 
                 f_tempSidesteps.Clear();
