@@ -1140,12 +1140,12 @@ namespace SolroRen.Chess.Database
             }
 
             // The games under each tree node are sorted by the year of their game.
-            int[] playerData = new int[playerTree.gameIDs.Count];
+            int[] gameYears = new int[playerTree.gameIDs.Count];
             for (int i = 0; i < playerTree.gameIDs.Count; i++)
             {
-                playerData[i] = GameHeader.GetYear(this._headerData.GetUlong(playerTree.gameIDs[i]));
+                gameYears[i] = GameHeader.GetYear(this._headerData.GetUlong(playerTree.gameIDs[i]));
             }
-            var treeComparer = new TreeComparer(playerData);
+            var treeComparer = new TreeComparer(gameYears);
             for (int i = 0; i < playerTree.treeData.Count; i++)
             {
                 playerTree.treeData[i].games.Sort(treeComparer);
