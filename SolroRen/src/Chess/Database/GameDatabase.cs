@@ -718,7 +718,7 @@ namespace SolroRen.Chess.Database
                     // Algorithm 3 is used for every game here, whatever the caller's setting.
                     // assignSignature becomes true once the book has been left, matching the left
                     // flag in GetFastGame.
-                    int nextMove = f_bitbase.ReadCompressedMove(reader, assignSignature, rules.NumMoves, tree, 3);
+                    int nextMove = f_bitbase.ReadCompressedMove(reader, assignSignature, rules.NumMoves, tree, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7);
                     oldPos = reader.CurrentPosition - oldPos;
                     pos += oldPos;
                     if (hasSignature)

@@ -56,7 +56,7 @@ namespace SolroRen.Chess.Database.Implementations {
 		public object GetDiagramForGame(IFastGameWithResolution fg, IBitTree book, IPreferences preferences) {
 			// The leaving-book threshold comes from preferences and defaults to 100.
 			int leavingValue = preferences.ReadInt(KEY_LB_VALUE, 100);
-			PlayerBase.GetPositionLeavingBook(fg, 3, book, leavingValue, out ChessPosition sourcePosition, out int[] leavingMoves, out int bookMoveNum, out int lostGames);
+			PlayerBase.GetPositionLeavingBook(fg, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, book, leavingValue, out ChessPosition sourcePosition, out int[] leavingMoves, out int bookMoveNum, out int lostGames);
 			return new LeavingBookPaintingGroup(leavingMoves, lostGames);
 		}
 
@@ -64,7 +64,7 @@ namespace SolroRen.Chess.Database.Implementations {
 			IPlayerGameInfo gameInfo = null;
 			await Task.Run(() => {
 				IMoveTranslator albT = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
-				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, 3, out int plysToSignature);
+				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, out int plysToSignature);
 				List<string> an = fg.GetStringMoves(0, fg.MovesCount);
 				for (int i = 0; i < an.Count; i++)
 					an[i] = albT.TranslateMove(an[i]);
