@@ -56,8 +56,8 @@ namespace SolroRen.Chess.Database.Implementations {
 		public object GetDiagramForGame(IFastGameWithResolution fg, IBitTree book, IPreferences preferences) {
 			// The leaving-book threshold comes from preferences and defaults to 100.
 			int leavingValue = preferences.ReadInt(KEY_LB_VALUE, 100);
-			PlayerBase.GetPositionLeavingBook(fg, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, book, leavingValue, out ChessPosition sourcePosition, out int[] leavingMoves, out int bookMoveNum, out int lostGames);
-			return new LeavingBookPaintingGroup(leavingMoves, lostGames);
+			PlayerBase.GetPositionLeavingBook(fg, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, book, leavingValue, out ChessPosition position, out int[] pieces, out int movePlayed, out int moveArrow);
+			return new LeavingBookPaintingGroup(pieces, moveArrow);
 		}
 
 		public async Task<IPlayerGameInfo> OpenPlayerGameAsync(IFastGameWithResolution header, IBitTree book) {
