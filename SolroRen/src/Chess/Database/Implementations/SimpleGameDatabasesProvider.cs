@@ -30,7 +30,7 @@ namespace SolroRen.Chess.Database.Implementations {
 			List<Task> tasks = new List<Task>();
 			MasterBase = new GameDatabase();
 			FastReader fastReader = new FastReader();
-			tasks.Add(((IGameDatabase)MasterBase).LoadDatabaseAsync(provider.ProvideBinary("MasterBase.btm"), fastReader, true));
+			tasks.Add(MasterBase.LoadDatabaseAsync(provider.ProvideBinary("MasterBase.btm"), fastReader, true));
 			return tasks;
 		}
 
@@ -39,7 +39,7 @@ namespace SolroRen.Chess.Database.Implementations {
 		/// </summary>
 		public Task InitPlayerBaseAsync(FastReader reader) {
 			PlayerBase = new GameDatabase();
-			return ((IGameDatabase)PlayerBase).LoadDatabaseAsync(reader, true);
+			return PlayerBase.LoadDatabaseAsync(reader, true);
 		}
 
 		public async Task<IGameSearchResults> SearchPlayerGamesAsync(string playerName) {
