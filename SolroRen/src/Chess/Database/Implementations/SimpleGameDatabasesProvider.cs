@@ -77,10 +77,7 @@ namespace SolroRen.Chess.Database.Implementations {
 				string resultString = GameHeader.GetResultString(fg.Result);
 				// A final state repeats the last board to carry the result text and uses move -1.
 				states.Add(new FastGameState(fg.GetBoardState(an.Count - 1), resultString, -1));
-				string white = fg.White;
-				string black = fg.Black;
-				int date = fg.Date;
-				gameInfo = new PlayerGameInfo(white, black, date.ToString(), resultString, fg.WhiteElo, fg.BlackElo, states);
+				gameInfo = new PlayerGameInfo(fg.White, fg.Black, fg.Date.ToString(), resultString, fg.WhiteElo, fg.BlackElo, states);
 			});
 			return gameInfo;
 		}
