@@ -63,11 +63,11 @@ namespace SolroRen.Chess.Database.Implementations {
 		public async Task<IPlayerGameInfo> OpenPlayerGameAsync(IFastGameWithResolution header, IBitTree book) {
 			IPlayerGameInfo gameInfo = null;
 			await Task.Run(() => {
-				IMoveTranslator albT = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
+				IMoveTranslator translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
 				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, out int plysToSignature);
 				List<string> an = fg.GetStringMoves(0, fg.MovesCount);
 				for (int i = 0; i < an.Count; i++)
-					an[i] = albT.TranslateMove(an[i]);
+					an[i] = translator.TranslateMove(an[i]);
 				// The padding entry lines move strings up with board states, so index 0 is the
 				// start position with no move before it.
 				an.Insert(0, "  ");
