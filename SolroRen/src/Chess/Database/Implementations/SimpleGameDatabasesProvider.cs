@@ -65,18 +65,18 @@ namespace SolroRen.Chess.Database.Implementations {
 			await Task.Run(() => {
 				IMoveTranslator translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
 				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, out int plysToSignature);
-				List<string> an = fg.GetStringMoves(0, fg.MovesCount);
-				for (int i = 0; i < an.Count; i++)
-					an[i] = translator.TranslateMove(an[i]);
+				List<string> moveStrings = fg.GetStringMoves(0, fg.MovesCount);
+				for (int i = 0; i < moveStrings.Count; i++)
+					moveStrings[i] = translator.TranslateMove(moveStrings[i]);
 				// The padding entry lines move strings up with board states, so index 0 is the
 				// start position with no move before it.
-				an.Insert(0, "  ");
+				moveStrings.Insert(0, "  ");
 				List<FastGameState> states = new List<FastGameState>();
-				for (int i = 0; i < an.Count; i++)
-					states.Add(new FastGameState(fg.GetBoardState(i), an[i], fg.GetMove(i)));
+				for (int i = 0; i < moveStrings.Count; i++)
+					states.Add(new FastGameState(fg.GetBoardState(i), moveStrings[i], fg.GetMove(i)));
 				string resultString = GameHeader.GetResultString(fg.Result);
 				// A final state repeats the last board to carry the result text and uses move -1.
-				states.Add(new FastGameState(fg.GetBoardState(an.Count - 1), resultString, -1));
+				states.Add(new FastGameState(fg.GetBoardState(moveStrings.Count - 1), resultString, -1));
 				gameInfo = new PlayerGameInfo(fg.White, fg.Black, fg.Date.ToString(), resultString, fg.WhiteElo, fg.BlackElo, states);
 			});
 			return gameInfo;
