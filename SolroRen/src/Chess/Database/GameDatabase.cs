@@ -243,7 +243,7 @@ namespace SolroRen.Chess.Database
             book.FindSignature(NEW_GAME_SIGNATURE, ct);
 
             bool unlocked = false;
-            int pliesAfterSig = 0;
+            int ply = 0;
             // Stops at the end of the game's bits, or once movesAfterSignature plies have been
             // read after the target signature was reached. The counting starts at the ply where
             // the position first matches.
@@ -256,7 +256,7 @@ namespace SolroRen.Chess.Database
                     {
                         // Records the ply count at the first match only, even if the same position
                         // comes back later.
-                        crossedSignatureAtPly = pliesAfterSig;
+                        crossedSignatureAtPly = ply;
                     }
                 }
                 if (unlocked)
@@ -276,7 +276,7 @@ namespace SolroRen.Chess.Database
                     left = true;
                 }
                 boardStates.Add(new BoardState(rules));
-                pliesAfterSig++;
+                ply++;
             }
             return new FastGame(fastGameHeader, moves, boardStates);
         }
@@ -357,9 +357,8 @@ namespace SolroRen.Chess.Database
                 }
 
                 mid *= 100;
-                int maxCount = -1;
-                int maxCandidate = -1;
-                int candidateAtMax = -1;
+                int candidateIndex = -1;
+                int candidatePosition = -1;
                 bool skipFirst = false;
 
                 // Scans forward one player at a time from the chosen milestone. mid now holds the
@@ -374,8 +373,8 @@ namespace SolroRen.Chess.Database
                     // The latest such prefix is kept as the fallback candidate.
                     if (res == 2)
                     {
-                        candidateAtMax = index;
-                        maxCount = mid;
+                        candidatePosition = index;
+                        candidateIndex = mid;
                     }
                     else if (res == -2)
                     {
@@ -383,8 +382,8 @@ namespace SolroRen.Chess.Database
                         // name. Only the first such name is remembered.
                         if (!skipFirst)
                         {
-                            candidateAtMax = index;
-                            maxCount = mid;
+                            candidatePosition = index;
+                            candidateIndex = mid;
                             skipFirst = true;
                         }
                     }
@@ -395,10 +394,10 @@ namespace SolroRen.Chess.Database
                         // The first name that sorts after the search string ends the scan. A
                         // remembered prefix candidate is returned if there is one; otherwise the
                         // current player is returned.
-                        if (maxCount > -1)
+                        if (candidateIndex > -1)
                         {
-                            index = candidateAtMax;
-                            mid = maxCount;
+                            index = candidatePosition;
+                            mid = candidateIndex;
                             break;
                         }
                         else
@@ -413,13 +412,13 @@ namespace SolroRen.Chess.Database
                 // nothing was found and the result then carries index -1.
                 if (mid == _numPlayers)
                 {
-                    if (maxCount == -1)
+                    if (candidateIndex == -1)
                     {
                         pInfo = new PlayerInfo("", -1, -1);
                         return;
                     }
-                    index = candidateAtMax;
-                    mid = maxCount;
+                    index = candidatePosition;
+                    mid = candidateIndex;
                 }
                 pInfo = new PlayerInfo(GetPlayerStringFromByte(index), index, mid);
             });
@@ -638,7 +637,7 @@ namespace SolroRen.Chess.Database
             // shared lists only under locks.
             Parallel.ForEach(Enumerable.Range(0, filteredGamesCount).ToArray(),
             localInit: 
-                () => {return new { f_book = new Bittree((IBitTree)openingsBook), 
+                () => {return new { f_book = new Bittree(openingsBook), 
                     f_rules = new Rules(), 
                     f_tree = new ChessTree(),
                     f_bitbase = new Bitbase(_bitbase),
@@ -650,7 +649,7 @@ namespace SolroRen.Chess.Database
                     f_localScore = new TheoryScore(),
                     f_perThreadScore = new TheoryScore()
                 };},
-            body: (gopp, loop, localInit) =>
+            body: (filteredIndex, loop, localInit) =>
             {
                 var book = localInit.f_book;
                 Internal.IRules rules = localInit.f_rules;
@@ -664,7 +663,7 @@ namespace SolroRen.Chess.Database
                 TheoryScore localScore = localInit.f_localScore;
                 TheoryScore perThreadScore = localInit.f_perThreadScore;
 
-                int currentGame = gamesOfParticularPlayer[gopp];
+                int currentGame = gamesOfParticularPlayer[filteredIndex];
                 ulong header = this._headerData.GetUlong(currentGame);
 
                 f_tempSidesteps.Clear();
@@ -719,7 +718,7 @@ namespace SolroRen.Chess.Database
                     // Algorithm 3 is used for every game here, whatever the caller's setting.
                     // assignSignature becomes true once the book has been left, matching the left
                     // flag in GetFastGame.
-                    int nextMove = f_bitbase.ReadCompressedMove(reader, assignSignature, rules.NumMoves, tree, 3);
+                    int nextMove = f_bitbase.ReadCompressedMove(reader, assignSignature, rules.NumMoves, tree, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7);
                     oldPos = reader.CurrentPosition - oldPos;
                     pos += oldPos;
                     if (hasSignature)
@@ -1141,12 +1140,12 @@ namespace SolroRen.Chess.Database
             }
 
             // The games under each tree node are sorted by the year of their game.
-            int[] playerData = new int[playerTree.gameIDs.Count];
+            int[] gameYears = new int[playerTree.gameIDs.Count];
             for (int i = 0; i < playerTree.gameIDs.Count; i++)
             {
-                playerData[i] = GameHeader.GetYear(this._headerData.GetUlong(playerTree.gameIDs[i]));
+                gameYears[i] = GameHeader.GetYear(this._headerData.GetUlong(playerTree.gameIDs[i]));
             }
-            var treeComparer = new TreeComparer(playerData);
+            var treeComparer = new TreeComparer(gameYears);
             for (int i = 0; i < playerTree.treeData.Count; i++)
             {
                 playerTree.treeData[i].games.Sort(treeComparer);
@@ -1166,12 +1165,12 @@ namespace SolroRen.Chess.Database
 
             // Remove repetitions:
             var sideStepComparer = new SideStepComparer();
-            var comparer2 = new EntropyComparer();
+            var entropyComparer = new EntropyComparer();
 
-            for (int isWhiteGender = 0; isWhiteGender < 2; isWhiteGender++)
+            for (int color = 0; color < 2; color++)
             {
-                List<Sidestep> sidesteps = isWhiteGender == 0 ? sidestepDataW : sidestepDataB;
-                List<Sidestep> openings = isWhiteGender == 0 ? openingsDataW : openingsDataB;
+                List<Sidestep> sidesteps = color == 0 ? sidestepDataW : sidestepDataB;
+                List<Sidestep> openings = color == 0 ? openingsDataW : openingsDataB;
                 sideStepComparer.compareByCount = false;
                 // The first sort groups equal signatures and arrows next to each other, so that
                 // repeats can be merged with their neighbour. The second sort, by count, orders
@@ -1287,7 +1286,7 @@ namespace SolroRen.Chess.Database
                 if (ratingProgress.maxCount < ratingProgress.years[i].gamesCount)
                     ratingProgress.maxCount = ratingProgress.years[i].gamesCount;
             }
-            gamePropertyList.Sort(comparer2);
+            gamePropertyList.Sort(entropyComparer);
         }
 
         public ulong GetHeaderData(int gameID)

@@ -30,7 +30,7 @@ namespace SolroRen.Chess.Database.Implementations {
 			List<Task> tasks = new List<Task>();
 			MasterBase = new GameDatabase();
 			FastReader fastReader = new FastReader();
-			tasks.Add(((IGameDatabase)MasterBase).LoadDatabaseAsync(provider.ProvideBinary("MasterBase.btm"), fastReader, true));
+			tasks.Add(MasterBase.LoadDatabaseAsync(provider.ProvideBinary("MasterBase.btm"), fastReader, true));
 			return tasks;
 		}
 
@@ -39,7 +39,7 @@ namespace SolroRen.Chess.Database.Implementations {
 		/// </summary>
 		public Task InitPlayerBaseAsync(FastReader reader) {
 			PlayerBase = new GameDatabase();
-			return ((IGameDatabase)PlayerBase).LoadDatabaseAsync(reader, true);
+			return PlayerBase.LoadDatabaseAsync(reader, true);
 		}
 
 		public async Task<IGameSearchResults> SearchPlayerGamesAsync(string playerName) {
@@ -56,31 +56,28 @@ namespace SolroRen.Chess.Database.Implementations {
 		public object GetDiagramForGame(IFastGameWithResolution fg, IBitTree book, IPreferences preferences) {
 			// The leaving-book threshold comes from preferences and defaults to 100.
 			int leavingValue = preferences.ReadInt(KEY_LB_VALUE, 100);
-			PlayerBase.GetPositionLeavingBook(fg, 3, book, leavingValue, out ChessPosition sourcePosition, out int[] leavingMoves, out int bookMoveNum, out int lostGames);
-			return new LeavingBookPaintingGroup(leavingMoves, lostGames);
+			PlayerBase.GetPositionLeavingBook(fg, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, book, leavingValue, out ChessPosition position, out int[] pieces, out int movePlayed, out int moveArrow);
+			return new LeavingBookPaintingGroup(pieces, moveArrow);
 		}
 
 		public async Task<IPlayerGameInfo> OpenPlayerGameAsync(IFastGameWithResolution header, IBitTree book) {
 			IPlayerGameInfo gameInfo = null;
 			await Task.Run(() => {
-				IMoveTranslator albT = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
-				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, 3, out int plysToSignature);
-				List<string> an = fg.GetStringMoves(0, fg.MovesCount);
-				for (int i = 0; i < an.Count; i++)
-					an[i] = albT.TranslateMove(an[i]);
+				IMoveTranslator translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
+				IFastGame fg = PlayerBase.GetFastGame(header, header.FirstBit, header.Resolution, book, 13632671152239277396ul, 1000, GameDatabase.COMPRESSION_ALGORITHM_DYNAMIC7, out int plysToSignature);
+				List<string> moveStrings = fg.GetStringMoves(0, fg.MovesCount);
+				for (int i = 0; i < moveStrings.Count; i++)
+					moveStrings[i] = translator.TranslateMove(moveStrings[i]);
 				// The padding entry lines move strings up with board states, so index 0 is the
 				// start position with no move before it.
-				an.Insert(0, "  ");
+				moveStrings.Insert(0, "  ");
 				List<FastGameState> states = new List<FastGameState>();
-				for (int i = 0; i < an.Count; i++)
-					states.Add(new FastGameState(fg.GetBoardState(i), an[i], fg.GetMove(i)));
+				for (int i = 0; i < moveStrings.Count; i++)
+					states.Add(new FastGameState(fg.GetBoardState(i), moveStrings[i], fg.GetMove(i)));
 				string resultString = GameHeader.GetResultString(fg.Result);
 				// A final state repeats the last board to carry the result text and uses move -1.
-				states.Add(new FastGameState(fg.GetBoardState(an.Count - 1), resultString, -1));
-				string white = fg.White;
-				string black = fg.Black;
-				int date = fg.Date;
-				gameInfo = new PlayerGameInfo(white, black, date.ToString(), resultString, fg.WhiteElo, fg.BlackElo, states);
+				states.Add(new FastGameState(fg.GetBoardState(moveStrings.Count - 1), resultString, -1));
+				gameInfo = new PlayerGameInfo(fg.White, fg.Black, fg.Date.ToString(), resultString, fg.WhiteElo, fg.BlackElo, states);
 			});
 			return gameInfo;
 		}
