@@ -34,7 +34,7 @@ namespace AlienForms.Graphics.Resolution
 		/// </summary>
 		public static double MainFooterHeight => _provider.ToolbarHeightPoints; 
 		public static double ToolbarHeightDouble => _provider.ToolbarHeightPointsF;
-		public static int Toolbar => _provider.ToolbarButtonOffsetPoints;
+		public static int ToolbarButtonOffset => _provider.ToolbarButtonOffsetPoints;
 
 		public static int DefaultPadding => _provider.DefaultMarginPoints;
 
