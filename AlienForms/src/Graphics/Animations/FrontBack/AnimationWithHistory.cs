@@ -52,7 +52,7 @@ namespace AlienForms.Graphics.Animations.FrontBack
                 // After Paint, the write slot holds the older drawing, which is shown as the
                 // fading back object. The other slot holds the newest, shown as the front.
                 int iWrite = GetIndexToWrite();
-                int iBack = (iWrite + 1) % 2;
+                int iFront = (iWrite + 1) % 2;
 
                 if (_paintings[iWrite] != null)
                 {
@@ -67,12 +67,12 @@ namespace AlienForms.Graphics.Animations.FrontBack
                     backObject = new AlphaObject<ElementToAnimate, TransformToUse>(default, default, 0f);
                 }
 
-                if (_paintings[iBack] != null)
+                if (_paintings[iFront] != null)
                 {
                     frontObject = new AlphaObject<ElementToAnimate, TransformToUse>(
-                        _paintings[iBack].Data,
-                        _paintings[iBack].Transform,
-                        AlphaCalculator.GetAlpha(now, _paintings[iBack].Timestamp, (long)_duration, _style, true)
+                        _paintings[iFront].Data,
+                        _paintings[iFront].Transform,
+                        AlphaCalculator.GetAlpha(now, _paintings[iFront].Timestamp, (long)_duration, _style, true)
                         );
                 }
                 else
@@ -82,7 +82,7 @@ namespace AlienForms.Graphics.Animations.FrontBack
 
                 // Animation stops once the front is fully in and the back is gone, or when there
                 // is no front drawing.
-                _isAnimating = !(frontObject.Alpha > 0.9999 && backObject.Alpha < 0.0001) && _paintings[iBack] != null;
+                _isAnimating = !(frontObject.Alpha > 0.9999 && backObject.Alpha < 0.0001) && _paintings[iFront] != null;
 
                 return _isAnimating;
             }
