@@ -10,13 +10,13 @@ namespace AlienForms.Graphics.Animations.FrontBack
         public static float GetAlpha(long now, long timestamp, long duration, AnimationStyle animationStyle, bool isFrontObject)
         {
             float start = isFrontObject ? 0f : +1f;
-            float end = isFrontObject ? 1f : -1f;
+            float change = isFrontObject ? 1f : -1f;
 
             float ratio = (float)(now - timestamp) / (float)duration;
-            float rawAlpha = start + ratio * end;
+            float rawAlpha = start + ratio * change;
 
             if (ratio > 1f)
-                rawAlpha = start + end;
+                rawAlpha = start + change;
 
             return AlphaTransform.TransformRawAlphaRatio(rawAlpha, animationStyle);
         }
