@@ -46,11 +46,11 @@ namespace AlienForms.Pages.GameReplay
             // Must run before anything below, since shadingBox, boardView and lvMoves are created
             // here and would be null otherwise.
             InitializeComponent();
-            var messageSource = new TaskCompletionSource<bool>();
+            var initTask = new TaskCompletionSource<bool>();
             ShadingBox = new XamarinShadingBox(
                 shadingBox,
                 appEnabling,
-                messageSource,
+                initTask,
                 AppearingDrawAsync,
                 InitSpecialControlsAsync,
                 Free
@@ -67,7 +67,7 @@ namespace AlienForms.Pages.GameReplay
                 engineProvider,
                 lvMoves,
                 boardView,
-                messageSource
+                initTask
             ); 
             // Setting the binding context triggers OnBindingContextChanged, which calls
             // MakeFirstDraw, so _viewModel must already be assigned here.
