@@ -79,17 +79,17 @@ namespace AlienForms.StartUp.Initializers
 
             // Xamarin.Forms.Color and System.Drawing.Color use the palette value as it is;
             // SkiaSharp copies its R, G, B and A channels into an SKColor.
-            IThemeFactory<Xamarin.Forms.Color> Xamarin_themeFactory = new DefaultThemeFactory<Xamarin.Forms.Color>(colorPaletteFactory, (val) => val);
-            IThemeFactory<System.Drawing.Color> draing_themeFactory = new DefaultThemeFactory<System.Drawing.Color>(colorPaletteFactory, (val) => val);
-            IThemeFactory<SkiaSharp.SKColor> skia_themeFactory = new DefaultThemeFactory<SkiaSharp.SKColor>(colorPaletteFactory, (val) => new SkiaSharp.SKColor(val.R, val.G, val.B, val.A));
+            IThemeFactory<Xamarin.Forms.Color> xamarinThemeFactory = new DefaultThemeFactory<Xamarin.Forms.Color>(colorPaletteFactory, (val) => val);
+            IThemeFactory<System.Drawing.Color> drawingThemeFactory = new DefaultThemeFactory<System.Drawing.Color>(colorPaletteFactory, (val) => val);
+            IThemeFactory<SkiaSharp.SKColor> skiaThemeFactory = new DefaultThemeFactory<SkiaSharp.SKColor>(colorPaletteFactory, (val) => new SkiaSharp.SKColor(val.R, val.G, val.B, val.A));
 
-            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(draing_themeFactory);
-            IOC.RegisterInstance<IThemeFactory<Xamarin.Forms.Color>>(Xamarin_themeFactory);
-            IOC.RegisterInstance<IThemeFactory<SkiaSharp.SKColor>>(skia_themeFactory);
+            IOC.RegisterInstance<IThemeFactory<System.Drawing.Color>>(drawingThemeFactory);
+            IOC.RegisterInstance<IThemeFactory<Xamarin.Forms.Color>>(xamarinThemeFactory);
+            IOC.RegisterInstance<IThemeFactory<SkiaSharp.SKColor>>(skiaThemeFactory);
 
             // Its constructor reads the saved theme and applies it right away, so the factories
             // are themed before any page resolves them.
-            IThemeRefreshing themeRefreshing = new XamarinThemeRefreshing(preferences, draing_themeFactory, Xamarin_themeFactory, skia_themeFactory);
+            IThemeRefreshing themeRefreshing = new XamarinThemeRefreshing(preferences, drawingThemeFactory, xamarinThemeFactory, skiaThemeFactory);
 
             IOC.RegisterInstance<IThemeRefreshing>(themeRefreshing);
 
