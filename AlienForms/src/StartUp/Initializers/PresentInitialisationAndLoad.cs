@@ -45,7 +45,7 @@ namespace AlienForms.StartUp.Initializers
             new ThreePartsAnimationCommander(commander, PrimaryAnimation, CleanAnimation, PresentAnimationAsync).ExecuteAsync();
         }
 
-        private Task CleanAnimation(ICommanderDictionary a)
+        private Task CleanAnimation(ICommanderDictionary commanderDictionary)
         {
             // Keeps the splash visible another 2000 ms before it fades out.
             return Task.Delay(2000);
