@@ -73,12 +73,12 @@ namespace AlienForms.Pages.BookInfoPage
 			// Stored here because LoadGame gets only the commander dictionary, not the clicked
 			// index.
 			_masterIndex = index;
-			var shading = new ButtonAnimator(_bookInfoViewModel.ShadingBox);
+			var animator = new ButtonAnimator(_bookInfoViewModel.ShadingBox);
 			new ThreePartsAnimationCommander(
 				new SimpleCommander(FastInit, LoadGame),
 				() => lvMasterGames.AnimateClick(index),
-				shading.PreparePresentActionAsync,
-				shading.PresentAnimationAsync).ExecuteAsync();
+				animator.PreparePresentActionAsync,
+				animator.PresentAnimationAsync).ExecuteAsync();
 		}
 
 		private Task FastInit(ICommanderDictionary commanderDictionary)
