@@ -97,9 +97,7 @@ namespace AlienForms.Pages.GameReplay
             // when both have finished.
             return Task.Run(() =>
             {
-                Task t1 = lvMoves.BackgroundInitializationAsync();
-                Task t2 = boardView.BackgroundInitializationAsync();
-                return Task.WhenAll(t1, t2);
+                return Task.WhenAll(lvMoves.BackgroundInitializationAsync(), boardView.BackgroundInitializationAsync());
             });
         }
 

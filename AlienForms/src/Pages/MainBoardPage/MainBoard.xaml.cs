@@ -104,11 +104,7 @@ namespace AlienForms.Pages.MainBoardPage
         {
             return Task.Run(() =>
             {
-                var task1 = lvBook.BackgroundInitializationAsync();
-                var task2 = lvMoves.BackgroundInitializationAsync();
-                var task3 = boardView.BackgroundInitializationAsync();
-                
-                return Task.WhenAll(task1, task2, task3);
+                return Task.WhenAll(lvBook.BackgroundInitializationAsync(), lvMoves.BackgroundInitializationAsync(), boardView.BackgroundInitializationAsync());
             });
         }
         
