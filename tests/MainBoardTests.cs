@@ -155,7 +155,7 @@ namespace Tests
             public void Click(int index) => ClickEvent(index);
             public void SelectIndex(int index) => Selection = index;
             public void SetItemsSource(IEnumerable<object> items) => Items = items.ToList();
-            public void SetItemsSourceSourceAndSelection(IEnumerable<object> items, int selection)
+            public void SetItemsSourceAndSelection(IEnumerable<object> items, int selection)
             {
                 SetItemsSource(items);
                 SelectIndex(selection);

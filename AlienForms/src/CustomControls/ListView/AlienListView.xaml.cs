@@ -250,7 +250,7 @@ namespace AlienForms.CustomControls.ListView
             
         }
 
-        public void SetItemsSourceSourceAndSelection(IEnumerable<object> items, int selection)
+        public void SetItemsSourceAndSelection(IEnumerable<object> items, int selection)
         {
             // The items go in first so that the selected child exists before it is highlighted.
             SetItemsSource(items);

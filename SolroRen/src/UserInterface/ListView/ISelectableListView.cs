@@ -12,7 +12,7 @@ namespace SolroRen.UserInterface.ListView
         /// <summary>
         /// Sets the items and the selection together, so the selection is applied to the new items.
         /// </summary>
-        void SetItemsSourceSourceAndSelection(IEnumerable<object> items, int selection);
+        void SetItemsSourceAndSelection(IEnumerable<object> items, int selection);
         int Selection { get; }
     }
 }

@@ -295,7 +295,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
 
             // Row i is move i; the selection is the ply, so the start position selects no row.
             var moves = _moveSequence.MoveStrings.Select(s => new FastGameState(null, s, -1)).ToList();
-            _lvMoves.SetItemsSourceSourceAndSelection(moves, _moveSequence.Selection - 1);
+            _lvMoves.SetItemsSourceAndSelection(moves, _moveSequence.Selection - 1);
 
             var bookInfo = _bookInfoProvider.GetBookInfo(Rules);
             _lvBook.SetItemsSource(bookInfo);
