@@ -67,9 +67,9 @@ namespace SolroRen.ViewModels.Pages.GameReplay
             Buttons = new List<IToolbarButtonDescription>()
             {
                 new ToolbarButtonDescription(new SimpleCommander(_viewModel.GoToPrevMoveAsync),glyph: GlyphFigure.Previous),
-                new ToolbarButtonDescription(new SimpleCommander(goForward: _viewModel.GoToNextMoveAsync),glyph: GlyphFigure.Next),
+                new ToolbarButtonDescription(new SimpleCommander(postInitWork: _viewModel.GoToNextMoveAsync),glyph: GlyphFigure.Next),
                 new ToolbarButtonDescription(new SimpleCommanderForPopupObject(new SimplePopupObject(new DefaultMenu(CommonTexts.Menu,menuItems))),glyph: GlyphFigure.Hamburger),
-                new ToolbarButtonDescription(new SimpleCommander(goForward: _viewModel.GoToGameStart), glyph: GlyphFigure.NewGame),
+                new ToolbarButtonDescription(new SimpleCommander(postInitWork: _viewModel.GoToGameStart), glyph: GlyphFigure.NewGame),
                 new ToolbarButtonDescription(GoBackCommander,glyph: GlyphFigure.ScreenBack)
             };
         }

@@ -16,10 +16,10 @@ namespace SolroRen.UserInterface.Commands.Implementations.SimpleCommanders
         public Func<ICommanderDictionary, Task> FastInit { get; }
         public Func<ICommanderDictionary, Task> PostInitWork { get; }
 
-        public SimpleCommander(Func<ICommanderDictionary, Task> fastInit = null, Func<ICommanderDictionary, Task> goForward = null)
+        public SimpleCommander(Func<ICommanderDictionary, Task> fastInit = null, Func<ICommanderDictionary, Task> postInitWork = null)
         {
             FastInit = fastInit;
-            PostInitWork = goForward;
+            PostInitWork = postInitWork;
         }
     }
 }
