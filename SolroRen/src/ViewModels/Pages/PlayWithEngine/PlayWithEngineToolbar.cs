@@ -42,8 +42,8 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
             };
 
             // Going back switches to the page named in the setup and first frees both engines
-            // through ReturnToGame.
-            GoBackCommander = new SimpleCommanderForPageSwitch(setup.PageToReturn, ReturnToGame);
+            // through FreeEngines.
+            GoBackCommander = new SimpleCommanderForPageSwitch(setup.PageToReturn, FreeEngines);
 
             // The previous-move commander takes its handler in the first slot and the others in
             // the second; the order of the list is the order of the buttons.
@@ -59,7 +59,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
             Buttons = buttons;
         }
 
-        private Task ReturnToGame()
+        private Task FreeEngines()
         {
             _viewModel.Free();
             return Task.CompletedTask;
