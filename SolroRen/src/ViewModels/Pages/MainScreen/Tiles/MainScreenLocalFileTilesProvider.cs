@@ -12,9 +12,9 @@ namespace SolroRen.ViewModels.Pages.MainScreen.Tiles
     /// </summary>
     internal class MainScreenLocalFileTilesProvider
     {
-        public static List<ITileItem> GetTiles(ILocalFileListProvider tileListProvider)
+        public static List<ITileItem> GetTiles(ILocalFileListProvider localFileListProvider)
         {
-            var files = tileListProvider.GetLocalFiles();
+            var files = localFileListProvider.GetLocalFiles();
             var res = new List<ITileItem>();
 
             for (int i = 0; i < files.Count; i++)
