@@ -139,29 +139,29 @@ namespace SolroRen.ViewModels.Pages.BookInfo
             var strMoves = game.GetStringMoves(0, game.MovesCount);
             // Each move string is rewritten with the localized piece letters from
             // CommonTexts.RNBQK.
-            IMoveTranslator t = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
+            IMoveTranslator translator = new AlgebraicLanguageTranslator(CommonTexts.RNBQK);
 
             for (int i = 0; i < strMoves.Count; i++)
             {
-                strMoves[i] = t.TranslateMove(strMoves[i]);
+                strMoves[i] = translator.TranslateMove(strMoves[i]);
             }
 
             // A blank entry is put in front so that entry i is the label for board state i. State
             // 0 is the start position, which has no move.
             strMoves.Insert(0, "  ");
 
-            var fss = new List<FastGameState>();
+            var gameStates = new List<FastGameState>();
             for (int i = 0; i < strMoves.Count; i++)
             {
                 // At i = 0 the move index is -1, the same marker used for the result entry below.
-                fss.Add(new FastGameState(game.GetBoardState(i), strMoves[i], game.GetMove(i - 1)));
+                gameStates.Add(new FastGameState(game.GetBoardState(i), strMoves[i], game.GetMove(i - 1)));
             }
 
             // An extra closing state repeats the last board and carries the game result as its
             // label. For N moves the list holds N + 2 entries.
-            fss.Add(new FastGameState(game.GetBoardState(strMoves.Count - 1), gameInfo.Result, -1));
+            gameStates.Add(new FastGameState(game.GetBoardState(strMoves.Count - 1), gameInfo.Result, -1));
             
-            _tempDictionary.SetTempData("ReplayGameStates", fss);
+            _tempDictionary.SetTempData("ReplayGameStates", gameStates);
             _tempDictionary.SetTempData("ReplayGameHeader", gameInfo.LongDescriptionRow);
             _tempDictionary.SetTempData("ReplayGameInitialIndex", startingIndex);
             _tempDictionary.SetTempData("ReplayGameReturnPage", TargetPage.BookInfo);
