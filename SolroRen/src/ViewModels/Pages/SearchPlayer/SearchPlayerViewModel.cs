@@ -126,16 +126,16 @@ public class SearchPlayerViewModel :
     /// Both colour arrays are re-sorted in place so that switching colour keeps the same ordering.
     /// A null mask stands for date order. The mask is stored so SetColor can reapply it.
     /// </summary>
-    public void SortByMask(BitArray ba, int desiredSelection)
+    public void SortByMask(BitArray mask, int desiredSelection)
     {
-        _tempDictionary.SetTempData("PlayerSearchGameMask", ba);
+        _tempDictionary.SetTempData("PlayerSearchGameMask", mask);
         var comparer = new FastGameHeaderComparer();
         for (var i = 0; i < 2; i++)
         {    
             var headers = i == 0 ? _gameSearchResults.WhiteGames : _gameSearchResults.BlackGames;
             foreach(var header in headers)
             {
-                header.ComputeSimilarityValue(ba);
+                header.ComputeSimilarityValue(mask);
             }
             Array.Sort(headers, comparer);
             // Parsed as (i == 0) == _whiteGames, which is true only for the array of the colour
@@ -156,7 +156,7 @@ public class SearchPlayerViewModel :
     public void SetColor()
     {
         _whiteGames = (bool)_tempDictionary.GetTempData("PlayerSearchResultsWhiteLooking",true);
-        var ba = _tempDictionary.GetTempData("PlayerSearchGameMask") as BitArray;
+        var mask = _tempDictionary.GetTempData("PlayerSearchGameMask") as BitArray;
         var desiredSelection = (int)_tempDictionary.GetTempData("ReplayGameSelectedGameIndex", 0);
         // The board is presented flipped, with black at the bottom, when white games are shown;
         // the replay flag at 500 is inverted the same way.
@@ -166,7 +166,7 @@ public class SearchPlayerViewModel :
         _fastGameHeaders = _whiteGames ?
             _gameSearchResults.WhiteGames :
             _gameSearchResults.BlackGames;
-        SortByMask(ba, desiredSelection);
+        SortByMask(mask, desiredSelection);
     }
 
     /// <summary>
