@@ -177,12 +177,12 @@ internal class SearchPlayerToolbar : IToolbar
     }
 
     /// <summary>
-    /// orientation is +1 or -1. When the step would leave the list, nothing happens; for example,
+    /// step is +1 or -1. When the step would leave the list, nothing happens; for example,
     /// selection 0 with -1 gives -1 and is ignored.
     /// </summary>
-    private void TryScrollToGame(int orientation)
+    private void TryScrollToGame(int step)
     {
-        var desired = _gameListView.Selection + orientation;
+        var desired = _gameListView.Selection + step;
         if (desired < 0 || desired >= _gameListView.GetItemsCount())
         {
             return;
