@@ -205,9 +205,9 @@ internal class SearchPlayerToolbar : IToolbar
     /// true shows the player's white games, false the black ones. The selection resets to 0 because
     /// an index from one colour list has no meaning in the other.
     /// </summary>
-    private void SetColor(bool color)
+    private void SetColor(bool white)
     {
-        _tempDictionary.SetTempData("PlayerSearchResultsWhiteLooking", color);
+        _tempDictionary.SetTempData("PlayerSearchResultsWhiteLooking", white);
         _tempDictionary.SetTempData("ReplayGameSelectedGameIndex", 0);
 
 
