@@ -8,6 +8,7 @@ using SolroRen.Chess.Database.FastGames;
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Graphics;
@@ -163,7 +164,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
         /// </summary>
         private void InitMoveSequence()
         {
-            Rules.NewGame(1);
+            Rules.NewGame(Constants.EnumerateAlgebraicMoves);
             _moveSequence = new MoveSequence(Rules, new AlgebraicLanguageTranslator(CommonTexts.RNBQK), _preferences, true);
             _tempDictionary.SetTempData(TempDictionaryKeys.MainBoardMoveSequence, _moveSequence);
             InitMoveMaker();
@@ -353,7 +354,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
                 return;
 
             await _lvBook.AnimateClick(index);
-            Rules.MakeMove(info.MoveID, 1, out string smove, out int imove);
+            Rules.MakeMove(info.MoveID, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
             _moveSequence.PlayMove(imove, smove, new BoardState(Rules));
             SafeRedraw();
         }

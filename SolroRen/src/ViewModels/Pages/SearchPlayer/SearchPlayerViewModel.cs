@@ -19,6 +19,7 @@ using SolroRen.UserInterface.Commands;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Diagrams.PaintingGroups.LeavingBook;
 using SolroRen.Comparers;
 using SolroRen.Chess.Book;
@@ -186,7 +187,7 @@ public class SearchPlayerViewModel :
         var selectedGameHeader = _fastGameHeaders[index];
         var game = await _gameDatabases.OpenPlayerGameAsync(selectedGameHeader, _book);
         var rules = new Rules();
-        rules.NewGame(1);
+        rules.NewGame(Constants.EnumerateAlgebraicMoves);
 
         var moveSequence = new MoveSequence(rules, new NoTranslatingTranslator(),_preferences,
         !_whiteGames);

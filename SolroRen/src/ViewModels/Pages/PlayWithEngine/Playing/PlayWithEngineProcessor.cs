@@ -1,5 +1,6 @@
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Services;
 using SolroRen.ViewModels.Pages.PlayWithEngine.Playing.Actions;
@@ -53,7 +54,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine.Playing
             _rules.SetPosition(_setup.Position);
             // Moves are enumerated for the fresh position, so the NumMoves check in the reply
             // logic sees the legal moves.
-            _rules.EnumerateMoves(1);
+            _rules.EnumerateMoves(Constants.EnumerateAlgebraicMoves);
         }
 
         public async Task PlayMoveAsync(int moveIndex)
@@ -64,7 +65,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine.Playing
                 return;
             }
 
-            _rules.MakeMove(moveIndex, 1, out var san, out _);
+            _rules.MakeMove(moveIndex, Constants.EnumerateAlgebraicMoves, out var san, out _);
             _moveSequence.PlayMove(moveIndex, san, new BoardState(_rules));
             await _presentAsync();
             // After each played move it checks again whether the engine is to reply; since the
