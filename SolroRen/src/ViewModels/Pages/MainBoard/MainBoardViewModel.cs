@@ -318,7 +318,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
         private Task<int> PromotionPieceAsync()
         {
             // Promotion always gives a queen, as on the play-against-engine page.
-            return Task.FromResult(1);
+            return Task.FromResult(Constants.PromotionToQueen);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using SolroRen.Board.Implementations;
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Graphics;
@@ -186,7 +187,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
         private Task<int> PromotionPieceAsync()
         {
             // Promotion always answers 1 without asking the user.
-            return Task.FromResult(1);
+            return Task.FromResult(Constants.PromotionToQueen);
         }
 
         /// <summary>
