@@ -134,7 +134,7 @@ namespace SolroRen.ViewModels.Pages.BookInfo
             var fastBook = new Bittree(_book);
             
             int startingIndex;
-            IFastGame game = _masterBase.GetFastGame(gameInfo.Header, gameInfo.FirstBit, gameInfo.Resolution, fastBook, gameInfo.Signature, 100, 1, out startingIndex);
+            IFastGame game = _masterBase.GetFastGame(gameInfo.Header, gameInfo.FirstBit, gameInfo.Resolution, fastBook, gameInfo.Signature, 100, GameDatabase.COMPRESSION_ALGORITHM_NOPATTERNS, out startingIndex);
 
             var strMoves = game.GetStringMoves(0, game.MovesCount);
             // Each move string is rewritten with the localized piece letters from
