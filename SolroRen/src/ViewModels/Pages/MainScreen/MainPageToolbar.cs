@@ -29,12 +29,10 @@ namespace SolroRen.ViewModels.Pages.MainScreen
             // label and as the share title.
             IMenu shareMenu = new DefaultMenu(CommonTexts.ShareLinkToStoreTitle, menu);
 
-            var buttons = new List<IToolbarButtonDescription>
+            Buttons = new List<IToolbarButtonDescription>
             {
                 new ToolbarButtonDescription(new SimpleCommanderForPopupObject(new SimplePopupObject(shareMenu)), string.Empty, null, GlyphFigure.Share, Color.Transparent)
             };
-
-            Buttons = buttons;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
 
             // The previous-move commander takes its handler in the first slot and the others in
             // the second; the order of the list is the order of the buttons.
-            var buttons = new List<IToolbarButtonDescription>
+            Buttons = new List<IToolbarButtonDescription>
             {
                 new ToolbarButtonDescription(new SimpleCommander(viewModel.GoToPrevMoveAsync, null), string.Empty, null, GlyphFigure.Previous, Color.Transparent),
                 new ToolbarButtonDescription(new SimpleCommander(null, viewModel.GoToNextMoveAsync), string.Empty, null, GlyphFigure.Next, Color.Transparent),
@@ -55,8 +55,6 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
                 new ToolbarButtonDescription(new SimpleCommander(null, viewModel.CreateNewGameAsync), string.Empty, null, GlyphFigure.NewGame, Color.Transparent),
                 new ToolbarButtonDescription(GoBackCommander, string.Empty, null, GlyphFigure.ScreenBack, Color.Transparent)
             };
-
-            Buttons = buttons;
         }
 
         private Task FreeEngines()

@@ -91,7 +91,7 @@ internal class PositionListToolbar : IToolbar
             TargetPage.Main,
             (Func<Task>)null);
 
-        var buttons = new List<IToolbarButtonDescription>()
+        Buttons = new List<IToolbarButtonDescription>()
         {   
              new ToolbarButtonDescription(
                  new SimpleCommanderForOneTask(
@@ -129,8 +129,6 @@ internal class PositionListToolbar : IToolbar
                 Color.Transparent)
 
         };
-
-        Buttons = buttons;
     }
 
     /// <summary>

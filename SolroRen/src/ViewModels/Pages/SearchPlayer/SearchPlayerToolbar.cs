@@ -108,7 +108,7 @@ internal class SearchPlayerToolbar : IToolbar
             GoBackDisposal);
 
         // Button order here is the order shown: next, previous, menu, open game, back.
-        var buttons = new List<IToolbarButtonDescription>()
+        Buttons = new List<IToolbarButtonDescription>()
                 {
                     new ToolbarButtonDescription(
                         new SimpleCommanderForOneTask(
@@ -145,8 +145,6 @@ internal class SearchPlayerToolbar : IToolbar
                         GlyphFigure.ScreenBack,
                         Color.Transparent)
                 };
-
-        Buttons = buttons;
     }
 
     /// <summary>
