@@ -80,18 +80,16 @@ namespace SolroRen.ViewModels.Pages.GameReplay
         /// </summary>
         private Task GoToPlayWhite()
         {
-            var playWithEnginePosition = new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), true, TargetPage.Replay);
             // The key is shared with the play-against-engine page, which reads this entry to set
             // up its game.
-            _tempDictionary.SetTempData("PlayWithEnginePosition", playWithEnginePosition);
+            _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), true, TargetPage.Replay));
             return Task.CompletedTask;
         }
 
         private Task GoToPlayBlack()
         {
             // Same as GoToPlayWhite but the user takes black.
-            var playWithEnginePosition = new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), false, TargetPage.Replay);
-            _tempDictionary.SetTempData("PlayWithEnginePosition", playWithEnginePosition);
+            _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), false, TargetPage.Replay));
             return Task.CompletedTask;
         }
     }

@@ -149,25 +149,19 @@ internal class PositionListToolbar : IToolbar
     /// </summary>
     private Task GoToPlayWhite()
     {
-        var pwes = new PlayWithEngineSetup(
+        _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(
             _viewModel.Rules.GetCurrentPosition(),
             true,
-            TargetPage.PositionList);
-
-
-        _tempDictionary.SetTempData("PlayWithEnginePosition", pwes);
+            TargetPage.PositionList));
         return Task.CompletedTask;
     }
 
     private Task GoToPlayBlack()
     {
-        var pwes = new PlayWithEngineSetup(
+        _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(
             _viewModel.Rules.GetCurrentPosition(),
            false,
-            TargetPage.PositionList);
-
-
-        _tempDictionary.SetTempData("PlayWithEnginePosition", pwes);
+            TargetPage.PositionList));
         return Task.CompletedTask;
     }
 
