@@ -26,8 +26,7 @@ namespace SolroRen.Presenters.Implementations
         /// </summary>
         public async Task PrepareObjectAsync(ICommanderDictionary commanderDictionary)
         {
-            var item = await _objectProvider.RequestItemAsync(_navigation);
-            commanderDictionary.SetValue("ObjectToPresent", item);
+            commanderDictionary.SetValue("ObjectToPresent", await _objectProvider.RequestItemAsync(_navigation));
         }
 
         /// <summary>

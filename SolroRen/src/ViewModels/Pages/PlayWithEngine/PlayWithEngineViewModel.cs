@@ -105,8 +105,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
 
         private void SelectionChanged(int selection)
         {
-            var boardSelection = BoardSelection.FromSelectedSquare(selection);
-            _boardView.Update(boardSelection);
+            _boardView.Update(BoardSelection.FromSelectedSquare(selection));
         }
 
         public Task AppearingDrawAsync()

@@ -30,8 +30,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine.Playing
         {
             IsThinking = true;
             _engine.SetPosition(_rules);
-            var uciCode = await _engine.GoTime(PLAYING_MILLIS);
-            var goodMove = _rules.GetMoveIndexFromUciCode(uciCode);
+            var goodMove = _rules.GetMoveIndexFromUciCode(await _engine.GoTime(PLAYING_MILLIS));
             IsThinking = false;
             return goodMove;
         }

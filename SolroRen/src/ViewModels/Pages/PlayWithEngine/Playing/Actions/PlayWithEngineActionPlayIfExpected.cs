@@ -52,8 +52,7 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine.Playing.Actions
                 // The app stays disabled for the whole search and move; if either throws, it is
                 // not enabled again.
                 _appEnabling.SetEnabled(false);
-                var goodMove = await _moveProvider.GetBestMove();
-                await _playMoveAsync(goodMove);
+                await _playMoveAsync(await _moveProvider.GetBestMove());
                 _appEnabling.SetEnabled(true);
             });
         }
