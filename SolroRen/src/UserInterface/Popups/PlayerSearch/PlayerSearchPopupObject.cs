@@ -22,7 +22,7 @@ namespace SolroRen.UserInterface.Popups.PlayerSearch
         {
             Loading = new TaskCompletionSource<bool>();
             _localFileProvider = localFileProvider;
-            _gameDatabases = IOC.Resolve<SolroRen.Chess.Database.IGameDatabases>();
+            _gameDatabases = IOC.Resolve<IGameDatabases>();
             _tempDictionary = IOC.Resolve<ITempDictionary>();
         }
 
