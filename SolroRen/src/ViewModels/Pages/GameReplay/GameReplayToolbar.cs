@@ -67,9 +67,9 @@ namespace SolroRen.ViewModels.Pages.GameReplay
             Buttons = new List<IToolbarButtonDescription>()
             {
                 new ToolbarButtonDescription(new SimpleCommander(_viewModel.GoToPrevMoveAsync),glyph: GlyphFigure.Previous),
-                new ToolbarButtonDescription(new SimpleCommander(goForward: _viewModel.GoToNextMoveAsync),glyph: GlyphFigure.Next),
+                new ToolbarButtonDescription(new SimpleCommander(postInitWork: _viewModel.GoToNextMoveAsync),glyph: GlyphFigure.Next),
                 new ToolbarButtonDescription(new SimpleCommanderForPopupObject(new SimplePopupObject(new DefaultMenu(CommonTexts.Menu,menuItems))),glyph: GlyphFigure.Hamburger),
-                new ToolbarButtonDescription(new SimpleCommander(goForward: _viewModel.GoToGameStart), glyph: GlyphFigure.NewGame),
+                new ToolbarButtonDescription(new SimpleCommander(postInitWork: _viewModel.GoToGameStart), glyph: GlyphFigure.NewGame),
                 new ToolbarButtonDescription(GoBackCommander,glyph: GlyphFigure.ScreenBack)
             };
         }
@@ -80,18 +80,16 @@ namespace SolroRen.ViewModels.Pages.GameReplay
         /// </summary>
         private Task GoToPlayWhite()
         {
-            var playWithEnginePosition = new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), true, TargetPage.Replay);
             // The key is shared with the play-against-engine page, which reads this entry to set
             // up its game.
-            _tempDictionary.SetTempData("PlayWithEnginePosition", playWithEnginePosition);
+            _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), true, TargetPage.Replay));
             return Task.CompletedTask;
         }
 
         private Task GoToPlayBlack()
         {
             // Same as GoToPlayWhite but the user takes black.
-            var playWithEnginePosition = new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), false, TargetPage.Replay);
-            _tempDictionary.SetTempData("PlayWithEnginePosition", playWithEnginePosition);
+            _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(_viewModel.Rules.GetCurrentPosition(), false, TargetPage.Replay));
             return Task.CompletedTask;
         }
     }

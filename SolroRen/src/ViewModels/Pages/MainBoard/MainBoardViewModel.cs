@@ -8,6 +8,7 @@ using SolroRen.Chess.Database.FastGames;
 using SolroRen.Chess.Engines;
 using SolroRen.Chess.Internal;
 using SolroRen.Chess.Internal.DefaultRules;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Graphics;
@@ -163,7 +164,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
         /// </summary>
         private void InitMoveSequence()
         {
-            Rules.NewGame(1);
+            Rules.NewGame(Constants.EnumerateAlgebraicMoves);
             _moveSequence = new MoveSequence(Rules, new AlgebraicLanguageTranslator(CommonTexts.RNBQK), _preferences, true);
             _tempDictionary.SetTempData(TempDictionaryKeys.MainBoardMoveSequence, _moveSequence);
             InitMoveMaker();
@@ -295,7 +296,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
 
             // Row i is move i; the selection is the ply, so the start position selects no row.
             var moves = _moveSequence.MoveStrings.Select(s => new FastGameState(null, s, -1)).ToList();
-            _lvMoves.SetItemsSourceSourceAndSelection(moves, _moveSequence.Selection - 1);
+            _lvMoves.SetItemsSourceAndSelection(moves, _moveSequence.Selection - 1);
 
             var bookInfo = _bookInfoProvider.GetBookInfo(Rules);
             _lvBook.SetItemsSource(bookInfo);
@@ -317,7 +318,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
         private Task<int> PromotionPieceAsync()
         {
             // Promotion always gives a queen, as on the play-against-engine page.
-            return Task.FromResult(1);
+            return Task.FromResult(Constants.PromotionToQueen);
         }
 
         /// <summary>
@@ -353,7 +354,7 @@ namespace SolroRen.ViewModels.Pages.MainBoard
                 return;
 
             await _lvBook.AnimateClick(index);
-            Rules.MakeMove(info.MoveID, 1, out string smove, out int imove);
+            Rules.MakeMove(info.MoveID, Constants.EnumerateAlgebraicMoves, out string smove, out int imove);
             _moveSequence.PlayMove(imove, smove, new BoardState(Rules));
             SafeRedraw();
         }

@@ -42,12 +42,12 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
             };
 
             // Going back switches to the page named in the setup and first frees both engines
-            // through ReturnToGame.
-            GoBackCommander = new SimpleCommanderForPageSwitch(setup.PageToReturn, ReturnToGame);
+            // through FreeEngines.
+            GoBackCommander = new SimpleCommanderForPageSwitch(setup.PageToReturn, FreeEngines);
 
             // The previous-move commander takes its handler in the first slot and the others in
             // the second; the order of the list is the order of the buttons.
-            var buttons = new List<IToolbarButtonDescription>
+            Buttons = new List<IToolbarButtonDescription>
             {
                 new ToolbarButtonDescription(new SimpleCommander(viewModel.GoToPrevMoveAsync, null), string.Empty, null, GlyphFigure.Previous, Color.Transparent),
                 new ToolbarButtonDescription(new SimpleCommander(null, viewModel.GoToNextMoveAsync), string.Empty, null, GlyphFigure.Next, Color.Transparent),
@@ -55,11 +55,9 @@ namespace SolroRen.ViewModels.Pages.PlayWithEngine
                 new ToolbarButtonDescription(new SimpleCommander(null, viewModel.CreateNewGameAsync), string.Empty, null, GlyphFigure.NewGame, Color.Transparent),
                 new ToolbarButtonDescription(GoBackCommander, string.Empty, null, GlyphFigure.ScreenBack, Color.Transparent)
             };
-
-            Buttons = buttons;
         }
 
-        private Task ReturnToGame()
+        private Task FreeEngines()
         {
             _viewModel.Free();
             return Task.CompletedTask;

@@ -91,7 +91,7 @@ internal class PositionListToolbar : IToolbar
             TargetPage.Main,
             (Func<Task>)null);
 
-        var buttons = new List<IToolbarButtonDescription>()
+        Buttons = new List<IToolbarButtonDescription>()
         {   
              new ToolbarButtonDescription(
                  new SimpleCommanderForOneTask(
@@ -129,8 +129,6 @@ internal class PositionListToolbar : IToolbar
                 Color.Transparent)
 
         };
-
-        Buttons = buttons;
     }
 
     /// <summary>
@@ -151,25 +149,19 @@ internal class PositionListToolbar : IToolbar
     /// </summary>
     private Task GoToPlayWhite()
     {
-        var pwes = new PlayWithEngineSetup(
+        _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(
             _viewModel.Rules.GetCurrentPosition(),
             true,
-            TargetPage.PositionList);
-
-
-        _tempDictionary.SetTempData("PlayWithEnginePosition", pwes);
+            TargetPage.PositionList));
         return Task.CompletedTask;
     }
 
     private Task GoToPlayBlack()
     {
-        var pwes = new PlayWithEngineSetup(
+        _tempDictionary.SetTempData("PlayWithEnginePosition", new PlayWithEngineSetup(
             _viewModel.Rules.GetCurrentPosition(),
            false,
-            TargetPage.PositionList);
-
-
-        _tempDictionary.SetTempData("PlayWithEnginePosition", pwes);
+            TargetPage.PositionList));
         return Task.CompletedTask;
     }
 

@@ -108,7 +108,7 @@ internal class SearchPlayerToolbar : IToolbar
             GoBackDisposal);
 
         // Button order here is the order shown: next, previous, menu, open game, back.
-        var buttons = new List<IToolbarButtonDescription>()
+        Buttons = new List<IToolbarButtonDescription>()
                 {
                     new ToolbarButtonDescription(
                         new SimpleCommanderForOneTask(
@@ -145,8 +145,6 @@ internal class SearchPlayerToolbar : IToolbar
                         GlyphFigure.ScreenBack,
                         Color.Transparent)
                 };
-
-        Buttons = buttons;
     }
 
     /// <summary>
@@ -177,12 +175,12 @@ internal class SearchPlayerToolbar : IToolbar
     }
 
     /// <summary>
-    /// orientation is +1 or -1. When the step would leave the list, nothing happens; for example,
+    /// step is +1 or -1. When the step would leave the list, nothing happens; for example,
     /// selection 0 with -1 gives -1 and is ignored.
     /// </summary>
-    private void TryScrollToGame(int orientation)
+    private void TryScrollToGame(int step)
     {
-        var desired = _gameListView.Selection + orientation;
+        var desired = _gameListView.Selection + step;
         if (desired < 0 || desired >= _gameListView.GetItemsCount())
         {
             return;
@@ -205,9 +203,9 @@ internal class SearchPlayerToolbar : IToolbar
     /// true shows the player's white games, false the black ones. The selection resets to 0 because
     /// an index from one colour list has no meaning in the other.
     /// </summary>
-    private void SetColor(bool color)
+    private void SetColor(bool white)
     {
-        _tempDictionary.SetTempData("PlayerSearchResultsWhiteLooking", color);
+        _tempDictionary.SetTempData("PlayerSearchResultsWhiteLooking", white);
         _tempDictionary.SetTempData("ReplayGameSelectedGameIndex", 0);
 
 

@@ -19,6 +19,7 @@ using SolroRen.UserInterface.Commands;
 using SolroRen.Chess.Moves.Implementations;
 using SolroRen.Chess.Moves;
 using SolroRen.Chess.Internal;
+using SolroRen.Chess.Internal.RulesCommons;
 using SolroRen.Diagrams.PaintingGroups.LeavingBook;
 using SolroRen.Comparers;
 using SolroRen.Chess.Book;
@@ -126,16 +127,16 @@ public class SearchPlayerViewModel :
     /// Both colour arrays are re-sorted in place so that switching colour keeps the same ordering.
     /// A null mask stands for date order. The mask is stored so SetColor can reapply it.
     /// </summary>
-    public void SortByMask(BitArray ba, int desiredSelection)
+    public void SortByMask(BitArray mask, int desiredSelection)
     {
-        _tempDictionary.SetTempData("PlayerSearchGameMask", ba);
+        _tempDictionary.SetTempData("PlayerSearchGameMask", mask);
         var comparer = new FastGameHeaderComparer();
         for (var i = 0; i < 2; i++)
         {    
             var headers = i == 0 ? _gameSearchResults.WhiteGames : _gameSearchResults.BlackGames;
             foreach(var header in headers)
             {
-                header.ComputeSimilarityValue(ba);
+                header.ComputeSimilarityValue(mask);
             }
             Array.Sort(headers, comparer);
             // Parsed as (i == 0) == _whiteGames, which is true only for the array of the colour
@@ -156,7 +157,7 @@ public class SearchPlayerViewModel :
     public void SetColor()
     {
         _whiteGames = (bool)_tempDictionary.GetTempData("PlayerSearchResultsWhiteLooking",true);
-        var ba = _tempDictionary.GetTempData("PlayerSearchGameMask") as BitArray;
+        var mask = _tempDictionary.GetTempData("PlayerSearchGameMask") as BitArray;
         var desiredSelection = (int)_tempDictionary.GetTempData("ReplayGameSelectedGameIndex", 0);
         // The board is presented flipped, with black at the bottom, when white games are shown;
         // the replay flag at 500 is inverted the same way.
@@ -166,7 +167,7 @@ public class SearchPlayerViewModel :
         _fastGameHeaders = _whiteGames ?
             _gameSearchResults.WhiteGames :
             _gameSearchResults.BlackGames;
-        SortByMask(ba, desiredSelection);
+        SortByMask(mask, desiredSelection);
     }
 
     /// <summary>
@@ -186,7 +187,7 @@ public class SearchPlayerViewModel :
         var selectedGameHeader = _fastGameHeaders[index];
         var game = await _gameDatabases.OpenPlayerGameAsync(selectedGameHeader, _book);
         var rules = new Rules();
-        rules.NewGame(1);
+        rules.NewGame(Constants.EnumerateAlgebraicMoves);
 
         var moveSequence = new MoveSequence(rules, new NoTranslatingTranslator(),_preferences,
         !_whiteGames);
