@@ -25,7 +25,7 @@ namespace AlienForms.Droid.Services.UCI
 
         public SupportedEnginesList()
         {
-            _respectedPackages = AndroidEngineRespectedPackegesProvider.Get();
+            _respectedPackages = AndroidEngineRespectedPackagesProvider.Get();
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace AlienForms.Droid.Services.UCI
     /// The engine packages whose binaries are accepted from the chess engine intent, with the
     /// names their engines are listed under.
     /// </summary>
-    internal static class AndroidEngineRespectedPackegesProvider
+    internal static class AndroidEngineRespectedPackagesProvider
     {
         public static List<RespectedPackage> Get()
         {
