@@ -186,7 +186,7 @@ namespace Tests
             public void SetTranslator(IEngineTranslator translator) { }
             public void SetPlayingTranslator() { }
             public void GoInfinite() { }
-            public Task<string> GoTime(int miliseconds) => Task.FromResult<string>(null);
+            public Task<string> GoTime(int milliseconds) => Task.FromResult<string>(null);
             public Task<string> SendCandidates(List<string> heumasCandidates, int milliseconds) => Task.FromResult<string>(null);
             public void SendUciLine() { }
             public void SetEnergy(EngineEnergy energy) { }

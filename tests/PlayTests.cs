@@ -311,7 +311,7 @@ namespace Tests
 
             public bool Initialized => true;
 
-            public Task<string> GoTime(int miliseconds)
+            public Task<string> GoTime(int milliseconds)
             {
                 Asked.Release();
                 return Thinking?.Task ?? Task.FromResult(Answers.Dequeue());

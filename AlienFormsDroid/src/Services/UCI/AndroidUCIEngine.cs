@@ -137,9 +137,9 @@ namespace AlienForms.Droid.Services.UCI
             Go("go infinite");
         }
 
-        public Task<string> GoTime(int miliseconds)
+        public Task<string> GoTime(int milliseconds)
         {
-            return Search("go movetime " + miliseconds);
+            return Search("go movetime " + milliseconds);
         }
 
         public async Task<string> SendCandidates(List<string> heumasCandidates, int milliseconds)

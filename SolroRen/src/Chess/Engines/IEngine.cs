@@ -19,7 +19,7 @@ namespace SolroRen.Chess.Engines
         void SetTranslator(IEngineTranslator translator);
         void SetPlayingTranslator();
         void GoInfinite();
-        Task<string> GoTime(int miliseconds);
+        Task<string> GoTime(int milliseconds);
         /// <summary>
         /// Sends candidate moves and returns the engine answer after the given time.
         /// </summary>
